@@ -1,0 +1,29 @@
+using UnityEngine;
+using Blocks.Game.UI;
+using Assets.Scripts.Core.Windows;
+using App.Model;
+using App.View;
+using Assets.Scripts.Core.TaskManager;
+using Assets.Scripts.Core.GameObjectManager;
+using Assets.Scripts.Core.Sound;
+
+
+namespace App.View.Interface
+{
+ /// <summary>
+ /// Blank screen from the "gui" bundle, built with the same base arguments as the board screen.
+ /// </summary>
+ public class BlackScreen : ScreenComponent
+  {    
+  public BlackScreen() : base(string.Empty, 200)
+   {
+ 
+   }
+
+        
+   public override void PreInit()
+    {
+        SetBundlPrefab("gui", "BlackScreen");
+    }
+}
+}

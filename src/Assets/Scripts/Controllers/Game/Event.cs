@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace Assets.Scripts.Controllers.Game
+{
+    public class Event
+    {
+        public Event()
+        {
+        }
+
+        public static void InitSwat()
+        { 
+            Debug.Log("InitSwat");
+        }
+    }
+}

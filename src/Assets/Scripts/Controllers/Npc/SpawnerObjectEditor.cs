@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Controllers.Npc
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class SpawnerObjectEditor
+    {
+    }
+}

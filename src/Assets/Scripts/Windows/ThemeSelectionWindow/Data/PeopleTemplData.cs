@@ -1,0 +1,11 @@
+using UnityEngine;
+namespace Assets.Scripts.Windows.ThemeSelectionWindow.Data
+{
+    // данные о шаблоном человечке для тысачи однотипных аддонов 
+    public class PeopleTemplData
+    {
+        public int id;
+        public string face;
+        public PeopleGradeE grade;
+    }
+}
