@@ -7,6 +7,7 @@ using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Holoville.HOTween;
 using System;
 using UnityEngine;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
 public class DiscoBallCard {
 

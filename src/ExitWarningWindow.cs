@@ -7,6 +7,7 @@ using Assets.Scripts.Workshop;
 using Assets.Scripts.Workshop.Windows;
 using UnityEngine;
 using InControl;
+using FrameManager = Assets.Scripts.Core.FrameManager;
 
 public class ExitWarningWindow : WindowBase
 {
@@ -89,7 +90,7 @@ public class ExitWarningWindow : WindowBase
             _buttonsList[i].GetButtonComp().SendMessage("OnHover", false);
         }
     }
-    public void ShowMessage(MessageTypeE message, System.Action yesAction, System.Action cancelAction)
+    public void ShowMessage(MessageTypeE message, System.Action yesAction, System.Action cancelAction = null)
     {
         SetText(message);
         _yesAction = yesAction;
@@ -110,7 +111,7 @@ public class ExitWarningWindow : WindowBase
     /// <summary>
     /// Input polling is registered every frame while shown and player control is switched off.
     /// </summary>
-    public override void ShowInWindow(System.Action onShow)
+    public override void ShowInWindow(System.Action onShow = null)
     {
         FrameManager.FrameCreator.AddNormal(InputUpdate);
         base.ShowInWindow(onShow);
@@ -119,7 +120,7 @@ public class ExitWarningWindow : WindowBase
     /// <summary>
     /// Time scale is reset before hiding so the hide animation can run after a freeze.
     /// </summary>
-    public override void HideOutWindow(System.Action onHide)
+    public override void HideOutWindow(System.Action onHide = null)
     {
         Time.timeScale = 1f;
         FrameManager.FrameCreator.RemoveNormal(InputUpdate);

@@ -101,8 +101,8 @@ public class GroupBottom
             _startButton.ShowIcon(true);
         }
 
-        // Only the Start step turns Back into an iconless Cancel.
-        if (step == Assets.Scripts.Windows.ThemeSelectionWindow.ThemeSelectionWindow.StepTypeE.Start)
+        // Only the first step (Room) turns Back into an iconless Cancel.
+        if (step == Assets.Scripts.Windows.ThemeSelectionWindow.ThemeSelectionWindow.StepTypeE.Room)
         {
             _backButton.SetLabel(Lang.Transl("CANCEL").ToUpper());
             _backButton.ShowIcon(false);

@@ -165,7 +165,7 @@ public class HintWindow : WindowBase
     public void ShowHint(HintMessageTidE messageTid)
     {
         int delay = DELAY_SHOW;
-        if (GetViewPhase() == WindowBase.ShowPhaseE.Showed || GetViewPhase() == ShowPhaseE.NoPhase)
+        if (GetViewPhase() == WindowBase.ShowPhaseE.Showed || GetViewPhase() == ShowPhaseE.ShowIn)
         {
             HideOutWindow();
             delay = DELAY_IF_SHOW;

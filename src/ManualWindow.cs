@@ -84,7 +84,7 @@ public class ManualWindow : WindowBase
 		this.textLabel.text = this.currentPage.textKey;
 	}
 
-	public override void ShowInWindow(Action onShow)
+	public override void ShowInWindow(Action onShow = null)
 	{
 		// A second show request toggles the window closed instead of reopening it.
 		if (this.isShown)
@@ -106,7 +106,7 @@ public class ManualWindow : WindowBase
 		}
 	}
 
-	public override void HideOutWindow(Action onHide)
+	public override void HideOutWindow(Action onHide = null)
 	{
 		// Every close resets to the first page, so the window always reopens on page one.
 		this.index = 0;

@@ -1,5 +1,7 @@
 using Assets.Scripts.Core;
 using UnityEngine;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
+using FrameManager = Assets.Scripts.Core.FrameManager;
 
 public class MapViewController
 {

@@ -5,6 +5,7 @@ using System;
 using Assets.Scripts.Core.FrameManager;
 using Holoville.HOTween;
 using Holoville.HOTween.Core;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
 
 /// <summary>

@@ -5,7 +5,7 @@ using Assets.Scripts.Core;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Controllers;
-using Assets.Scripts.SceneObjects.UObjectBase;
+using static Assets.Scripts.SceneObjects.UObjectBase;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Workshop;
 using Holoville.HOTween;

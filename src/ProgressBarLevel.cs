@@ -7,7 +7,7 @@ using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.TaskManager;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Controllers.Game.AchievementController;
-using Assets.Scripts.Controllers.Game.AchievementController.StatsAndAchievements;
+using static Assets.Scripts.Controllers.Game.AchievementController.StatsAndAchievements;
 
 /// <summary>
 /// Experience bar that fills one step per arrived like and advances levels until the XP gained this

@@ -10,7 +10,7 @@ using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Npc.Components;
 using Assets.Scripts.SceneObjects;
-using Assets.Scripts.Windows.ThemeSelectionWindow.Data.PartyData;
+using static Assets.Scripts.Windows.ThemeSelectionWindow.Data.PartyData;
 using Assets.Scripts.Workshop;
 using BehaviorDesigner.Runtime.Tasks;
 using UnityEngine;

@@ -151,7 +151,7 @@ public class ScrollItemBase
                 temp[i].SetIsNegative(isNegative);
                 temp[i].SetInvert(true);
                 temp[i].SetType(newType);
-                temp[i].ShowHint();
+                temp[i].ShowHint(true);
             }
         }
 
@@ -248,14 +248,14 @@ public class ScrollItemBase
         WindowsController.HideWindow(WindowsController.WindowTidE.ContexMenu);
         if (_itemType == ItemTypeE.WallItem)
         {
-            WorkshopInputController.EnterWallConstructMode();
+            WorkshopInputController.EnterWallConstructMode(true);
             WallConstructorController.SetWallSample(this);
             return;
         }
 
         if (_itemType == ItemTypeE.FloorItem)
         {
-            WorkshopInputController.EnterFloorConstructMode();
+            WorkshopInputController.EnterFloorConstructMode(true);
             FloorConstructController.SetFloorSample(this);
             return;
         }
@@ -463,7 +463,7 @@ public class ScrollItemBase
         // Name is saved into NameType before the spawn cycle and restored from it afterwards, so
         // the spawn cycle cannot leave Name changed.
         src.NameType = src.Name;
-        var item = src.ActivateSpawnCycle().FirstOrDefault();
+        var item = src.ActivateSpawnCycle(true).FirstOrDefault();
 
         src.Name = src.NameType;
         // A failed spawn returns null, and that null is still added to the caller's list.

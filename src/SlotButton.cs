@@ -6,7 +6,6 @@ using Assets.Scripts.Core;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Core.TaskManager;
-using Assets.Scripts.Core.TaskManager.Timer;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Workshop.Windows;

@@ -1,4 +1,4 @@
-using Assets.Scripts.Item.ItemTemplate;
+using static Assets.Scripts.Item.ItemTemplate;
 using Assets.Scripts.Windows.ThemeSelectionWindow;
 using System.Collections.Generic;
 using UnityEngine;

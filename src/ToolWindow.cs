@@ -8,7 +8,6 @@ using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Core.TaskManager;
-using Assets.Scripts.Core.TaskManager.Timer;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Tutorial;
 using Assets.Scripts.Windows.ThemeSelectionWindow;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Controllers.Game;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
 /// <summary>
 /// Singleton that places vehicles at random waypoints and keeps each one driving between random

@@ -115,12 +115,12 @@ public class TriggerEventWindow : WindowBase
         charIcon.spriteName = PartyData.GetEventIcon(EventName);
     }
 
-    public override void ShowInWindow(Action onShow)
+    public override void ShowInWindow(Action onShow = null)
     {
         base.ShowInWindow(onShow);
     }
 
-    public override void HideOutWindow(Action onHide)
+    public override void HideOutWindow(Action onHide = null)
     {
         base.HideOutWindow(onHide);
         // Restored after the base hide is started, so play resumes while the window hides.

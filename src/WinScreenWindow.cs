@@ -133,7 +133,7 @@ public class WinScreenWindow : WindowBase
         return _levelGroup;
     }
 
-    public override void ShowInWindow(Action onShow)
+    public override void ShowInWindow(Action onShow = null)
     {
         base.ShowInWindow(onShow);
         // Keyboard and gamepad confirm are polled only while the window is shown, and Destruct
@@ -141,7 +141,7 @@ public class WinScreenWindow : WindowBase
         FrameCreator.AddNormal(InputUpdate);
     }
 
-    public override void HideOutWindow(Action onHide)
+    public override void HideOutWindow(Action onHide = null)
     {
         base.HideOutWindow(onHide);
         FrameCreator.RemoveNormal(InputUpdate);

@@ -631,7 +631,7 @@ namespace App.Server
 		/// </summary>
 		private static void ErrorResponse(object obj)
 		{
-			App.Server.ServerInteractionController.Reset();
+			ServerInteractionController.Reset();
 		}
 
 		private static void CheckData(string serverData)

@@ -1,10 +1,9 @@
 using System;
 using UnityEngine;
-using Assets.Scripts.Core.BrisaZoMainMenu;
+using static Assets.Scripts.Core.BrisaZoMainMenu;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Core.BrisaZoMainMenu.MainMenu;
 using Assets.Scripts.UI;
 using Assets.Scripts.Utilites;
 namespace App.View

@@ -1,6 +1,7 @@
 using App.View.Screens;
 using Assets.Scripts.Core.GameObjectManager;
 using UnityEngine;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
 namespace App.View.Interface
 {

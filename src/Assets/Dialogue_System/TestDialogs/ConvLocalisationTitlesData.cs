@@ -1,4 +1,4 @@
-using Localisator;
+using static Localisator;
 using UnityEngine;
 
 namespace Assets.Dialogue_System.TestDialogs

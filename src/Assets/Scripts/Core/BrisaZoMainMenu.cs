@@ -181,7 +181,7 @@ namespace Assets.Scripts.Core
 
             // Workshop play loads the enter point level; otherwise the level comes from the save
             // data.
-            if (enterPoint.Level != LevelManager.Levels.Level_1 && GameController.Instance.playWorkshopLevel)
+            if (enterPoint.Level != LevelManager.Levels.Lvl01 && GameController.Instance.playWorkshopLevel)
             {
                 LevelManager.LoadLevel(enterPoint.Level);
             }

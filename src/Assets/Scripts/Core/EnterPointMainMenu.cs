@@ -1,7 +1,7 @@
 using App.Server;
 using Assets.Scripts.Controllers.AnalyticsController;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Controllers.Game.LevelManager;
+using static Assets.Scripts.Controllers.Game.LevelManager;
 using Assets.Scripts.Core.DisplayManager;
 using Assets.Scripts.View.Interface;
 using GameAnalyticsSDK;

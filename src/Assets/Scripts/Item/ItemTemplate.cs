@@ -9,6 +9,7 @@ using Assets.Scripts.SceneObjects;
 using Assets.Scripts.Weapons;
 using UnityEngine;
 using Config = Assets.Scripts.Config.Config;
+using FrameManager = Assets.Scripts.Core.FrameManager;
 
 namespace Assets.Scripts.Item
 {

@@ -22,6 +22,7 @@ using CheckPointManager = Assets.Scripts.Controllers.RailMapController.CheckPoin
 using Lang = Assets.Scripts.Core.Localization.Lang;
 using Random = UnityEngine.Random;
 using Assets.Scripts.Windows.Gui.RailMapEdit;
+using FrameManager = Assets.Scripts.Core.FrameManager;
 
 namespace Assets.Scripts.Npc
 {
@@ -684,7 +685,7 @@ namespace Assets.Scripts.Npc
 			_prevTarget = target;
 		}
 
-		public void GoToDynamicTarget(Action onPathcomplete, bool chaseTarget)
+		public void GoToDynamicTarget(Action onPathcomplete, bool chaseTarget = false)
 		{
 			if (_dynamicTarget != null)
 			{

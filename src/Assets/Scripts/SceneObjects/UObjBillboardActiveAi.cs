@@ -1,7 +1,6 @@
 using Assets.Scripts.Weapons;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Core.TimerManager;
 using Assets.Scripts.Core.ParticlesSystem;
 using Assets.Scripts.Controllers.Npc;
 using UnityEngine;

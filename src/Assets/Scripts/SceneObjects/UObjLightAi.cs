@@ -14,6 +14,8 @@ using Assets.Scripts.Windows;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Workshop;
 using UnityEngine;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
+using FrameManager = Assets.Scripts.Core.FrameManager;
 
 namespace Assets.Scripts.SceneObjects
 {

@@ -7,7 +7,6 @@ using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Core.TaskManager;
 using Assets.Scripts.SceneObjects.Bombs;
-using tk2dRuntime.TileMap;
 using Random = System.Random;
 using Assets.Scripts.Core.ParticlesSystem;
 

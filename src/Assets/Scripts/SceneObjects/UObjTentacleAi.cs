@@ -51,7 +51,7 @@ namespace Assets.Scripts.SceneObjects
             SetLocked(true);
         }
 
-        public void Activate()
+        public override void Activate()
         {
             animationNormal.Play();
             // Each animation event deals damage and then hands over the kills counted for that

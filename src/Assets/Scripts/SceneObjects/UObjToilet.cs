@@ -66,7 +66,7 @@ namespace Assets.Scripts.SceneObjects
             if (playerItemData == null)
                 return;
 
-            PartyItemData itemData = ThemeSelectionWindow.Data.PartyData.GetItemDataWithID(playerItemData.id_item);
+            PartyItemData itemData = Assets.Scripts.Windows.ThemeSelectionWindow.Data.PartyData.GetItemDataWithID(playerItemData.id_item);
             if (itemData == null)
                 return;
 

@@ -12,7 +12,7 @@ using Assets.Scripts.Core;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Core.TaskManager;
-using Assets.Scripts.Item.ItemTemplate;
+using static Assets.Scripts.Item.ItemTemplate;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Workshop;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Assets.Scripts.Weapons;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Core.TimerManager;
 using Assets.Scripts.Npc;
 using UnityEngine;
 

@@ -555,7 +555,7 @@ namespace Assets.Scripts.Workshop
         /// <summary>
         /// Does nothing when no window of that type exists. The callback is then never invoked.
         /// </summary>
-        public static void HideWindow(WindowTidE windowE, Action act)
+        public static void HideWindow(WindowTidE windowE, Action act = null)
         {
             WindowBase windowBase = WindowsController.GetWindowByType(windowE);
             if(windowBase != null)
@@ -575,7 +575,7 @@ namespace Assets.Scripts.Workshop
             // The save/publish dialog takes priority: while it is shown or still opening, this key
             // press only closes it and the exit dialog is left untouched.
             if (_instance.SavePublishWindow.GetViewPhase() == WindowBase.ShowPhaseE.Showed ||
-                _instance.SavePublishWindow.GetViewPhase() == WindowBase.ShowPhaseE.Inited)
+                _instance.SavePublishWindow.GetViewPhase() == WindowBase.ShowPhaseE.ShowIn)
             {
                 _instance.SavePublishWindow.HideOutWindow(null);
                 return;
@@ -604,15 +604,15 @@ namespace Assets.Scripts.Workshop
             // On opening, every other window that is open or opening is recorded before all of
             // them are hidden. The closing branch reopens exactly that set. Recording after hiding
             // would leave the set empty.
-            if (window.GetViewPhase() == WindowBase.ShowPhaseE.Inited || window.GetViewPhase() == WindowBase.ShowPhaseE.Showed)
+            if (window.GetViewPhase() == WindowBase.ShowPhaseE.ShowIn || window.GetViewPhase() == WindowBase.ShowPhaseE.Showed)
             {
                 Instance._hidedByExitList.Clear();
-                Instance._windowsList.Where(a => a.GetWindowType() != exitType && (a.GetViewPhase() == WindowBase.ShowPhaseE.Inited || a.GetViewPhase() == WindowBase.ShowPhaseE.Showed)).ToList();
+                Instance._windowsList.Where(a => a.GetWindowType() != exitType && (a.GetViewPhase() == WindowBase.ShowPhaseE.ShowIn || a.GetViewPhase() == WindowBase.ShowPhaseE.Showed)).ToList();
 
                 foreach (var w in _instance._windowsList)
                 {
                     if (w.GetWindowType() != exitType)
-                        if (w.GetViewPhase() == WindowBase.ShowPhaseE.Inited || w.GetViewPhase() == WindowBase.ShowPhaseE.Showed)
+                        if (w.GetViewPhase() == WindowBase.ShowPhaseE.ShowIn || w.GetViewPhase() == WindowBase.ShowPhaseE.Showed)
                             Instance._hidedByExitList.Add(w);
                 }
 
@@ -760,7 +760,7 @@ namespace Assets.Scripts.Workshop
                     Instance.ExitWarningWindow.GetViewPhase() != WindowBase.ShowPhaseE.Showed && !GameController.Instance.isAbortParty &&
                     (Instance.MobileTabletWindow != null && Instance.MobileTabletWindow.GetViewPhase() == WindowBase.ShowPhaseE.Hided || Instance.MobileTabletWindow == null))
                 {
-                    Instance.ExitWarningWindow.ShowMessage(ExitWarningWindow.MessageTypeE.ExitToMapScreen, GameController.AbortParty, null);
+                    Instance.ExitWarningWindow.ShowMessage(ExitWarningWindow.MessageTypeE.LeaveParty, GameController.AbortParty, null);
                 }
                 else
                 {

@@ -5,6 +5,7 @@ using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Core;
 using Assets.Scripts.Workshop.WallsManager;
 using UnityEngine;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 namespace Assets.Scripts.Workshop
 {
 	/// <summary>

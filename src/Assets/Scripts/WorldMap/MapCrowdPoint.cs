@@ -5,7 +5,7 @@ namespace Assets.Scripts.WorldMap
     using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
     using Holoville.HOTween;
     using UnityEngine;
-    using tk2dRuntime.TileMap;
+    using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
     /// <summary>
     /// One pooled crowd marker on the map. It counts toward the first zone whose polygon contains

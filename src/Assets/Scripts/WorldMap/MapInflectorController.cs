@@ -7,6 +7,7 @@ namespace Assets.Scripts.WorldMap
     using Assets.Scripts.Core;
     using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
     using UnityEngine;
+    using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
     /// <summary>
     /// Singleton pool of crowd inflectors. _inflectorsList holds every instance, and

@@ -3,6 +3,7 @@ namespace Assets.Scripts.WorldMap
     using System.Collections.Generic;
     using Assets.Scripts.Core;
     using UnityEngine;
+    using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
     /// <summary>
     /// Singleton registry of map zones, keyed by the GameObject instance ID, which is what collider

@@ -172,7 +172,7 @@ namespace Assets.Scripts.Controllers.Game
 
         private static GameObject _host;
 
-        private static GOManager _instance = new GOManager();
+        private static AreaManager _instance = new AreaManager();
 
         private static readonly Dictionary<AreaManager.Areas, List<GameObject>> areaZones = new Dictionary<AreaManager.Areas, List<GameObject>>();
 
@@ -182,7 +182,7 @@ namespace Assets.Scripts.Controllers.Game
         {
         }
 
-        public static GOManager Instance
+        public static AreaManager Instance
         {
             get
             {

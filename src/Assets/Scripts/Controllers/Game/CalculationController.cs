@@ -664,7 +664,7 @@ namespace Assets.Scripts.Controllers.Game
             _instance.debugBalanceData.Add(DebugBalanceE.Electricity, 0);
         }
 
-        public static void UpdateDebugBalanceData(DebugBalanceE type, int value)
+        public static void UpdateDebugBalanceData(DebugBalanceE type, int value = 1)
         {
             _instance.debugBalanceData[type] += value;
         }

@@ -5,6 +5,7 @@ using Assets.Scripts.Npc;
 using Assets.Scripts.Npc.Management;
 using Assets.Scripts.Workshop;
 using UnityEngine;
+using FrameManager = Assets.Scripts.Core.FrameManager;
 
 namespace Assets.Scripts.Controllers.Game
 {

@@ -1,6 +1,6 @@
 using System;
 using Assets.Scripts.Core;
-using Assets.Scripts.Item.ItemTemplate;
+using static Assets.Scripts.Item.ItemTemplate;
 using Assets.Scripts.Windows;
 using Assets.Scripts.Windows.ThemeSelectionWindow;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;

@@ -1,7 +1,7 @@
 using Assets.Scripts.Core.Effects;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.GamePlay.Services;
-using Assets.Scripts.Item.ItemTemplate;
+using static Assets.Scripts.Item.ItemTemplate;
 using Assets.Scripts.Managers;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Game.InputButton;
-using Assets.Scripts.Controllers.Npc.SignBase;
+using static Assets.Scripts.Controllers.Npc.SignBase;
 using Assets.Scripts.Workshop;
 using InControl;
 using UnityEngine;

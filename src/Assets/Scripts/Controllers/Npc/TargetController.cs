@@ -14,6 +14,8 @@ using Assets.Scripts.Workshop.LevelManagement;
 using Pathfinding;
 using UnityEngine;
 using UnityEngine.Profiling;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
+using FrameManager = Assets.Scripts.Core.FrameManager;
 
 namespace Assets.Scripts.Controllers.Npc
 {

@@ -884,7 +884,7 @@ namespace Assets.Scripts.Controllers.UObjects
                     {
                         script = clip.AddComponent<UObjPee>();
                     } break;
-                case UObjectBase.ObjectAiTypeE.Gas:
+                case UObjectBase.ObjectAiTypeE.GasTrap:
                     {
                         script = clip.AddComponent<UObjGasAi>();
                     } break;

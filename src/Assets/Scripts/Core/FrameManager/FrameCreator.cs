@@ -154,7 +154,7 @@ namespace Assets.Scripts.Core.FrameManager
         {
             if (DebugList)
                 Instance._frameCreator.FixedList.Clear();
-            Instance._actionListFixed.ForEach(delegate(ActionMethod act)
+            new List<ActionMethod>(Instance._actionListFixed).ForEach(delegate(ActionMethod act)
             {
                 if (DebugList)
                     Instance._frameCreator.FixedList.Add(act.Act.Method.Name + " c:" + Time.frameCount);
@@ -178,7 +178,7 @@ namespace Assets.Scripts.Core.FrameManager
         {
             if (DebugList)
                 Instance._frameCreator.UpdateList.Clear();
-            Instance._actionListNormal.ForEach(delegate(ActionMethod act)
+            new List<ActionMethod>(Instance._actionListNormal).ForEach(delegate(ActionMethod act)
             {
                 if (DebugList)
                     Instance._frameCreator.UpdateList.Add(act.Act.Method.Name + " c:" + Time.frameCount);
@@ -199,7 +199,7 @@ namespace Assets.Scripts.Core.FrameManager
             if (DebugList)
                 Instance._frameCreator.LateList.Clear();
 
-            Instance._actionListLateUpdate.ForEach(delegate(ActionMethod act)
+            new List<ActionMethod>(Instance._actionListLateUpdate).ForEach(delegate(ActionMethod act)
             {
                 if (DebugList)
                     Instance._frameCreator.LateList.Add(act.Act.Method.Name + " c:" + Time.frameCount);

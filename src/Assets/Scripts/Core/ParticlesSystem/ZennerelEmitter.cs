@@ -160,7 +160,7 @@ namespace Assets.Scripts.Core.ParticlesSystem
                 }
                 // The root container scale follows the display type, giving 1, 1.5 or 2 times
                 // size; other display types leave the scale as it is.
-                if (DisplayController.CurrentDisplayType == DisplayController.DisplayType.Ipad)
+                if (DisplayController.CurrentDisplayType == DisplayController.DisplayType.Normal)
                 {
                     _rootContainerObj.transform.localScale = new Vector3(1, 1, 1);
                 }
@@ -676,7 +676,7 @@ namespace Assets.Scripts.Core.ParticlesSystem
                     tObject.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                 }
 
-                if (PartData.StartRotationType == ParticleData.StartRotationE.Normal)
+                if (PartData.StartRotationType == ParticleData.PartcStartRotationE.Normal)
                 {
                     if (PartData.ParticleStartRotation != Vector3.zero)
                     {

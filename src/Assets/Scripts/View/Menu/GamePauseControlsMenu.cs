@@ -3,8 +3,7 @@ namespace Assets.Scripts.View.Menu {
     using Assets.Scripts.Core.Localization;
     using App.Core.ButtonsManager;
     using App.View.Interface;
-    using App.View.Gui;
-    using Debug = Assets.Scripts.Core.Debug;
+    using static App.View.Gui;
     using UnityEngine;
 
     /// <summary>

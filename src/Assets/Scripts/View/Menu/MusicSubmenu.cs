@@ -1,7 +1,7 @@
 namespace Assets.Scripts.View.Menu {
     using System;
     using App.View;
-    using App.View.Gui;
+    using static App.View.Gui;
     using Assets.Scripts.Controllers.Game;
     using Assets.Scripts.Core.GameObjectManager;
     using Assets.Scripts.Core.Localization;
@@ -85,7 +85,7 @@ namespace Assets.Scripts.View.Menu {
         /// instead.
         /// </summary>
         protected override void Back() {
-            if (GuiTitleScrn.IsShow()) {
+            if (Gui.TitleScrn.IsShow()) {
                 TitleScrn.videoAudioOptionsMenu.Hide();
                 TitleScrn.optionsMenu.Show();
             }

@@ -2,11 +2,11 @@ namespace Assets.Scripts.View.Menu {
     using System;
     using App.Core.ButtonsManager;
     using App.View;
-    using App.View.Gui;
+    using static App.View.Gui;
     using App.View.Interface;
     using Assets.Scripts.Controllers.Game;
     using Assets.Scripts.Controllers.InputButton;
-    using Assets.Scripts.Controllers.Npc.SignBase;
+    using static Assets.Scripts.Controllers.Npc.SignBase;
     using Assets.Scripts.Core.GameObjectManager;
     using Assets.Scripts.Core.Localization;
     using UnityEngine;

@@ -2,7 +2,7 @@ namespace Assets.Scripts.View.Menu {
     using System;
     using App.Core.ButtonsManager;
     using App.View;
-    using App.View.Gui;
+    using static App.View.Gui;
     using Assets.Scripts.Controllers.Game;
     using Assets.Scripts.Core.GameObjectManager;
     using Assets.Scripts.Core.Localization;
@@ -82,7 +82,7 @@ namespace Assets.Scripts.View.Menu {
         }
 
         protected override void Back() {
-            if (GuiTitleScrn.IsShow()) {
+            if (Gui.TitleScrn.IsShow()) {
                 TitleScrn.videoAudioOptionsMenu.Hide();
                 TitleScrn.optionsMenu.Show();
             }

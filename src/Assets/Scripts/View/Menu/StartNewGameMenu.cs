@@ -3,11 +3,10 @@ namespace Assets.Scripts.View.Menu {
     using Assets.Scripts.Core.Localization;
     using App.Core.ButtonsManager;
     using App.View.Interface;
-    using App.View.Gui;
-    using Debug = Assets.Scripts.Core.Debug;
+    using static App.View.Gui;
     using System;
     using Assets.Scripts.Controllers.InputButton;
-    using Assets.Scripts.Controllers.Npc.SignBase;
+    using static Assets.Scripts.Controllers.Npc.SignBase;
     using UnityEngine;
 
     /// <summary>

@@ -3,7 +3,7 @@ namespace Assets.Scripts.View.Menu {
     using System.Collections.Generic;
     using App.Core.ButtonsManager;
     using App.View;
-    using App.View.Gui;
+    using static App.View.Gui;
     using App.View.Interface;
     using Controllers.Engine;
     using Assets.Scripts.Controllers.Game.StartPopup;

@@ -3,8 +3,7 @@ namespace Assets.Scripts.View.Menu {
     using Assets.Scripts.Core.Localization;
     using App.Core.ButtonsManager;
     using App.View.Interface;
-    using App.View.Gui;
-    using Debug = Assets.Scripts.Core.Debug;
+    using static App.View.Gui;
     using Assets.Scripts.Controllers.Game.SaveGame;
     using UnityEngine.SceneManagement;
     using Assets.Scripts.View.Interface.ShadowNgui;
@@ -80,7 +79,7 @@ namespace Assets.Scripts.View.Menu {
         private void OnClickContinue() {
             // Clears the menu input context after switching screens so title input stops driving
             // this menu.
-            TitleScrn.ShowScreen(GuiTitleScrn.ScreenType.BoardSceeen, null, true, false, false);
+            Gui.ShowScreen(Gui.ScreenType.BoardSceeen, null, true, false, false);
 
             MenuInputManager.Instance.SetMenuContext(null);
         }
@@ -99,7 +98,7 @@ namespace Assets.Scripts.View.Menu {
             // covered screen.
             ShadowNguiController.FadeIn(0.5f, () => {
                 MenuInputManager.Instance.SetMenuContext(null);
-                TitleScrn.ShowScreen(GuiTitleScrn.ScreenType.WorkshopMainScreen, null, false, false, false);
+                Gui.ShowScreen(Gui.ScreenType.WorkshopMainScreen, null, false, false, false);
             }, ShadowNguiController.LoaderImageE.Random);
         }
 

@@ -6,7 +6,7 @@ using App.View.Screens;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.View.Menu;
-using App.View.Gui;
+using static App.View.Gui;
 using UnityEngine.SceneManagement;
 
 namespace Assets.Scripts.View.Windows

@@ -4,11 +4,11 @@ using Assets.Scripts.Core.Localization;
 using App.View.Screens;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Level;
-using Assets.Scripts.Core.BrisaZoMainMenu;
+using static Assets.Scripts.Core.BrisaZoMainMenu;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.View.Menu;
 using Assets.Scripts.View.Screen;
-using App.View.Gui;
+using static App.View.Gui;
 
 namespace Assets.Scripts.View.Windows
 {

@@ -1,5 +1,5 @@
 using App.View;
-using App.View.Gui;
+using static App.View.Gui;
 using UnityEngine;
 using Assets.Scripts.Core.Localization;
 using App.View.Screens;

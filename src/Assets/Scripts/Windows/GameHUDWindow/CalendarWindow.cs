@@ -493,7 +493,7 @@ namespace Assets.Scripts.Windows.GameHUDWindow
             {
                 addTopCount = true;
                 DayEventsController.RefreshDayEvents();
-                PlayerDataController.AddDaysCountBeforeQuest();
+                PlayerDataController.AddDaysCountBeforeQuest(1);
 
                 
             }

@@ -16,6 +16,7 @@ using InControl;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
 namespace Assets.Scripts.Windows.GameHUDWindow
 {
@@ -746,7 +747,7 @@ namespace Assets.Scripts.Windows.GameHUDWindow
             _notificationSprite.gameObject.SetActive(false);
             _earthSpriteNormal.gameObject.SetActive(true);
             _earthSpriteActive.gameObject.SetActive(false);
-            bool isActiveFeed = WindowsController.Instance.FeedUIWindow.GetViewPhase() == ShowPhaseE.Showing || WindowsController.Instance.FeedUIWindow.GetViewPhase() == ShowPhaseE.Showed;
+            bool isActiveFeed = WindowsController.Instance.FeedUIWindow.GetViewPhase() == ShowPhaseE.ShowIn || WindowsController.Instance.FeedUIWindow.GetViewPhase() == ShowPhaseE.Showed;
             if (playSound) AudioController.Instance.PlayAudio("ui_window");
             if (!isActiveFeed && !GameController.Instance.IsWorkshop)
             {

@@ -278,7 +278,7 @@ namespace Assets.Scripts.Windows.GameHUDWindow
 
       _taskDelay.AddInstantTask(new TaskAction(() =>
       {
-        if (GetViewPhase() != ShowPhaseE.Hidded && GetViewPhase() != ShowPhaseE.Hidded && OnComplete != null)
+        if (GetViewPhase() != ShowPhaseE.Hided && GetViewPhase() != ShowPhaseE.Hided && OnComplete != null)
         {
           OnComplete();
           // Set to null so the callback runs at most once.

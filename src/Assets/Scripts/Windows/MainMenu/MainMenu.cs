@@ -8,7 +8,7 @@ using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Workshop.Windows;
-using Assets.Scripts.Workshop.WindowsController;
+using static Assets.Scripts.Workshop.WindowsController;
 using Holoville.HOTween;
 using Holoville.HOTween.Plugins;
 using InControl;
@@ -99,7 +99,7 @@ namespace Assets.Scripts.Windows.MainMenu
             return this;
         }
 
-        public override void ShowInWindow(System.Action onShow)
+        public override void ShowInWindow(System.Action onShow = null)
         {
             base.ShowInWindow(onShow);
 

@@ -187,7 +187,7 @@ namespace Assets.Scripts.Windows.MainMenu
 			UpdateVisual();
 		}
 
-		public override void ShowInWindow(Action onShow)
+		public override void ShowInWindow(Action onShow = null)
 		{
 			base.ShowInWindow(onShow);
 			// Keyboard and gamepad polling runs only while the window is shown; HideOutWindow and
@@ -195,7 +195,7 @@ namespace Assets.Scripts.Windows.MainMenu
 			FrameCreator.AddNormal(this.InputUpdate);
 		}
 
-		public override void HideOutWindow(Action onHide)
+		public override void HideOutWindow(Action onHide = null)
 		{
 			base.HideOutWindow(onHide);
 			FrameCreator.RemoveNormal(this.InputUpdate);

@@ -7,9 +7,9 @@ using Assets.Scripts.Windows.QuestDialog;
 using Holoville.HOTween;
 using Holoville.HOTween.Plugins;
 using PixelCrushers.DialogueSystem;
-using PixelCrushers.DialogueSystem.UnityGUI;
 using UnityEngine;
 using Font = UnityEngine.Font;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
 namespace Assets.Scripts.Windows.MobileTabletWindow
 {
@@ -99,7 +99,7 @@ namespace Assets.Scripts.Windows.MobileTabletWindow
 			_dialogEntryData = conv.GetDialogueEntry(_data.DialogId);
 			var dataBase = DataBaseSyncController.DialogSysController.initialDatabase;
 			var diagEntry = dataBase.GetDialogueEntry(_data.ConversationId, _data.DialogId);
-			if (_type == MobileTabletMessenger.MessageType.SystemMess2)
+			if (_type == MobileTabletMessenger.MessageType.System)
 			{
 				SetPositionX(10);
 				switch (_data.SystemMessageType)

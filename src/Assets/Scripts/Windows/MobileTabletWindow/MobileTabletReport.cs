@@ -13,6 +13,7 @@ using Assets.Scripts.Controllers.AnalyticsController;
 using PixelCrushers.DialogueSystem;
 
 using UnityEngine;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
 namespace Assets.Scripts.Windows.MobileTabletWindow
 {

@@ -6,6 +6,7 @@ using Assets.Scripts.Core.FrameManager;
 using UnityEngine;
 
 using Holoville.HOTween;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
 namespace Assets.Scripts.Windows.MobileTabletWindow
 {

@@ -9,6 +9,7 @@ using Assets.Scripts.Core.FrameManager;
 
 using Holoville.HOTween;
 using PixelCrushers.DialogueSystem;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
 namespace Assets.Scripts.Windows.MobileTabletWindow
 {

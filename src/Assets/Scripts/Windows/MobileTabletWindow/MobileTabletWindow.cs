@@ -13,6 +13,7 @@ using PixelCrushers.DialogueSystem;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.UI._2D;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
 
 namespace Assets.Scripts.Windows.MobileTabletWindow
@@ -231,7 +232,7 @@ namespace Assets.Scripts.Windows.MobileTabletWindow
             _tabletMessage.RemoveFinishedChats();
         }
 
-        public override void ShowInWindow(Action onShow)
+        public override void ShowInWindow(Action onShow = null)
         {
             // When no callback is given, the tablet opens on the messages tab.
             base.ShowInWindow(onShow);

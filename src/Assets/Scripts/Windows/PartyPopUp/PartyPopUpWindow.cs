@@ -255,7 +255,7 @@ namespace Assets.Scripts.Windows.PartyPopUp
 			_capacityNameLable.text = text;
 		}
 
-		public override void HideOutWindow(Action onHide)
+		public override void HideOutWindow(Action onHide = null)
 		{
 			// The caller's callback is always replaced, so the hide only resets item alpha.
 			onHide = () => {

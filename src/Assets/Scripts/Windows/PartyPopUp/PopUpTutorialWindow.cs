@@ -150,7 +150,7 @@ namespace Assets.Scripts.Windows.PartyPopUp
             var data = PartyData.GetPopUpDataID(id);
             // While the window is showing or in the No phase the card is only queued; in any other
             // phase it is shown at once.
-            if (GetViewPhase() == ShowPhaseE.Showed || GetViewPhase() == ShowPhaseE.No)
+            if (GetViewPhase() == ShowPhaseE.Showed || GetViewPhase() == ShowPhaseE.ShowIn)
             {
                 _queueDataList.Add(data);
             }

@@ -1,3 +1,4 @@
+using static Assets.Scripts.Windows.ThemeSelectionWindow.ThemeSelectionWindow;
 using System;
 using System.Collections.Generic;
 using System.Linq;

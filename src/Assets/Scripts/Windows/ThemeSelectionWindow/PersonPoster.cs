@@ -1,3 +1,4 @@
+using static Assets.Scripts.Windows.ThemeSelectionWindow.ThemeSelectionWindow;
 using Assets.Scripts.Controllers.AnalyticsController;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core.GameObjectManager;

@@ -588,7 +588,7 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
 			}
 		}
 
-		public override void ShowInWindow(Action onShow)
+		public override void ShowInWindow(Action onShow = null)
 		{
 			AudioController.Instance.PlayAudio("ui_window", false, false, false, false);
 			base.ShowInWindow(onShow);
@@ -615,7 +615,7 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
 			_personChoose.SetActivePersons(PlayerDataController.GetPlayerData().GetAvailPerson());
 		}
 
-		public override void HideOutWindow(Action onShow)
+		public override void HideOutWindow(Action onShow = null)
 		{
 			_personChoose.HideAllPartical();
 			base.HideOutWindow(onShow);

@@ -1,3 +1,4 @@
+using static Assets.Scripts.Windows.ThemeSelectionWindow.ThemeSelectionWindow;
 namespace Assets.Scripts.Windows.ThemeSelectionWindow
 {
     using UnityEngine;

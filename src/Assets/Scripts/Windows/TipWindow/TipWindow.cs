@@ -7,7 +7,7 @@ namespace Assets.Scripts.Windows.TipWindow
     using Assets.Scripts.Core.Localization;
     using Assets.Scripts.Workshop;
     using Assets.Scripts.Workshop.Windows;
-    using Assets.Scripts.Workshop.WindowsController;
+    using static Assets.Scripts.Workshop.WindowsController;
     using Holoville.HOTween;
     using Holoville.HOTween.Core;
     using Holoville.HOTween.Plugins;

@@ -3,7 +3,7 @@ namespace Assets.Scripts.Windows.ToolSelectorGameWindow
     using System.Linq;
     using Core.GameObjectManager;
     using Workshop.Windows;
-    using Workshop.WindowsController;
+    using static Assets.Scripts.Workshop.WindowsController;
     using UnityEngine;
 
     /// <summary>

@@ -162,14 +162,14 @@ namespace Assets.Scripts.Windows.WinScreenWindow
             }
         }
 
-        public override void ShowInWindow(Action onShow)
+        public override void ShowInWindow(Action onShow = null)
         {
             base.ShowInWindow(onShow);
 
             FrameCreator.AddNormal(InputUpdate);
         }
 
-        public override void HideOutWindow(Action onHide)
+        public override void HideOutWindow(Action onHide = null)
         {
             base.HideOutWindow(onHide);
             

@@ -36,7 +36,7 @@ namespace Assets.Scripts.Workshop.Windows
 
         private GameObject _loadingWindow;
 
-        public override WindowBase Init(WindowsController.WindowTidE windowtid)
+        public WindowBase Init(WindowsController.WindowTidE windowtid)
         {
             //Create Uipanel
             var uiPanel = NGUITools.AddChild(WindowsController.NguiRoot.gameObject, Resources.Load<GameObject>("Workshop/SavePublishWindow")).GetComponent<UIPanel>();

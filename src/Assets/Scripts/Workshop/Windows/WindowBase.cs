@@ -105,7 +105,7 @@ namespace Assets.Scripts.Workshop.Windows
         {
             _speedHide = speed;
         }
-        public virtual void ShowInWindow(Action onShow)
+        public virtual void ShowInWindow(Action onShow = null)
         {
             SetPhase(ShowPhaseE.ShowIn, onShow);
         }
@@ -114,7 +114,7 @@ namespace Assets.Scripts.Workshop.Windows
             return CanShowInPlayMode;
         }
 
-        public virtual void HideOutWindow(Action onHide)
+        public virtual void HideOutWindow(Action onHide = null)
         {
             SetPhase(ShowPhaseE.HideOut, onHide);
         }
@@ -124,7 +124,7 @@ namespace Assets.Scripts.Workshop.Windows
             SetPhase(ShowPhaseE.Showed, onShow, instant: true);
         }
 
-        public virtual void HideWindow(Action onHide)
+        public virtual void HideWindow(Action onHide = null)
         {
             SetPhase(ShowPhaseE.Hided, onHide, instant: true);
         }

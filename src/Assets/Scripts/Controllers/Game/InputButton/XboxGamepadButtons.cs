@@ -1,5 +1,5 @@
 using Assets.Scripts.Controllers.Game.InputButton;
-using Assets.Scripts.Controllers.Npc.SignBase;
+using static Assets.Scripts.Controllers.Npc.SignBase;
 
 namespace Assets.Scripts.Controllers.Game.InputButton
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
-using Assets.Scripts.Item.ItemTemplate;
+using static Assets.Scripts.Item.ItemTemplate;
 using UnityEngine;
 
 namespace Assets.Scripts.Controllers.Game.SaveGame

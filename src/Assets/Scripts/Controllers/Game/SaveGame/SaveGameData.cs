@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Assets.Scripts.Core;
-using Assets.Scripts.Item.ItemTemplate;
+using static Assets.Scripts.Item.ItemTemplate;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Windows.LevelSelection;
 using UnityEngine;

@@ -1,5 +1,5 @@
 using System;
-using Assets.Scripts.Item.ItemTemplate;
+using static Assets.Scripts.Item.ItemTemplate;
 
 namespace Assets.Scripts.Controllers.Game.SaveGame
 {

@@ -2,6 +2,7 @@ using Assets.Scripts.Core.GameObjectManager;
 using UnityEngine;
 using System.Collections.Generic;
 using Controllers.Objects.LaserLight;
+using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
 namespace Assets.Scripts.Controllers.Objects.LaserLight {
   public class LaserLinesController : MonoBehaviour, IUObjCompatibility {

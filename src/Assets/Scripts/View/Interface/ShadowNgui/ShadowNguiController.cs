@@ -243,7 +243,7 @@ namespace Assets.Scripts.View.Interface.ShadowNgui
             return Instance._isServerFinished;
         }
 
-        public static void FadeOut(float duration, Action onComplete)
+        public static void FadeOut(float duration, Action onComplete = null)
         {
             if (!_instance._isInit)
             {

@@ -1,6 +1,5 @@
 namespace Assets.Scripts.Windows.ThemeSelectionWindow.Data
 {
-    using Language.Lua;
     using Pathfinding.Serialization.JsonFx;
     using Assets.Dialogue_System.TestDialogs;
     using System;

@@ -2,6 +2,7 @@ using UnityEngine;
 namespace Assets.Scripts.Windows.ThemeSelectionWindow.Data
 {
     // данные о шаблоном человечке для тысачи однотипных аддонов 
+    [System.Serializable]
     public class PeopleTemplData
     {
         public int id;

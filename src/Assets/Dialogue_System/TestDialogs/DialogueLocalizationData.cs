@@ -1,0 +1,9 @@
+namespace Assets.Dialogue_System.TestDialogs
+{
+    /// <summary>
+    /// Holder the dialogue sync controller keeps for localisation; it carries no data yet.
+    /// </summary>
+    public class DialogueLocalizationData
+    {
+    }
+}
