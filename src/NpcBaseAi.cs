@@ -8,14 +8,12 @@ using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Core;
 using Assets.Scripts.Core.FrameManager;
-using Assets.Scripts.Controllers.Npc.StateAi;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.RayCaster;
 using BehaviorDesigner.Runtime;
 using Assets.Scripts.Item;
 using Pathfinding;
 using Holoville.HOTween;
-using Assets.Scripts.Item.ItemTemplates;
 using Assets.Scripts.SceneObjects;
 
 [Serializable]

@@ -4,7 +4,6 @@ using UnityEngine;
 using Holoville.HOTween;
 using Assets.Scripts.Controllers;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Core.MiniGames.FoodGame.Data.Sprites;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Core.Localization;

@@ -263,7 +263,7 @@ public class PopUpItem
         _nameLabel.text = text;
     }
 
-    public void Show(bool state)
+    public void Show(bool state = true)
     {
         // Closing squashes only the x scale to zero, so content collapses horizontally. Each call
         // starts a new 0.1 s tween.

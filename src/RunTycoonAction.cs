@@ -8,7 +8,6 @@ using Assets.Scripts.Controllers.Objects;
 using Assets.Scripts.Controllers.Quest;
 using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Npc;
-using Assets.Scripts.Npc.Components;
 using Assets.Scripts.SceneObjects;
 using static Assets.Scripts.Windows.ThemeSelectionWindow.Data.PartyData;
 using Assets.Scripts.Workshop;

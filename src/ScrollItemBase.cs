@@ -507,7 +507,7 @@ public class ScrollItemBase
         }
 
         var item = new WorkshopEditItem(spawnerNpc.gameObject, this);
-        spawnerNpc.ShowWsLayer();
+        spawnerNpc.ShowWsLayer(true);
         GOManager.SetParent(WorkshopController.Instance.NpcRoot, item.Clip, false);
         GOManager.SetZ(item.Clip);
         return item;

@@ -10,7 +10,6 @@ using Assets.Scripts.Npc;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Workshop.Windows;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// One tool-bar slot: its NGUI button, hint label, optional sub-button and cooldown bar, with flags

@@ -1,6 +1,4 @@
-using Assets.Scripts.Constants;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Controllers.Global;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.Quest;
 using Assets.Scripts.Controllers.UObjects;
@@ -9,7 +7,6 @@ using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Core.TaskManager;
 using Assets.Scripts.Npc;
-using Assets.Scripts.Tutorial;
 using Assets.Scripts.Windows.ThemeSelectionWindow;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Workshop;

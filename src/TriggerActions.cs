@@ -6,23 +6,15 @@ using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Workshop.LevelManagement;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Workshop;
-using UnityEngine.Events;
 using Assets.Scripts.SceneObjects;
 using UnityEngine;
 using Pathfinding;
 using Assets.Scripts.Controllers.UObjects;
-using Assets.Scripts.Controllers.SaveLoad;
-using Assets.Scripts.Controllers.Npc.NpcAiStates;
 using Assets.Scripts.Controllers.Objects.YachtSinking;
 using Assets.Scripts.Controllers.Audio;
-using Assets.Scripts.Controllers.Objects.FireTutorial;
-using Assets.Scripts.Controllers.Neighbours;
-using Assets.Scripts.Controllers.Objects.RoomFire;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
-using TriggerEvent;
-using Assets.Scripts.Core.Utils;
 
 public class TriggerActions : MonoBehaviour
 {

@@ -142,7 +142,7 @@ namespace App.Server
 		/// <summary>
 		/// Sends a single slot, always under the keys slot0 and price0.
 		/// </summary>
-		public static void SendCurrentAuctionsSlots(FriendAvatarData slot)
+		public static void SendCurrentAuctionsSlots(App.Data.FriendData slot)
 		{
 			string reqType = "auctionSlots";
 			Request request = new Request(reqType, LoginResponse);

@@ -1,27 +1,18 @@
 using UnityEngine;
 using App.View.Screens;
 using App.View.Interface;
-using Blocks.Game;
 using Assets.Scripts.Core.TaskManager;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Core.Physics;
-using BansheeGz.BGDatabase;
 using Assets.Scripts.View.Screens;
 using Pathfinding;
 using System.Collections.Generic;
-using App.Model;
 using System;
-using App.Model.Fickers;
 using Assets.Scripts.Controllers.Game;
-using App.View.Fickers;
-using Assets.Scripts.Controllers.Items;
-using Assets.Scripts.Controllers.Network;
 using Assets.Scripts.View;
 using Assets.Scripts.View.Menu;
 using Assets.Scripts.View.Interface.ShadowNgui;
-using Assets.Scripts.Core.Sound;
 using Assets.Scripts.Controllers.InputButton;
 using Assets.Scripts.Core.FrameManager;
 namespace App.View
@@ -79,8 +70,8 @@ public static  class Gui
 
     private static TaskExecutor _loader = new TaskExecutor();
     /// <summary>
-    /// zIndex is accepted but unused; only the screen container is created here, and it stays null
-    /// if the prefab fails to load.
+    /// zIndex is accepted but unused; the screen container stays null if its prefab fails to load.
+    /// Each screen takes its own depth.
     /// </summary>
     public static void Init( int zIndex = 0 )
     { 
@@ -92,7 +83,37 @@ public static  class Gui
       _screenContainer = GOManager.Instantiate(go);    
      }
 
-             
+     // Every screen the router can reach is created here from its prefab, with the gesture block
+     // and the shade the router and the screens use; a scene load starts them anew.
+     GestureBlock = new GestureBlock();
+     GestureBlock.Init(0);
+     Shadow = new GameShadow();
+     Shadow.Init(0);
+     TitleScrn = new TitleScreen();
+     TitleScrn.Init(0);
+     GameScrn = new GameScreen();
+     GameScrn.Init(0);
+     GamePauseScrn = new GamePauseScreen();
+     GamePauseScrn.Init(0);
+     SplashScrn = new SplashScreen();
+     SplashScrn.Init(0);
+     BoardScrn = new BoardSceeen();
+     BoardScrn.Init(0);
+     BlackScrn = new BlackScreen();
+     BlackScrn.Init(0);
+     WinScrn = new WinScreen();
+     WinScrn.Init(0);
+     CutsceneMenu = TitleScrn.cutsceneMenu as CutscenesMenu;
+     ErrorWindow = new ErrorWindow();
+     ErrorWindow.Init(0);
+     ConsoleScreen = new ConsoleScreen();
+     ConsoleScreen.Init(0);
+     InitMainScreens();
+     WinPlayNextWindow = new WinPlayNextWindow();
+     WinPlayNextWindow.Init(0);
+     _screenType = ScreenType.TitleScreen;
+     _prevScrens.Clear();
+     _prevData.Clear();
      }
     
     public static GameObject WindowsContainer()
@@ -187,7 +208,7 @@ public static  class Gui
     /// will not return to the screen being left. onlyHideCurrent hides the current screen without
     /// its exit step and marks it so a later return uses ShowWithOutExit.
     /// </summary>
-    public static void ShowScreen(ScreenType nextType, object data, bool shadow = true,  bool closeCurrent = false, bool onlyHideCurrent = false)
+    public static void ShowScreen(ScreenType nextType, object data = null, bool shadow = true,  bool closeCurrent = false, bool onlyHideCurrent = false)
     {
      if (shadow)
      {       
@@ -362,8 +383,7 @@ public static  class Gui
     }
 
     /// <summary>
-    /// Only these two screens are created here; the rest must be assigned elsewhere before they are
-    /// routed to.
+    /// Creates the workshop screen and the rate window; Init calls it with the other screens.
     /// </summary>
     public static void InitMainScreens()
     {

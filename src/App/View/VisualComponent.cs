@@ -4,7 +4,6 @@ using static Assets.Scripts.Core.BrisaZoMainMenu;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.UI;
 using Assets.Scripts.Utilites;
 namespace App.View
 {    

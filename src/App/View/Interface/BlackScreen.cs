@@ -1,11 +1,8 @@
 using UnityEngine;
-using Blocks.Game.UI;
-using Assets.Scripts.Core.Windows;
-using App.Model;
 using App.View;
+using App.View.Screens;
 using Assets.Scripts.Core.TaskManager;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Core.Sound;
 
 
 namespace App.View.Interface

@@ -1,27 +1,20 @@
 using UnityEngine;
-using Blocks.Game.UI;
-using Assets.Scripts.Core.Windows;
-using App.Model;
 using App.View;
+using App.View.Screens;
 using Assets.Scripts.Core.TaskManager;
 using System;
 using System.Collections.Generic;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Core.Physics;
 
-using Assets.Scripts.Core.Sound;
 using Holoville.HOTween;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Controllers.Game.SaveGame;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core.FrameManager;
-using Assets.Scripts.Controllers.Run;
-using Assets.Scripts.Core.Particles;
 using Assets.Scripts.View.Menu;
 using Assets.Scripts.View;
 using Assets.Scripts.View.Screens;
 using Assets.Scripts.Controllers.InputButton;
-using Assets.Scripts.Controllers.Player;
 
 
 

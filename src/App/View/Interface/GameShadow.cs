@@ -1,11 +1,7 @@
-using App.Core.Services;
-using App.Core.Sound;
 using App.View.Screens;
 using Assets.Scripts.Core;
-using Assets.Scripts.Core.BundleManager;
 using Assets.Scripts.Core.Effects;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Core.LogManager;
 using Assets.Scripts.Core.TaskManager;
 using System;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using App.View.Screens;
-using Assets.Scripts.Core.BundleManager;
 
 namespace App.View.Interface
 {

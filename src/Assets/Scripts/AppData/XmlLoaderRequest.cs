@@ -33,9 +33,9 @@ namespace Assets.Scripts.AppData
         }
 
         /// <summary>
-        /// Editor use: fetches url and hands its text and the table entry back.
+        /// Editor use: fetches url and hands its text and the caller's entry back.
         /// </summary>
-        public void GetTextEditor(string url, Action<string, UtilityUpdateData.UtilityTableData> onSuccess, Action<string> onError, UtilityUpdateData.UtilityTableData data)
+        public void GetTextEditor<T>(string url, Action<string, T> onSuccess, Action<string> onError, T data)
         {
             StartCoroutine(Fetch(url, onSuccess, onError, data));
         }
@@ -87,7 +87,7 @@ namespace Assets.Scripts.AppData
             }
         }
 
-        private IEnumerator Fetch(string url, Action<string, UtilityUpdateData.UtilityTableData> onSuccess, Action<string> onError, UtilityUpdateData.UtilityTableData data)
+        private IEnumerator Fetch<T>(string url, Action<string, T> onSuccess, Action<string> onError, T data)
         {
             WWW www = new WWW(url);
             yield return www;

@@ -56,8 +56,9 @@ namespace Assets.Scripts.Config
 		public static string BalancerPath = string.Empty;
 		public static string FilePath = string.Empty;                		
 		public static string TemplatesPath = string.Empty;        				
-		public static string ApplicationServer = "http://board.example/mailto.php";
-		public static string ErrorLogServer = "http://board.example/party_tycoon_error_report.php";
+		// GAME_SERVER_URL (e.g. http://127.0.0.1:PORT) points both servers at a stand-in; the fixed address only when unset.
+		public static string ApplicationServer { get { return (Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://board.example") + "/mailto.php"; } }
+		public static string ErrorLogServer { get { return (Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://board.example") + "/party_tycoon_error_report.php"; } }
 		public static string ApplicationId = "YOUR_APPLICATION_ID";
 		public static string SecretKey = "YOUR_SECRET_KEY";
         public static string RandomValue = "YOUR_RANDOM_VALUE";

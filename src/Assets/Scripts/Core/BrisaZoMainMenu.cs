@@ -1,6 +1,4 @@
 using App.Core.InputManager;
-using App.Core.UnitySteps;
-using App.Core.UnitySteps.Frames;
 using App.View;
 using Assets.Scripts.Controllers.Audio;
 using Assets.Scripts.Controllers.Engine;
@@ -18,10 +16,8 @@ using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Workshop;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
-using Assets.Scripts.Windows.Achivments.Data;
 using Assets.Scripts.Controllers.Quest;
 using UnityEngine;
-using Assets.Scripts.Controllers.Time;
 
 namespace Assets.Scripts.Core
 {

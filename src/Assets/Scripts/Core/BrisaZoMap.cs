@@ -4,7 +4,6 @@ using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Core.TaskManager;
-using Assets.Scripts.World_Map;
 using UnityEngine;
 
 namespace Assets.Scripts.Core

@@ -7,10 +7,7 @@ using Assets.Scripts.Controllers.Objects;
 using Assets.Scripts.Core;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Core.ObjectPoool;
-using Assets.Scripts.Tools.Serialization;
 using Assets.Scripts.Utilites;
-using Assets.Scripts.Windows.Gui;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Workshop;
 using UnityEngine;
@@ -18,10 +15,8 @@ using Assets.Scripts.Weapons;
 using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Utilites.Debug;
 using Assets.Scripts.Utilites.Math;
-using CheckPointManager = Assets.Scripts.Controllers.RailMapController.CheckPointManager;
 using Lang = Assets.Scripts.Core.Localization.Lang;
 using Random = UnityEngine.Random;
-using Assets.Scripts.Windows.Gui.RailMapEdit;
 using FrameManager = Assets.Scripts.Core.FrameManager;
 
 namespace Assets.Scripts.Npc

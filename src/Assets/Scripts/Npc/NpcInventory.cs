@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Assets.Scripts.Item;
-using UnityEngine.UI;
 
 
 namespace Assets.Scripts.Npc

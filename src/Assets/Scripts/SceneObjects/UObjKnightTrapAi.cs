@@ -4,7 +4,6 @@ using Assets.Scripts.Core;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Weapons;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Core.AudioController;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Controllers.Npc;
 using UnityEngine;

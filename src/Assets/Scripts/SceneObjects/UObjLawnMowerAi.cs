@@ -2,7 +2,6 @@
 
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Npc;
-using HoloUtils;
 using Holoville.HOTween;
 using Holoville.HOTween.Core;
 using Assets.Scripts.Controllers.Npc;

@@ -8,8 +8,6 @@ using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Core;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Npc;
-using Assets.Scripts.SceneObjects.ObjectViewFlow;
-using Assets.Scripts.Utils.Components;
 using Assets.Scripts.Windows;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Workshop;

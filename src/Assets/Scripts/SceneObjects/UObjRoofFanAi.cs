@@ -1,10 +1,7 @@
-using App.Utils;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Core.Sound;
-using Assets.Scripts.Log;
 using Assets.Scripts.Weapons;
 using Holoville.HOTween;
 using UnityEngine;

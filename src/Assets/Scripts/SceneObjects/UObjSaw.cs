@@ -1,9 +1,6 @@
-using App.Models.Config;
-using Assets.Scripts.Controllers.Common;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Log;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Weapons;
 using UnityEngine;

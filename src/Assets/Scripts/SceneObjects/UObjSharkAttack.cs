@@ -1,7 +1,6 @@
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.ParticlesSystem;
-using Assets.Scripts.Log;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Weapons;
 using Holoville.HOTween;

@@ -1,7 +1,5 @@
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Npc;
-using Assets.Scripts.Controllers.Stats;
-using Assets.Scripts.Log;
 using Assets.Scripts.Weapons;
 
 namespace Assets.Scripts.SceneObjects {

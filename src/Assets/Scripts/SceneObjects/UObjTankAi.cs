@@ -6,7 +6,6 @@ using Assets.Scripts.Weapons;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Core.TaskManager;
-using Assets.Scripts.SceneObjects.Bombs;
 using Random = System.Random;
 using Assets.Scripts.Core.ParticlesSystem;
 

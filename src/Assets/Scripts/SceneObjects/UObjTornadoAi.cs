@@ -6,7 +6,6 @@ using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core.ParticlesSystem;
 using Assets.Scripts.Weapons;
 using Assets.Scripts.Controllers.UObjects;
-using Assets.Scripts.Controllers.UObjectsActiveController.UObjectsAiComponents;
 using Random = UnityEngine.Random;
 
 namespace Assets.Scripts.SceneObjects

@@ -4,7 +4,6 @@ using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Weapons;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Models.Snippet;
 
 namespace Assets.Scripts.SceneObjects
 {

@@ -19,6 +19,7 @@ using Assets.Scripts.Workshop;
 using Assets.Scripts.Workshop.LevelManagement;
 using PixelCrushers.DialogueSystem;
 using UnityEngine;
+using LaserLight = Assets.Scripts.Controllers.Objects.LaserLight;
 
 namespace Assets.Scripts.SceneObjects
 {
@@ -79,6 +80,8 @@ namespace Assets.Scripts.SceneObjects
 		private GameObject _instAnchor;
 		protected tk2dSpriteAnimator animationHighLight;
 		protected tk2dSpriteAnimator normalAnimator;
+		protected tk2dSpriteAnimator buv;
+		protected tk2dSpriteAnimator animationActive;
 		protected LaserLight.IUObjCompatibility uobjCompatibility;
 		bool reqItemHighlighted;
 		protected ItemTidE spawnedItem;
@@ -381,7 +384,7 @@ namespace Assets.Scripts.SceneObjects
 				}
 			}
 		}
-		public virtual void EventCustom(Action act)
+		public virtual void EventCustom(Action act = null)
 		{
 			if (act != null)
 			{
@@ -485,7 +488,7 @@ namespace Assets.Scripts.SceneObjects
 			this._modTemplateNegative = ModsController.GetModsFromString(negative);
 		}
 
-		public List<NpcStatusDataController.StatusModE> GetModTemplateList(bool isNegative)
+		public List<NpcStatusDataController.StatusModE> GetModTemplateList(bool isNegative = false)
 		{
 			if (isNegative)
 				return this._modTemplateNegative;
@@ -493,7 +496,7 @@ namespace Assets.Scripts.SceneObjects
 				return this._modTemplatePositive;
 		}
 
-		public void AddModActive(NpcStatusDataController.StatusModE mod, bool isNegative)
+		public void AddModActive(NpcStatusDataController.StatusModE mod, bool isNegative = false)
 		{
 			// A negative mod that is already present falls through to the else branch and is added
 			// to the positive list.
@@ -1244,8 +1247,40 @@ namespace Assets.Scripts.SceneObjects
 			Tag = _tag;
 		}
 
+		/// <summary>
+		/// One search for the player within ActivationRadius: the object is highlighted while the
+		/// player is near (Normal hidden meanwhile if HideNormalInHighlight) and the found or
+		/// not-found actions run. A used object is left as it is.
+		/// </summary>
 		public virtual void SearchPlayerInRange()
 		{
+			if (IsUsed)
+			{
+				return;
+			}
+			bool found = Physics.OverlapSphere(GetRaycastPosition(), ActivationRadius, SearchMask).Any(delegate(Collider e)
+			{
+				NpcBase npc = NpcController.GetNpcFromObject(e.gameObject);
+				return npc != null && npc.StatusData.IsPlayer;
+			});
+			IsHighlighted = found;
+			if (HighLight != null)
+			{
+				HighLight.SetActive(found);
+			}
+			if (Normal != null && HideNormalInHighlight)
+			{
+				Normal.SetActive(!found);
+			}
+			(found ? OnFoundPlayerList : OnNoPlayerList).ForEach(delegate(Action e)
+			{
+				e();
+			});
+		}
+
+		public bool CompareToStatus(UObjectsController.UObjStatus status)
+		{
+			return UObjectsController.CompareToStatus(this, status);
 		}
 
 		public bool CheckItemEnable()
@@ -1565,6 +1600,15 @@ namespace Assets.Scripts.SceneObjects
 
 		protected void SetScoreOnKill(int score, string text = "")
 		{
+			// Every kill by this object's weapon shows the score over the player.
+			_weapon.OnKillList.Add(delegate
+			{
+				NpcBase player = NpcController.GetPlayer();
+				if (player != null)
+				{
+					player.ShowPoints(score, text);
+				}
+			});
 		}
 
 		public void Reactivate()
@@ -1638,14 +1682,17 @@ namespace Assets.Scripts.SceneObjects
 
 		protected void SetUObjTypeAnimation(string animation)
 		{
+			_uobjectUIController.SetTypeSignAnimation(animation);
 		}
 
 		public void ShowForcedUObjTypeAnimation(string animation)
 		{
+			_uobjectUIController.ShowForcedTypeSign(animation);
 		}
 
 		public void HideForcedUObjTypeAnimation()
 		{
+			_uobjectUIController.HideForcedTypeSign();
 		}
 
 		protected bool IsAvailableVictim()
@@ -1661,34 +1708,35 @@ namespace Assets.Scripts.SceneObjects
 
 		protected bool CheckVictimBetweenPlayerAndTrapAndInflictDamage()
 		{
-			return false;
+			_weapon.LastVictim = null;
+			return Weapons.DamageController.CheckVictimBetweenPlayerAndTrapAndInflictDamage(_weapon, GetRaycastPosition());
 		}
 
-		public void LaunchNewBeheviourToNpcList(BehaviourController.TreeBehE tree, int radius = 40, List<NpcBase> npcList = null, int limit = 0)
+		public void LaunchNewBeheviourToNpcList(BehaviourController.TreeBehE tree, int behaviourData = 40, List<NpcBase> victimsList = null, int limit = 0)
 		{
-			if (npcList == null)
+			if (victimsList == null)
 			{
 				// The default targets are every NPC free to react: not arrested, stunned, asleep,
 				// calling the police, the player, alerted, static, dead, special or carrying
 				// someone.
-				npcList = (from npc in NpcController.GetNpcList()
+				victimsList = (from npc in NpcController.GetNpcList()
 					where !npc.StatusData.IsArrested && !npc.StatusData.IsStuned && !npc.StatusData.IsDrunkSleep && !npc.StatusData.IsCallingCops && !npc.StatusData.IsPlayer && !npc.StatusData.IsAlerted && !npc.StatusData.IsStatic && !npc.StatusData.IsDead && !npc.StatusData.IsSpecial && npc.StatusData.CarryingNpc == null
 					select npc).ToList<NpcBase>();
 			}
-			if (radius > 0)
+			if (behaviourData > 0)
 			{
-				npcList.RemoveAll((NpcBase npc) => Vector3.Distance(npc.GetNpcCompsData().Clip.transform.position, GetRaycastPosition()) > radius);
+				victimsList.RemoveAll((NpcBase npc) => Vector3.Distance(npc.GetNpcCompsData().Clip.transform.position, GetRaycastPosition()) > behaviourData);
 			}
 			if (limit > 0)
 			{
 				// The cap removes NPCs from the front of the list, so the ones kept are the last
 				// ones in list order, not the nearest.
-				while (npcList.Count > limit)
+				while (victimsList.Count > limit)
 				{
-					npcList.RemoveAt(0);
+					victimsList.RemoveAt(0);
 				}
 			}
-			npcList.ForEach(delegate(NpcBase npc)
+			victimsList.ForEach(delegate(NpcBase npc)
 			{
 				// Running away from a crime also raises that NPC's suspicion by 10 before the tree
 				// starts.
@@ -1761,11 +1809,19 @@ namespace Assets.Scripts.SceneObjects
 		{
 			if (sound != null && sound.Length > 0 && !sound.Equals(" "))
 			{
+				useActiveSound[0] = sound;
 			}
 		}
 
 		public void PlayUseActiveSound()
 		{
+			foreach (string sound in useActiveSound)
+			{
+				if (!string.IsNullOrEmpty(sound))
+				{
+					AudioController.Instance.PlayAudio(sound, false);
+				}
+			}
 		}
 
 		public void UpdateZCoord(bool dynamicContainer, float zCoord, ObjectLayout layout)
@@ -1822,8 +1878,27 @@ namespace Assets.Scripts.SceneObjects
 			SetUseActiveSound(component.useActiveSound);
 		}
 
+		/// <summary>
+		/// Kills, as an accident, every killable NPC within 10 units, hands each to
+		/// RoadKillListener, and checks again 2 ticks later until the timers are deleted.
+		/// </summary>
 		protected void RoadKill()
 		{
+			Collider[] colliders = Physics.OverlapSphere(GetRaycastPosition(), 10f, 512);
+			for (int i = 0; i < colliders.Length; i++)
+			{
+				NpcBase npc = NpcController.GetNpcFromObject(colliders[i].gameObject);
+				if (npc != null && !npc.StatusData.IsDead && npc.StatusData.IsKillable)
+				{
+					npc.StatusData.KilledWithAccident = true;
+					npc.StatusData.IsReportedToCops = true;
+					npc.StatusData.IsCovered = true;
+					NpcController.KillNpc(npc);
+					totalRoadKills++;
+					RoadKillListener(npc);
+				}
+			}
+			AddTimer(2, RoadKill);
 		}
 		protected virtual void RoadKillListener(Npc.NpcBase npcObj)
 		{

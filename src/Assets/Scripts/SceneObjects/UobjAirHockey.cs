@@ -6,7 +6,6 @@ using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
 using UnityEngine;
-using Assets.Scripts.Managers;
 
 namespace Assets.Scripts.SceneObjects
 {

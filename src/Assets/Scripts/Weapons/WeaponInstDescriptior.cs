@@ -1,4 +1,3 @@
-using Assets.Scripts.Characters;
 using UnityEngine;
 
 namespace Assets.Scripts.Weapons

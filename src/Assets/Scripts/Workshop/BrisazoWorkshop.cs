@@ -4,7 +4,6 @@ using Assets.Scripts.Controllers.Audio;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Game.TriggerController;
-using Assets.Scripts.Controllers.Input;
 using Assets.Scripts.Controllers.InputButton;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.Quest;
@@ -18,7 +17,6 @@ using Assets.Scripts.Core.TaskManager;
 using Assets.Scripts.Item;
 using Assets.Scripts.SceneObjects;
 using Assets.Scripts.View.Interface.ShadowNgui;
-using Assets.Scripts.Views.Equipment;
 using Assets.Scripts.Workshop;
 using Assets.Scripts.Workshop.FloorManager;
 using Assets.Scripts.Workshop.LevelManagement;
@@ -43,7 +41,7 @@ namespace Assets.Scripts.Workshop
         public static GameObject enterPointGO;
         public static LevelManager.Levels Level = LevelManager.Levels.MiamiWorkshop;
 
-        public static string workshopLevelPath = "D:\\programs\\Steam\\steamapps\\workshop\\content\\480\\556386618";
+        public static string workshopLevelPath = WorkshopFileController.Instance.workshopFilesDataPath + "556386618";
         public static bool LoadPrevTemp = false;
 
         public static TextAsset WorkshopTextAsset;

@@ -5,7 +5,6 @@ using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core;
 using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Windows.ElectricityBarWindow;
-using Assets.Scripts.Windows.FeedUIWindow;
 using Assets.Scripts.Windows.FunBarWindow;
 using Assets.Scripts.Windows.GameHUDWindow;
 using Assets.Scripts.Windows.GameOverWindow;
@@ -473,6 +472,9 @@ namespace Assets.Scripts.Workshop
                 case WindowTidE.TriggerEventWindow:
                     Instance.TriggerEventWindow = new TriggerEventWindow();
                     Instance._windowsList.Add(Instance.TriggerEventWindow.Init(windowE));
+                    break;
+                case WindowTidE.PopUpTutorialWindow:
+                    Instance._windowsList.Add(new PopUpTutorialWindow().Init(windowE));
                     break;
                 case WindowTidE.ManualWindow:
                     Instance.ManualWindow = new ManualWindow();

@@ -81,6 +81,7 @@ namespace Assets.Scripts.Workshop
             // mouse handler reads item state in the same frame.
             KeyBoardEvents();
             MouseEvents();
+            WorkshopImpulseController.ProcessAllImpulses();
         }
 
         public static WorkshopInputData GetInputData()

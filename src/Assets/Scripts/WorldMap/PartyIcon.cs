@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Assets.Scripts.Controllers.Analytics;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;

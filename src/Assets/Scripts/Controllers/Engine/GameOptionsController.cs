@@ -2,7 +2,6 @@ using UnityEngine;
 using Assets.Scripts.Controllers.Audio;
 using Assets.Scripts.Controllers.Game;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 namespace Assets.Scripts.Controllers.Engine
 {

@@ -1,17 +1,6 @@
 using System;
-using Assets.Scripts.Api;
-using Assets.Scripts.Api.Models;
 using Assets.Scripts.Core;
-using Assets.Scripts.Core.Logging;
-using Assets.Scripts.Core.RandomSystem;
 using Assets.Scripts.Core.TaskManager;
-using Assets.Scripts.Core.Tutorial;
-using Assets.Scripts.Core.ValueContainers;
-using Assets.Scripts.GameLogic;
-using Assets.Scripts.GameLogic.Events;
-using Assets.Scripts.GameLogic.Upgrader;
-using Assets.Scripts.Level;
-using Assets.Scripts.Level.Entities.Interfaces;
 using Assets.Scripts.View;
 using Steamworks;
 using UnityEngine;

@@ -3,21 +3,10 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Assets.Scripts.Npc;
-using Assets.Scripts.Helpers;
-using Assets.Scripts.Quests;
-using Assets.Scripts.Utils;
-using Assets.Scripts.Craft;
-using Assets.Scripts.Achievements;
-using Assets.Scripts.Debuggers;
 using Assets.Scripts.SceneObjects;
-using Assets.Scripts.Windows.Room;
-using Assets.Scripts.Windows.Party;
-using Assets.Scripts.Hypesters.Data;
 using Assets.Scripts.Windows.ThemeSelectionWindow;
-using Assets.Scripts.Windows.MapObjects.Warehouse;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Controllers.UObjects;
-using Assets.Scripts.Windows.ThemeSelectionWindow.Data.Concert;
 
 ////////////////////////////
 /// Calculation Controller

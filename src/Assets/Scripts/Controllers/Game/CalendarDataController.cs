@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Scripts.Utils;
-using Assets.Scripts.HUD;
 using Assets.Scripts.WorldMap;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Workshop;

@@ -1,9 +1,5 @@
 using System.Collections.Generic;
 using Assets.Scripts.Core;
-using Assets.Scripts.Core.Dictionary;
-using Assets.Scripts.Interface.HUD;
-using Assets.Scripts.Models.Base;
-using Assets.Scripts.World;
 
 namespace Assets.Scripts.Controllers.Game
 {

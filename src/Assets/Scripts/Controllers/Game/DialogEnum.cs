@@ -1,9 +1,5 @@
 using System;
 using Assets.Scripts.Core;
-using Assets.Scripts.Core.Loader;
-using Assets.Scripts.Interface.HUD;
-using Assets.Scripts.Models.Base;
-using Assets.Scripts.World;
 using UnityEngine;
 
 namespace Assets.Scripts.Controllers.Game

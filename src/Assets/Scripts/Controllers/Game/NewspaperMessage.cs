@@ -1,11 +1,9 @@
 using Assets.Scripts.Core;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Npc;
-using Assets.Scripts.Npc.Abilities;
 using System.Linq;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.SpriteManager;
-using Assets.Scripts.Npc.Management;
 using UnityEngine;
 
 namespace Assets.Scripts.Controllers.Game

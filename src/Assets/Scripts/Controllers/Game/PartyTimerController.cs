@@ -2,7 +2,6 @@ using System.Linq;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core;
 using Assets.Scripts.Npc;
-using Assets.Scripts.Npc.Management;
 using Assets.Scripts.Workshop;
 using UnityEngine;
 using FrameManager = Assets.Scripts.Core.FrameManager;

@@ -5,7 +5,6 @@ using Assets.Dialogue_System.TestDialogs;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Quest;
-using Assets.Scripts.DataBase;
 using Assets.Scripts.WorldMap;
 using Assets.Scripts.Workshop;
 using Assets.Scripts.Windows;

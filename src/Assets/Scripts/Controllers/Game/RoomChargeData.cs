@@ -5,7 +5,6 @@ using Assets.Scripts.Windows;
 using Assets.Scripts.Windows.ThemeSelectionWindow;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using UnityEngine;
-using WindowManager = Assets.Scripts.Core.WindowController.WindowManager;
 
 namespace Assets.Scripts.Controllers.Game
 {

@@ -1,8 +1,6 @@
 using Assets.Scripts.Core.Effects;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.GamePlay.Services;
-using static Assets.Scripts.Item.ItemTemplate;
-using Assets.Scripts.Managers;
+using Assets.Scripts.Item;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

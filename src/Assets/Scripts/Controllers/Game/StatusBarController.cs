@@ -1,5 +1,4 @@
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Managers;
 using Assets.Scripts.Controllers.UObjects;
 using UnityEngine;
 

@@ -9,7 +9,6 @@ using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.RayCaster;
 using Assets.Scripts.SceneObjects;
 using Assets.Scripts.Npc;
-using UnityEngine.UI;
 using System.Diagnostics;
 using Assets.Scripts.Windows;
 using BehaviorDesigner.Runtime;

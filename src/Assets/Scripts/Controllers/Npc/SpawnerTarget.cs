@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BehaviorDesigner.Runtime;
 using Assets.Scripts.Npc;
-using Assets.Scripts.Npc.Data;
 using Assets.Scripts.Workshop.LevelManagement;
 using UnityEngine;
 

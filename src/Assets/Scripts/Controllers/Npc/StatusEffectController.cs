@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Npc;
-using Assets.Scripts.Npc.Data;
 using UnityEngine;
 
 namespace Assets.Scripts.Controllers.Npc

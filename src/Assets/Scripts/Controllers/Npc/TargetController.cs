@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Assets.Scripts.Controllers.Game.AreaManager;
+using static Assets.Scripts.Controllers.Game.AreaManager;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Core;
 using Assets.Scripts.Core.FrameManager;
@@ -13,7 +13,6 @@ using Assets.Scripts.Workshop;
 using Assets.Scripts.Workshop.LevelManagement;
 using Pathfinding;
 using UnityEngine;
-using UnityEngine.Profiling;
 using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 using FrameManager = Assets.Scripts.Core.FrameManager;
 
@@ -84,7 +83,7 @@ namespace Assets.Scripts.Controllers.Npc
             _instance._targetsList.Add(target);
         }
 
-        public static TargetMono CreateTarget(TargetSpawnerData data, bool processName)
+        public static TargetMono CreateTarget(TargetSpawnerData data, bool processName = false)
         {
             TargetMono target = GameObjectManager.GOManager.LoadFromResources("Targets/" + data.Path).GetComponent<TargetMono>();
             // Added before the spawner data is applied, so the target is listed even if applying

@@ -74,6 +74,7 @@ namespace Assets.Scripts.Controllers.Objects
 
             var box = GOManager.GetChildByName(_clip, "Bar");
             var list = box.GetAllChilds();
+            _size = Mathf.Min(_size, list.Count);
 
             for (int i = 0; i < _size; i++)
             {
@@ -105,7 +106,9 @@ namespace Assets.Scripts.Controllers.Objects
 
         public void SetActive(bool value)
         {
-            _clip.SetActive(false);
+            _clip.SetActive(value);
+            if (OnActiveChange != null)
+                OnActiveChange(value);
         }
 
         public void ChangeState(SignStatesE state)

@@ -2,11 +2,9 @@ using Assets.Scripts;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
-using Assets.Scripts.Controllers.Zone;
 using Assets.Scripts.Core;
 using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Npc;
-using Assets.Scripts.Progress;
 using UnityEngine;
 
 namespace Assets.Scripts.Controllers.Touch

@@ -1,8 +1,6 @@
 using System;
 using App.View.Interface;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Controllers.Levels;
-using Assets.Scripts.Controllers.Twitch;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.View.Screens;

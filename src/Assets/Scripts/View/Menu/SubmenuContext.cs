@@ -6,10 +6,8 @@ namespace Assets.Scripts.View.Menu {
     using static App.View.Gui;
     using App.View.Interface;
     using Controllers.Engine;
-    using Assets.Scripts.Controllers.Game.StartPopup;
     using Assets.Scripts.Core.GameObjectManager;
     using Assets.Scripts.Core.Localization;
-    using Assets.Scripts.View.Interface.ProfileNgui;
     using UnityEngine;
 
     /// <summary>
@@ -126,7 +124,7 @@ namespace Assets.Scripts.View.Menu {
             this.SetLabel(text.ToUpper());
             this.SetLabelShadow(text.ToUpper());
             SetLableColor(Color.white);
-            SetLableShadowColor(MenuContext.GuiTextBlue);
+            SetLableShadowColor(GuiTextBlue);
         }
 
         public void SetLableColor(Color color) {

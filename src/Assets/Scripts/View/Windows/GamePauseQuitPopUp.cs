@@ -3,11 +3,9 @@ using UnityEngine;
 using Assets.Scripts.Core.Localization;
 using App.View.Screens;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Controllers.Level;
 using static Assets.Scripts.Core.BrisaZoMainMenu;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.View.Menu;
-using Assets.Scripts.View.Screen;
 using static App.View.Gui;
 
 namespace Assets.Scripts.View.Windows

@@ -1,11 +1,9 @@
 using System;
 using Assets.Scripts.Controllers.Engine;
 using UnityEngine;
-using UnityEngine.UI;
 using App.View.Screens;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Levels;
 using Assets.Scripts.Utilites;
 
 namespace Assets.Scripts.View.Windows

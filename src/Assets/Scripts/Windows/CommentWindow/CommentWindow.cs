@@ -1,7 +1,6 @@
 using System.Text;
 using App.Server;
 using Assets.Scripts.Core;
-using Assets.Scripts.Core.FileSystem;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Workshop;

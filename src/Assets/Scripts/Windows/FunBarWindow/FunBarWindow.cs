@@ -8,7 +8,6 @@ using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Core.TaskManager;
-using Assets.Scripts.Saves;
 using Assets.Scripts.SceneObjects;
 using Assets.Scripts.Workshop;
 using Assets.Scripts.Workshop.Windows;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using Assets.Scripts.Controllers.Calendar;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Quest;
 using Assets.Scripts.Core.FrameManager;

@@ -2,10 +2,8 @@ using UnityEngine;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.TaskManager;
 using Assets.Scripts.Workshop;
-using Assets.Scripts.Windows.VarnishmentsWindow.Data;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Windows.PartiesWindow.Data;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Workshop.Windows;
 

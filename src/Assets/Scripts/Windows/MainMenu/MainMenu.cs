@@ -14,7 +14,6 @@ using Holoville.HOTween.Plugins;
 using InControl;
 using Steamworks;
 using UnityEngine;
-using App = Assets.Scripts.Core.App;
 
 namespace Assets.Scripts.Windows.MainMenu
 {    

@@ -1,4 +1,3 @@
-using Assets.Scripts.UI._2D;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Core.FrameManager;

@@ -12,7 +12,6 @@ using Assets.Scripts.Core.GameObjectManager;
 using PixelCrushers.DialogueSystem;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
-using Assets.Scripts.UI._2D;
 using GameObjectManager = Assets.Scripts.Core.GameObjectManager;
 
 

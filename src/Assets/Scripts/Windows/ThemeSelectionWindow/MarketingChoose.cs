@@ -8,7 +8,6 @@ using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Workshop;
 using Assets.Scripts.Workshop.Windows;
-using Controllers.Game;
 using Holoville.HOTween;
 using Holoville.HOTween.Core;
 using UnityEngine;

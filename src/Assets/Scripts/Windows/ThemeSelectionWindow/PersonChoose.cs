@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Controllers.AnalyticsController;
-using Assets.Scripts.Controllers.Config;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core;
 using Assets.Scripts.Core.GameObjectManager;

@@ -3,7 +3,6 @@ using Assets.Scripts.Controllers.AnalyticsController;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Npc;
-using Assets.Scripts.UI.Content;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Workshop;
 using Assets.Scripts.Workshop.Windows;

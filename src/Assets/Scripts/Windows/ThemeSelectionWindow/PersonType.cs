@@ -1,4 +1,3 @@
-using ColorsController.Static;
 using Assets.Scripts.Windows.ThemeSelectionWindow;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Workshop;

@@ -1,4 +1,3 @@
-using ColorsController.Static;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;

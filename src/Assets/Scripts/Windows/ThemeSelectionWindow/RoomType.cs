@@ -1,4 +1,3 @@
-using ColorsController.Static;
 using Assets.Scripts.Windows.ThemeSelectionWindow;
 using Assets.Scripts.Workshop;
 using Assets.Scripts.Workshop.Windows;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using ColorsController.Static;
 using Assets.Scripts.Core;
-using Assets.Scripts.Core.Data;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Controllers.Game;

@@ -2,16 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using App.Data;
-using Assets.Scripts.CSharpExtensions;
-using Assets.Scripts.Enums;
-using Assets.Scripts.Models;
-using Assets.Scripts.Models.Factories;
 using Assets.Scripts.Windows.ThemeSelectionWindow;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
-using Assets.Scripts.Windows.FriendsWindow;
-using Assets.Scripts.Controllers.App;
 using Assets.Scripts.Core.Localization;
-using Assets.Scripts.Windows.WindowPartyDetails;
 
 namespace Assets.Scripts.Windows.WinScreenWindow
 {

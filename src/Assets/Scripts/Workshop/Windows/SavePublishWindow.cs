@@ -1,6 +1,5 @@
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Utils;
 using Assets.Scripts.Workshop;
 using Assets.Scripts.Workshop.LevelManagement;
 

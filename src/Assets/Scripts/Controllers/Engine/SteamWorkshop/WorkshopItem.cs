@@ -75,7 +75,7 @@ namespace Assets.Scripts.Controllers.Engine.SteamWorkshop
 			}
 			
 			// A usable item must contain a "level" file in its folder.
-			bool exists = System.IO.File.Exists(itemPath+"\\level");
+			bool exists = File.Exists(Path.Combine(itemPath, "level"));
 			
 			if (currentState.Equals(WorkshopItemStateE.Undefined))
 			{

@@ -1,6 +1,4 @@
 using Assets.Scripts.Core;
-using Assets.Scripts.Core.Logging;
-using Assets.Scripts.View.Hud.Workshop;
 using Steamworks;
 using UnityEngine;
 

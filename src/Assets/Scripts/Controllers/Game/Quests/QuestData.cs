@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets.Scripts.Controllers.Game.Quests;
-using Assets.Scripts.System.FrameManager.Interface;
 using Assets.Scripts.Core;
 
 namespace Assets.Scripts.Controllers.Game.Quests

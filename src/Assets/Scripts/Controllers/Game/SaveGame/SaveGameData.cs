@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Assets.Scripts.Core;
-using static Assets.Scripts.Item.ItemTemplate;
+using Assets.Scripts.Item;
 using Assets.Scripts.Npc;
-using Assets.Scripts.Windows.LevelSelection;
 using UnityEngine;
-using WindowManager = Assets.Scripts.Core.WindowController.WindowManager;
 
 namespace Assets.Scripts.Controllers.Game.SaveGame
 {

@@ -1,5 +1,5 @@
 using System;
-using static Assets.Scripts.Item.ItemTemplate;
+using Assets.Scripts.Item;
 
 namespace Assets.Scripts.Controllers.Game.SaveGame
 {

@@ -1,7 +1,6 @@
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core;
-using Assets.Scripts.Core.BundleManager;
 using Assets.Scripts.Core.GameObjectManager;
 using System;
 using System.Collections.Generic;

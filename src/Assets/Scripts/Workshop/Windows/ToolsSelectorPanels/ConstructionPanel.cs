@@ -1,5 +1,4 @@
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Core.Utils;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

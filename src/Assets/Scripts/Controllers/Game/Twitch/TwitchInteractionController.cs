@@ -1,0 +1,33 @@
+namespace Assets.Scripts.Controllers.Game.Twitch
+{
+    /// <summary>
+    /// Whether the level takes Twitch chat interaction: on after Init, off on levels without the
+    /// integration and after Destruct.
+    /// </summary>
+    public class TwitchInteractionController
+    {
+        private static readonly TwitchInteractionController _instance = new TwitchInteractionController();
+
+        public static TwitchInteractionController Instance
+        {
+            get { return _instance; }
+        }
+
+        private bool _isEnabled;
+
+        public void Init()
+        {
+            _isEnabled = true;
+        }
+
+        public void Disable()
+        {
+            _isEnabled = false;
+        }
+
+        public void Destruct()
+        {
+            _isEnabled = false;
+        }
+    }
+}

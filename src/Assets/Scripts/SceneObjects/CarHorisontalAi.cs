@@ -1,0 +1,9 @@
+namespace Assets.Scripts.SceneObjects
+{
+	/// <summary>
+	/// The horizontal car: works as UObjOutsideVehicleLeftToRight.
+	/// </summary>
+	public class CarHorisontalAi : UObjOutsideVehicleLeftToRight
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.SceneObjects
+{
+	/// <summary>
+	/// The right spotlight: works as UobjLightAi.
+	/// </summary>
+	public class SpotLightRightAi : UobjLightAi
+	{
+	}
+}

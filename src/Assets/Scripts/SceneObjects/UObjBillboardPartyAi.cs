@@ -1,0 +1,9 @@
+namespace Assets.Scripts.SceneObjects
+{
+	/// <summary>
+	/// The party billboard: works as UObjBillboardAi.
+	/// </summary>
+	public class UObjBillboardPartyAi : UObjBillboardAi
+	{
+	}
+}

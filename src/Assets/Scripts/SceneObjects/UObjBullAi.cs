@@ -1,0 +1,9 @@
+namespace Assets.Scripts.SceneObjects
+{
+	/// <summary>
+	/// The bull: works as UObjPandaAi.
+	/// </summary>
+	public class UObjBullAi : UObjPandaAi
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.SceneObjects
+{
+	/// <summary>
+	/// The exploding bus: works as UObjBillboardActiveAi.
+	/// </summary>
+	public class UObjBusExplosionAi : UObjBillboardActiveAi
+	{
+	}
+}

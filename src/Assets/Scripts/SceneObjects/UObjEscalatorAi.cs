@@ -1,0 +1,9 @@
+namespace Assets.Scripts.SceneObjects
+{
+	/// <summary>
+	/// The escalator: works as UObjSwimmingPoolEnterAi.
+	/// </summary>
+	public class UObjEscalatorAi : UObjSwimmingPoolEnterAi
+	{
+	}
+}

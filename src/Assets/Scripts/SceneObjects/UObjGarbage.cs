@@ -1,0 +1,9 @@
+namespace Assets.Scripts.SceneObjects
+{
+	/// <summary>
+	/// The garbage: works as UObjPee.
+	/// </summary>
+	public class UObjGarbage : UObjPee
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.SceneObjects
+{
+	/// <summary>
+	/// The hippy bus: works as UObjDoorBusAi.
+	/// </summary>
+	public class UObjHippyBusAi : UObjDoorBusAi
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.SceneObjects
+{
+	/// <summary>
+	/// The horse: works as UObjKnightTrapAi.
+	/// </summary>
+	public class UObjHorseAi : UObjKnightTrapAi
+	{
+	}
+}

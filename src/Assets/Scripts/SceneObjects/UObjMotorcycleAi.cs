@@ -1,0 +1,9 @@
+namespace Assets.Scripts.SceneObjects
+{
+	/// <summary>
+	/// The motorcycle: works as UObjOutsideVehicleLeftToRight.
+	/// </summary>
+	public class UObjMotorcycleAi : UObjOutsideVehicleLeftToRight
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.SceneObjects
+{
+	/// <summary>
+	/// The Vegas car: works as UObjOutsideVehicleLeftToRight.
+	/// </summary>
+	public class UObjVegasCarAi : UObjOutsideVehicleLeftToRight
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.SceneObjects
+{
+	/// <summary>
+	/// The Vegas window: works as UObjActiveWindowAi.
+	/// </summary>
+	public class UObjVegasWindow : UObjActiveWindowAi
+	{
+	}
+}

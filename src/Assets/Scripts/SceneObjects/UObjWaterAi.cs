@@ -1,0 +1,9 @@
+namespace Assets.Scripts.SceneObjects
+{
+	/// <summary>
+	/// The water: works as UObjSwimmingPoolEnterAi.
+	/// </summary>
+	public class UObjWaterAi : UObjSwimmingPoolEnterAi
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.SceneObjects
+{
+	/// <summary>
+	/// The woodman's saw: works as UObjSawAi.
+	/// </summary>
+	public class UObjWoodmanSawAi : UObjSawAi
+	{
+	}
+}

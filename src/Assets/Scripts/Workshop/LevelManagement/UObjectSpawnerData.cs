@@ -1,0 +1,16 @@
+using Assets.Scripts.Controllers.UObjects;
+
+namespace Assets.Scripts.Workshop.LevelManagement
+{
+	/// <summary>
+	/// The saved placement of one object of a level: the depth step, the flip, the table
+	/// direction (the name of its animation clip) and the construct data.
+	/// </summary>
+	public class UObjectSpawnerData
+	{
+		public int Depth;
+		public bool IsFlipped;
+		public string TableDirection;
+		public UObjectContructorData ConstuctData = new UObjectContructorData();
+	}
+}
