@@ -76,7 +76,7 @@ public class AIPath : MonoBehaviour
             if (dist > step)
             {
                 pos += (Vector3)(delta / dist * step);
-                transform.rotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(delta.y, delta.x) * Mathf.Rad2Deg);
+                transform.rotation = Quaternion.Euler(0f, 0f, (float)Math.Atan2(delta.y, delta.x) * Mathf.Rad2Deg);
                 transform.position = pos;
                 return;
             }

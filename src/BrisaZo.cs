@@ -6,7 +6,6 @@ using Assets.Scripts.Core.DisplayManager;
 using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Item;
-using Assets.Scripts.Symbols;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Controllers.Game;

@@ -1,5 +1,4 @@
 using Assets.Scripts.Controllers.Audio;
-using Core.State;
 using UnityEngine;
 
 /// <summary>

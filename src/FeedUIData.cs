@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.Controllers.Lua;
-using Assets.Scripts.UserInfo;
-using Assets.Scripts.Controllers.Notifications;
-using Assets.Scripts.Core.FileSystem;
 
 /// <summary>
 /// Holds the notification list, unread count and scroll position for the feed window across

@@ -169,7 +169,7 @@ public class ModsController
         /// <summary>
         /// Passing false never removes handlers already set; it only skips adding them.
         /// </summary>
-        public void ShowHint(bool value)
+        public void ShowHint(bool value = true)
         {
             if (value && _button != null)
             {
@@ -220,7 +220,7 @@ public class ModsController
             _bg.color = IsNegative ? new Color(0.76f, 0.03f, 0.1f) : new Color(0f, 0.65f, 0.4f);
         }
 
-        public void SetActive(bool value)
+        public void SetActive(bool value = true)
         {
             Clip.SetActive(value);
         }

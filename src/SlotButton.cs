@@ -1,5 +1,4 @@
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Controllers.Global;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Core;

@@ -120,6 +120,41 @@ public class ToolSelectorGameWindow : WindowBase
         _scrollViewComp.ResetPosition();
     }
 
+    /// <summary>
+    /// Refreshes each item's price and count label after the player's items changed.
+    /// </summary>
+    public void UpdateList()
+    {
+        foreach (var obj in _allItemsList)
+            obj.UpdateLaberAccordingToPriceAndCount();
+    }
+
+    /// <summary>
+    /// Shows the items whose name holds the text, case-insensitive; an empty text shows them all.
+    /// </summary>
+    public void ApplyFilter(string str)
+    {
+        ResetItems();
+        foreach (var obj in _allItemsList.FindAll(e => e.GetName().ToLower().Contains(str.ToLower())))
+            AddItemToScrollGrid(obj);
+        ApplyItems();
+    }
+
+    /// <summary>
+    /// Places the starting items registered for the party's room, each at its start position.
+    /// </summary>
+    public void SpawnStartGameItems()
+    {
+        var room = PartyData.WinScreenData.RoomType;
+        foreach (var start in StartItemController.GetItemList().FindAll(e => e.room == room))
+        {
+            var item = _allItemsList.Find(e => e.GetPartyItem() != null && e.GetPartyItem().id == start.itemid);
+            if (item == null) continue;
+            foreach (var editItem in item.SpawnItem(false))
+                editItem.Clip.transform.position = start.position;
+        }
+    }
+
     public override void Destruct()
     {
         _allItemsList.Clear();

@@ -165,7 +165,7 @@ public class ToolWindow : WindowBase
             switch (type)
             {
                 case (int)ThemeSelectionWindow.PersonTypeE.Security:
-                case (int)ThemeSelectionWindow.PersonTypeE.TheMafia:
+                case (int)ThemeSelectionWindow.PersonTypeE.Darius:
                 case 49:
                 case 50:
                     QuestContoller.Instance.ProcessValueForQuest(QuestTrigger.TriggerType.NoSecurity, 1, false, false);
@@ -173,7 +173,7 @@ public class ToolWindow : WindowBase
                     break;
             }
 
-            if (type == (int)ThemeSelectionWindow.PersonTypeE.Barmen)
+            if (type == (int)ThemeSelectionWindow.PersonTypeE.BarmanShow)
             {
                 QuestContoller.Instance.ProcessValueForQuest(QuestTrigger.TriggerType.BarmenCount, 1, false, false);
             }
@@ -196,8 +196,8 @@ public class ToolWindow : WindowBase
             switch (type)
             {
                 case (int)ThemeSelectionWindow.PersonTypeE.Security:
-                case (int)ThemeSelectionWindow.PersonTypeE.Barmen:
-                case (int)ThemeSelectionWindow.PersonTypeE.TheMafia:
+                case (int)ThemeSelectionWindow.PersonTypeE.BarmanShow:
+                case (int)ThemeSelectionWindow.PersonTypeE.Darius:
                     break;
                 default:
                     QuestContoller.Instance.ProcessValueForQuest(QuestTrigger.TriggerType.OnlySecurityBarmen, 1, false, false);
@@ -205,7 +205,7 @@ public class ToolWindow : WindowBase
                     break;
             }
 
-            if (type == (int)ThemeSelectionWindow.PersonTypeE.Bikers)
+            if (type == (int)ThemeSelectionWindow.PersonTypeE.BikerGoon)
             {
                 QuestContoller.Instance.ProcessValueForQuest(QuestTrigger.TriggerType.BikerCount, 1, false, false);
             }
@@ -216,8 +216,8 @@ public class ToolWindow : WindowBase
                 type == 5 ||
                 type == 7 ||
                 type >= 14 && type < 45 ||
-                type == (int)ThemeSelectionWindow.PersonTypeE.Barmen ||
-                type == (int)ThemeSelectionWindow.PersonTypeE.Bikers ||
+                type == (int)ThemeSelectionWindow.PersonTypeE.BarmanShow ||
+                type == (int)ThemeSelectionWindow.PersonTypeE.BikerGoon ||
                 type == 48)
             {
                 checkNoShow = true;

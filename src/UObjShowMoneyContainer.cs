@@ -1,6 +1,5 @@
 using Assets.Scripts.Core.Effects;
 using Assets.Scripts.Core.GameObjectManager;
-using Assets.Scripts.Core.Rooms;
 using Holoville.HOTween;
 using UnityEngine;
 using Random = UnityEngine.Random;

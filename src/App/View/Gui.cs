@@ -236,7 +236,13 @@ public static  class Gui
             }
          }, isLoadContent,  callBackInShow);               
      }
-     else ShowScreenAction(nextType, data, closeCurrent, onlyHideCurrent);
+     else
+     {
+        // Without a fade the show is complete at once.
+        ShowScreenAction(nextType, data, closeCurrent, onlyHideCurrent);
+        ScreenComponent currentScreen = GetScreen(_screenType);
+        if (currentScreen != null) currentScreen.OnCompleteShow();
+     }
     }
 
 

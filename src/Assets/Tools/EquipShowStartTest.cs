@@ -1,5 +1,6 @@
 using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Controllers.Objects.LaserLight;
+using Assets.Scripts.SceneObjects;
 using UnityEngine;
 
 namespace Assets.Tools

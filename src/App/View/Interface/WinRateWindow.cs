@@ -173,7 +173,7 @@ namespace App.View.Interface
         {
             _levelPreview.layer = _previewParent.layer;
             _webImage.layer = _previewParent.layer;
-            _webImage.SetScale(new Vector3(0.5f, 0.5f, 0.5f));
+            GOManager.SetScale(_webImage, new Vector3(0.5f, 0.5f, 0.5f));
             _webImage.gameObject.GetComponent<tk2dBaseSprite>().SortingOrder = 9;
         }
 

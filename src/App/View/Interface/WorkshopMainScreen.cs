@@ -1106,7 +1106,7 @@ namespace App.View.Interface
 			}            
 			// Narrows the 64-bit workshop file id to int for the save slot; ids above int.MaxValue
 			// wrap, so the saved level number only marks a workshop level and is not a usable id.
-			int level = (int)_currentItem.publishedFileId;            
+			int level = (int)(ulong)_currentItem.publishedFileId;            
 			SaveGame.SaveGameController.Instance.GetSaveGameData ().CurrentLevelNum = level;            
 			SaveGame.SaveGameController.Instance.GetSaveGameData ().PlayedLevelNum = level;            
 			SaveGame.SaveGameController.Instance.Save ();            

@@ -46,7 +46,7 @@ namespace Assets.Scripts.Core
             PartyData.Load(
                 delegate
                 {
-                    AnalyticsController.AnalyticsController.AddCategoryEvent("Tutorial", "LoadScene", "WorldMap");
+                    Controllers.AnalyticsController.AnalyticsController.AddCategoryEvent("Tutorial", "LoadScene", "WorldMap");
                     DataBaseSyncController.InitDataBasePath();
                     BrisaZoMap.Init();
                     PathMapController.Instance.Init();

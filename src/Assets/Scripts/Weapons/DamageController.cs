@@ -32,7 +32,7 @@ namespace Assets.Scripts.Weapons
 
 
         //вызывается при атаке оружия...назначение урона
-        public static void PlayDamageInPosition(Vector3 position, Weapon damage, NpcBase npc)
+        public static void PlayDamageInPosition(Vector3 position, Weapon damage, NpcBase npc = null)
         {
             //если атакует npc
             if (npc != null)

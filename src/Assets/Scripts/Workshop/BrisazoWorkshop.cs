@@ -347,7 +347,7 @@ namespace Assets.Scripts.Workshop
         public static void PlayMusic()
         {
             AudioController.Instance.StopAllAudio();
-            AudioController.Instance.PlayAudio("TycoonPreParty", true, instant: true);
+            AudioController.Instance.PlayAudio("TycoonPreParty", true, fadeIn: false);
         
         }
 

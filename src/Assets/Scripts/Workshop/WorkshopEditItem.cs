@@ -3,6 +3,7 @@ using System.Linq;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.SceneObjects;
+using Assets.Scripts.Workshop.LevelManagement;
 using Holoville.HOTween;
 using UnityEngine;
 

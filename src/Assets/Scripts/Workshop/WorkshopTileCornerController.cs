@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.UObjects;
 using UnityEngine;
 

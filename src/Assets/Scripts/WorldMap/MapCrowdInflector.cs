@@ -92,9 +92,9 @@ namespace Assets.Scripts.WorldMap
                     break;
                 }
 
-                var angle = rnd.NextDouble() * 2 * Mathf.PI;
-                var dist = radius * Mathf.Sqrt((float)rnd.NextDouble());
-                var offset = new Vector2((float)System.Math.Cos(angle) * dist, (float)System.Math.Sin(angle) * dist);
+                var angle = rnd.NextDouble() * 2 * System.Math.PI;
+                var dist = radius * System.Math.Sqrt(rnd.NextDouble());
+                var offset = new Vector2((float)(System.Math.Cos(angle) * dist), (float)(System.Math.Sin(angle) * dist));
                 point.ShowInPosition(this, position + offset, this._data.CrowdColor);
                 // A point outside every zone has gone straight back to the pool.
                 if (point.IsBusy())

@@ -5,7 +5,7 @@ namespace Assets.Scripts.Controllers.Game
 {
     /// <summary>
     /// Shapes a constructed object (a wall or a tiled piece) from its constructor data: flips
-    /// every sprite, and gives the sliced and tiled sprites their size and anchor.
+    /// every sprite, and gives the sliced and tiled sprites their size.
     /// </summary>
     public static class ConstructorController
     {

@@ -555,8 +555,8 @@ namespace Assets.Scripts.Controllers.Game
                             isDestroyInitGO = true;
                             UnityEngine.Debug.Log(
                                 "need remove item " + editItem.GetData().UobjRef.playerItemId);
-                            editItem.GetData().UobjRef.RemoveEquipmentItem();
-                            editItem.GetData().UobjRef.DestructUObject();
+                            UObjectsController.RemoveEquipmentItem(editItem.GetData().UobjRef);
+                            UObjectsController.DestructUObject(editItem.GetData().UobjRef);
                         }
                     }
                     if (isDestroyInitGO == false)

@@ -67,7 +67,7 @@ namespace Assets.Scripts.Controllers.Npc
         public int Depth = 0;
         public UObjTable.TableDirectionE TableDirection = UObjTable.TableDirectionE.Horizontal;
         public UobjAirHockey.TableDirectionE AirHockeyDirection = UobjAirHockey.TableDirectionE.Horizontal;
-        public UObjectBase.ObjectAiTypeE AiType = UObjectBase.ObjectAiTypeE.Passive;
+        public UObjectBase.ObjectAiTypeE AiType = UObjectBase.ObjectAiTypeE.Disable;
         public ItemTemplate.ItemTidE RequiredItem;
         public ItemTemplate.ItemTidE SpawnedItem;
         public UObjectContructorData ConstructorData = new UObjectContructorData();

@@ -13,6 +13,8 @@ namespace Assets.Scripts.Controllers.UObjects
 		public bool FlipY;
 		public bool IsWall;
 		public tk2dBaseSprite.Anchor Anchor = tk2dBaseSprite.Anchor.LowerLeft;
+		public SpriteBaseTypeE SpriteBaseType;
+		public Workshop.WallsManager.WallItemData.DirectionE WallDirection;
 
 		public enum SpriteBaseTypeE
 		{

@@ -85,13 +85,13 @@ namespace Assets.Scripts.Core.GameObjectManager
                 child.SetActive(false);
         }
 
-        public static void DestroyAllChilds(GameObject parent)
+        public static void DestroyAllChilds(this GameObject parent)
         {
             foreach (GameObject child in GetAllChilds(parent))
                 Object.Destroy(child);
         }
 
-        public static void Destroy(GameObject go)
+        public static void Destroy(this GameObject go)
         {
             if (go != null)
                 Object.Destroy(go);

@@ -47,9 +47,14 @@ namespace Assets.Scripts.Core.TaskManager
             AddInstantTask(new TaskAction(action), doDebug);
         }
 
-        public void AddTask(TaskFunction task)
+        public void AddTask(TaskFunction task, bool doDebug = false)
         {
-            Add(task.Invoke);
+            Add(() =>
+            {
+                if (doDebug)
+                    Debug.Log("TaskExecutor: task, frame " + Time.frameCount);
+                return task.Invoke();
+            });
         }
 
         public void AddTask(Func<bool> check)

@@ -63,7 +63,7 @@ namespace Assets.Scripts.View.Menu {
             // The width is the spacing between the first two buttons, rounded up; with fewer than
             // two buttons it stays zero.
             if (this._menuButtonsGO.Count > 1) {
-                this._menuButtonWidth = Mathf.CeilToInt(this._menuButtonsGO[0].Distance(this._menuButtonsGO[1]).x);
+                this._menuButtonWidth = Mathf.CeilToInt(GOManager.Distance(this._menuButtonsGO[0], this._menuButtonsGO[1]).x);
             }
 
             this._label = new TKText(this.subMenu.GetChildByName("Label"), false);

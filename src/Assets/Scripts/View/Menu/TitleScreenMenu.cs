@@ -2,6 +2,7 @@ namespace Assets.Scripts.View.Menu {
     using Assets.Scripts.Controllers.Game;
     using Assets.Scripts.Core.Localization;
     using App.Core.ButtonsManager;
+    using App.View;
     using App.View.Interface;
     using static App.View.Gui;
     using Assets.Scripts.Controllers.Game.SaveGame;

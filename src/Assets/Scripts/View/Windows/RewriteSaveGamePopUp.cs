@@ -113,7 +113,7 @@ namespace Assets.Scripts.View.Windows
         public void HideAndReturnToTitleScreen()
         {
             Hide();
-            MenuInputManager.Instance.SetMenuContext(TitleScrn.titleScreenMenu);
+            MenuInputManager.Instance.SetMenuContext(Gui.TitleScrn.titleScreenMenu);
         }
     }
 }

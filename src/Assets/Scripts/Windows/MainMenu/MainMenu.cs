@@ -9,6 +9,7 @@ using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Workshop.Windows;
 using static Assets.Scripts.Workshop.WindowsController;
+using Assets.Scripts.Workshop;
 using Holoville.HOTween;
 using Holoville.HOTween.Plugins;
 using InControl;

@@ -232,7 +232,7 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
                 _slider.value = 0f;
                 index = 0;
                 money = Mathf.RoundToInt(_advertiseDataList[0].cost);
-                people = Mathf.RoundToInt(_advertiseDataList[0].coverage);
+                people = Mathf.RoundToInt((float)_advertiseDataList[0].coverage);
                 _currentAdvertiseId = 0;
             }
 

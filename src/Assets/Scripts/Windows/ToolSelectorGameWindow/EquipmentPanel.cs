@@ -3,7 +3,7 @@ namespace Assets.Scripts.Windows.ToolSelectorGameWindow
     using System.Linq;
     using Core.GameObjectManager;
     using Workshop.Windows;
-    using static Assets.Scripts.Workshop.WindowsController;
+    using Assets.Scripts.Workshop;
     using UnityEngine;
 
     /// <summary>

@@ -1,3 +1,4 @@
+using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Core.GameObjectManager;
 using UnityEngine;

@@ -1,4 +1,5 @@
 using Assets.Scripts.Controllers.UObjects;
+using UnityEngine;
 
 namespace Assets.Scripts.Workshop.LevelManagement
 {
@@ -8,6 +9,8 @@ namespace Assets.Scripts.Workshop.LevelManagement
 	/// </summary>
 	public class UObjectSpawnerData
 	{
+		public Vector3 Position;
+		public int playerItemId;
 		public int Depth;
 		public bool IsFlipped;
 		public string TableDirection;
