@@ -50,6 +50,10 @@ public static class Program
     public static int Main(string[] args)
     {
         string scene = args.Length > 0 ? args[0] : "MainMenu";
+        // The game's server is the stand-in on this machine's loopback; the game reads its
+        // address from GAME_SERVER_URL.
+        var server = new GameServer.GameServerStandIn();
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Start());
         EngineLoop.SceneNames.AddRange(Scenes.Keys);
         EngineLoop.SceneBuilder = BuildScene;
         EngineLoop.LoadScene(scene);

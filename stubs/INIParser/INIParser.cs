@@ -1,4 +1,4 @@
-// Stand-in for the INI Parser asset (INIParser): a small INI reader and writer; Close writes back a file that was opened by path.
+// Stand-in for the INI Parser asset (INIParser): a small INI reader and writer; Close writes the changes back to the file (or the text asset's local copy) that was opened.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,11 +23,15 @@ public class INIParser
         Parse(File.Exists(path) ? File.ReadAllText(path) : string.Empty);
     }
 
-    /// <summary>Reads the asset's text; changes live only until Close, as an asset cannot be written.</summary>
+    /// <summary>As the library does: the asset's copy in local storage (persistent data path, by the asset's
+    /// name) is read when it exists, else the asset's text; Close writes the changes to that copy.</summary>
     public void Open(TextAsset asset)
     {
         Close();
-        Parse(asset != null ? asset.text : string.Empty);
+        if (asset == null) { Parse(string.Empty); return; }
+        string path = Path.Combine(Application.persistentDataPath, asset.name);
+        Parse(File.Exists(path) ? File.ReadAllText(path) : asset.text);
+        _path = path;
     }
 
     public void Close()

@@ -213,7 +213,8 @@ namespace UnityEngine
                     if (far < tmax) tmax = far;
                     if (tmin > tmax) miss = true;
                 }
-                if (miss || tmin > maxDistance) continue;
+                // A ray that starts inside a collider does not hit it, as in Unity.
+                if (miss || axis < 0 || tmin > maxDistance) continue;
                 var n = new float[3]; if (axis >= 0) n[axis] = sign;
                 hits.Add(new RaycastHit
                 {

@@ -111,6 +111,14 @@ public class tk2dCamera : MonoBehaviour
 	public tk2dCameraSettings CameraSettings { get { return cameraSettings; } }
 	public float ZoomFactor { get { return zoomFactor; } set { zoomFactor = Mathf.Max(0.01f, value); } }
 
+	/// <summary>As tk2d's RequireComponent: the object has an orthographic Unity camera.</summary>
+	void Awake()
+	{
+		Camera cam = GetComponent<Camera>();
+		if (cam == null) cam = gameObject.AddComponent<Camera>();
+		cam.orthographic = true;
+	}
+
 	/// <summary>Applies the settings to the Unity camera: pixel-per-meter size over the zoom, field of view.</summary>
 	void LateUpdate()
 	{

@@ -77,6 +77,7 @@ namespace Assets.Scripts.Char
             CharController.keyPressSequence = string.Empty;
             // Interaction checks run on a 0.3 interval rather than every frame.
             FrameCreator.AddNormal(NpcInteractionsUpdate, 0.3f, false);
+            FrameCreator.AddNormal(SearchUObjectInRange, 0.3f, false);
             FrameCreator.AddNormal(_touch.TouchUpdate, 0, false);
             FrameCreator.AddNormal(UpdateControll);
             FrameCreator.AddNormal(CharController.UpdateCode);            

@@ -1,3 +1,4 @@
+using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using UnityEngine;
 
 namespace Assets.Scripts.Workshop
@@ -16,7 +17,8 @@ namespace Assets.Scripts.Workshop
 			Time.timeScale = 1f;
 			BrisazoWorkshop.enterPoint = this;
 			BrisazoWorkshop.enterPointGO = gameObject;
-			BrisazoWorkshop.Init();
+			// As its siblings: the party data loads first (at once when the menu loaded it already).
+			PartyData.Load(() => BrisazoWorkshop.Init(), true);
 		}
 	}
 }

@@ -135,7 +135,8 @@ namespace Assets.Scripts.Workshop
 		{
 			_partyDataInited = false;
 			_partyDataGO = GOManager.GetChildByName(_dragcontent.gameObject, "PartyData");
-			if (_partyDataGO == null)
+			// The editor has no party (no theme chosen), so no summary either.
+			if (_partyDataGO == null || PartyData.GetThemeData(PartyData.WinScreenData.ThemeType) == null)
 			{
 				return;
 			}

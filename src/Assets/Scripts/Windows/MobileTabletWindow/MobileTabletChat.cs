@@ -174,7 +174,7 @@ namespace Assets.Scripts.Windows.MobileTabletWindow
             if (entry == null)
                 return;
             Actor actor = DataBaseSyncController.DialogSysController.initialDatabase.GetActor(entry.ActorID);
-            MobileTabletMessenger.MessageType type = entry.Title.Equals("System")
+            MobileTabletMessenger.MessageType type = entry.Title == "System"
                 ? MobileTabletMessenger.MessageType.SystemMess
                 : actor != null && actor.IsPlayer ? MobileTabletMessenger.MessageType.Mine : MobileTabletMessenger.MessageType.Someone;
 
