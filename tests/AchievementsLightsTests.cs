@@ -1,8 +1,14 @@
 using System.Collections.Generic;
+using System.Linq;
 using AlienFXManagedWrapper;
+using Assets.Scripts.Controllers.AnalyticsController;
 using Assets.Scripts.Controllers.Audio;
 using Assets.Scripts.Controllers.Engine;
+using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Controllers.Game.Twitch;
+using Assets.Scripts.View.Windows;
 using Assets.Scripts.Controllers.Game.AchievementController;
+using GameAnalyticsSDK;
 using Steamworks;
 using UnityEngine;
 using Xunit;
@@ -20,6 +26,14 @@ namespace Game.Tests
             return (uint)c.brightness << 24 | (uint)c.red << 16 | (uint)c.green << 8 | c.blue;
         }
 
+        // The lights controller outlives the engine between tests: the loader an earlier scene
+        // change left running is stopped, as the fade-out stops it.
+        private static void Idle()
+        {
+            AlienFXLightsController.Instance.StopLoader();
+            EngineLoop.RunFrames(8);
+        }
+
         // The main menu's AchievementController object adds SteamStatsAndAchievements; a finished
         // green party unlocks its achievement in Steam (with the lights' achievement sequence) and
         // stores the stat; a second one counts the stat on but unlocks nothing again.
@@ -27,6 +41,7 @@ namespace Game.Tests
         public void FinishedGreenPartyUnlocksItsAchievementOnceAndStoresTheStat()
         {
             StartScene("MainMenu", 10);
+            Idle();
             new GameObject("AchievementController").AddComponent<AchievementController>();
             EngineLoop.RunFrames(3);
             var stats = AchievementController.Instance.statsAndAchievements;
@@ -51,6 +66,221 @@ namespace Game.Tests
             Assert.Equal(stats.NumGreenPartyFinished, stored);
             Assert.Equal(total, stats.totalAchievements);
             Assert.Equal(0u, Shown());
+        }
+
+        // The game-over sequence sets its colours in order, each held for its pause (Pause(n)
+        // holds the queue n ticks, one tick a frame); another sequence is refused while it plays.
+        [Fact]
+        public void GameOverLightsRunInOrderWithTheirPauses()
+        {
+            StartScene("MainMenu", 10);
+            Idle();
+            AlienFXLightsController.Instance.PlayGameOver();
+            var seen = new List<uint>();
+            for (int i = 0; i < 60; i++)
+            {
+                EngineLoop.RunFrame();
+                seen.Add(Shown());
+                if (i == 5) AlienFXLightsController.Instance.PlayOpenMessage();
+            }
+            var runs = new List<KeyValuePair<uint, int>>();
+            foreach (uint c in seen)
+                if (runs.Count > 0 && runs[runs.Count - 1].Key == c) runs[runs.Count - 1] = new KeyValuePair<uint, int>(c, runs[runs.Count - 1].Value + 1);
+                else runs.Add(new KeyValuePair<uint, int>(c, 1));
+            Assert.Equal(new[] { 0xFFF2BD24u, 0u, 0xFFD35021u, 0u }, runs.Select(r => r.Key));
+            Assert.Equal(new[] { 17, 7, 25 }, runs.Take(3).Select(r => r.Value));
+        }
+    }
+
+    public class AudioAnalyticsTwitchTests : EngineTest
+    {
+        // The menu music loops at the music channel's share of the options' music volume and
+        // follows a change of the option; an effect plays at the UI share of the sound volume; a
+        // one-channel track stops the other music; an unknown name plays nothing.
+        [Fact]
+        public void MusicAndEffectsPlayAtTheOptionsVolumes()
+        {
+            StartScene("MainMenu", 10);
+            // The controller outlives the engine between tests: it drops the samples a level's
+            // end drops.
+            AudioController.Instance.ResetController();
+            Assets.Scripts.Core.BrisaZoMainMenu.PlayMusic();
+            AudioSource music = AudioController.GetCurrentAudioMusic();
+            Assert.Equal("TycoonMain", music.gameObject.name);
+            Assert.True(music.loop);
+            Assert.Equal(0.3f, music.volume, 3);
+            try
+            {
+                GameOptionsController.Instance.SetMusicVolume("50");
+                GameOptionsController.Instance.UpdateGameOptions();
+                Assert.Equal(0.15f, music.volume, 3);
+            }
+            finally
+            {
+                GameOptionsController.Instance.SetMusicVolume("100");
+                GameOptionsController.Instance.UpdateGameOptions();
+            }
+
+            AudioController.Instance.PlayAudio("coin", false);
+            AudioSource coin = EngineLoop.AllObjects.First(o => o.name == "coin").GetComponent<AudioSource>();
+            Assert.True(coin.isPlaying);
+            Assert.Equal(0.5f, coin.volume, 3);
+
+            AudioController.Instance.PlayAudio("TycoonMap1", true, false, true, true);
+            Assert.False(music.isPlaying);
+            Assert.Equal("TycoonMap1", AudioController.GetCurrentAudioMusic().gameObject.name);
+            AudioController.Instance.PlayAudio("NoSuchTrack");
+            Assert.DoesNotContain(EngineLoop.AllObjects, o => o.name == "NoSuchTrack");
+        }
+
+        // Analytics events reach the GameAnalytics stand-in's log: the scene-load design event,
+        // a design event built part by part (a repeated part sends the pending parts first),
+        // progression and resource events.
+        [Fact]
+        public void AnalyticsEventsReachTheLog()
+        {
+            var log = new List<string>();
+            Application.logMessageReceived += (m, st, t) => log.Add(m);
+            StartScene("MainMenu", 10);
+            Assert.Contains("GameAnalytics: design Tutorial:LoadScene:MainMenu", log);
+
+            AnalyticsController.AddCategoryEvent(AnalyticsController.CategoryType.Category, "Shop");
+            AnalyticsController.AddCategoryEvent(AnalyticsController.CategoryType.Category, "Bar");
+            AnalyticsController.AddCategoryEvent(AnalyticsController.CategoryType.SubCategory, "Buy");
+            AnalyticsController.AddCategoryEvent(AnalyticsController.CategoryType.Outcome, "Beer");
+            AnalyticsController.SendAnalyticsEvent(GAProgressionStatus.Fail, "PartyFlow", "Party", "AbortParty", 1);
+            AnalyticsController.SendAnalyticsEvent(GAResourceFlowType.Sink, "Item", 2f, "Food", "7");
+            Assert.Equal(new[]
+            {
+                "GameAnalytics: design Shop", "GameAnalytics: design Bar:Buy:Beer",
+                "GameAnalytics: progression Fail PartyFlow:Party:AbortParty score 1",
+                "GameAnalytics: resource Sink Item 2 Food:7",
+            }, log.Where(m => m.StartsWith("GameAnalytics")).Skip(log.Count(m => m.StartsWith("GameAnalytics")) - 4));
+        }
+
+        // The Twitch settings the config popup saves are kept in the options and read back.
+        [Fact]
+        public void TwitchConfigIsKept()
+        {
+            StartScene("MainMenu", 10);
+            try
+            {
+                TwitchConfigInputField.UpdateInputNickname("StreamerName");
+                TwitchConfigInputField.UpdateInputOauth("oauth:abc123");
+                TwitchConfigInputField.UpdateEnableTwitchChat(true);
+                TwitchConfigInputField.Save();
+                GameOptionsController.Instance.TwitchNickName = GameOptionsController.Instance.TwitchOauth = string.Empty;
+                GameOptionsController.Instance.SetTwitchChatEnable(false);
+                GameOptionsController.Instance.LoadGameOptions();
+                Assert.Equal("streamername", GameOptionsController.Instance.TwitchNickName);
+                Assert.Equal("oauth:abc123", GameOptionsController.Instance.TwitchOauth);
+                Assert.True(GameOptionsController.Instance.IsTwitchChatEnable());
+            }
+            finally
+            {
+                TwitchConfigInputField.UpdateInputNickname(string.Empty);
+                TwitchConfigInputField.UpdateInputOauth(string.Empty);
+                TwitchConfigInputField.UpdateEnableTwitchChat(false);
+                TwitchConfigInputField.Save();
+            }
+        }
+
+        private static void Chat(string user, string text)
+        {
+            GameController.Instance.twitchIRC.messageRecievedEvent.Invoke(":" + user + "!" + user + "@" + user + ".tmi.twitch.tv PRIVMSG #streamer :" + text);
+        }
+
+        private static void RunUntil(System.Func<bool> done)
+        {
+            for (int i = 0; i < 1000 && !done(); i++) EngineLoop.RunFrame();
+            Assert.True(done());
+        }
+
+        // On a level with the Twitch integration chat lines raised through the TwitchIRC client
+        // are votes: each user's last vote counts, other lines do not; the most voted action wins
+        // when the vote time is over; after the pause a new vote opens, and one that gets no
+        // messages has no winner.
+        [Fact]
+        public void TwitchChatVotesPickTheAction()
+        {
+            var options = GameOptionsController.Instance;
+            StartScene("MainMenu", 10);
+            options.SetTwitchVoteDuration("00:02");
+            options.SetTwitchPauseDuration("00:01");
+            try
+            {
+                // Level 0 (the tutorial) has no Twitch integration: no vote opens there.
+                StartScene("test2", 5);
+                var twitch = TwitchInteractionController.Instance;
+                Assert.Equal(0, GameController.Instance.currentLevelNum);
+                Assert.False(twitch.IsVoting);
+                Assets.Scripts.Controllers.Game.SaveGame.SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 1;
+                StartScene("test2", 5);
+                Assert.True(twitch.IsVoting);
+                Chat("ann", "3");
+                Chat("bob", "!2");
+                Chat("carl", "2");
+                Chat("ann", "2");
+                Chat("dan", "hello");
+                Chat("eve", "4");
+                Assert.Equal(new[] { 0, 3, 0 }, new[] { twitch.GetVotes(0), twitch.GetVotes(1), twitch.GetVotes(2) });
+
+                RunUntil(() => !twitch.IsVoting);
+                Assert.Equal(1, twitch.LastWinner);
+                Chat("bob", "1");
+                Assert.Equal(0, twitch.GetVotes(0));
+                RunUntil(() => twitch.IsVoting);
+                Assert.Equal(0, twitch.GetVotes(1));
+                RunUntil(() => !twitch.IsVoting);
+                Assert.Equal(-1, twitch.LastWinner);
+            }
+            finally
+            {
+                TwitchInteractionController.Instance.Destruct();
+                Assets.Scripts.Controllers.Game.SaveGame.SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 0;
+                options.SetTwitchVoteDuration("01:00");
+                options.SetTwitchPauseDuration("01:00");
+            }
+        }
+
+        // The main menu asks for the Twitch server session: it is Connecting until the server
+        // answers; callbacks wait for Connected or Disconected (not the states between) and run
+        // once; a disconnect only closes a connected session; a reconnect of a connected
+        // session disconnects first and connects again.
+        [Fact]
+        public void ServerSessionStateMachine()
+        {
+            // The session controller outlives the engine between tests; a failed request resets it.
+            ServerInteractionController.Reset();
+            StartScene("MainMenu", 3);
+            Assert.False(ServerInteractionController.IsConnected());
+            int connects = 0, disconnects = 0;
+            ServerInteractionController.SetOnConnectAction(() => connects++);
+            ServerInteractionController.SetOnDisconnectAction(() => disconnects++);
+            ServerInteractionController.ChangeConnectionState(ServerInteractionController.ServerConnectionStateE.Disconecting);
+            Assert.Equal(0, connects + disconnects);
+            ServerInteractionController.ChangeConnectionState(ServerInteractionController.ServerConnectionStateE.Connected);
+            Assert.True(ServerInteractionController.IsConnected());
+            Assert.Equal(1, connects);
+            ServerInteractionController.ChangeConnectionState(ServerInteractionController.ServerConnectionStateE.Connected);
+            Assert.Equal(1, connects);
+
+            ServerInteractionController.ChangeConnectionAction(ServerInteractionController.ServerConnectionActionE.Reconnect);
+            EngineLoop.RunFrames(2);
+            Assert.False(ServerInteractionController.IsConnected());
+            ServerInteractionController.ChangeConnectionState(ServerInteractionController.ServerConnectionStateE.Disconected);
+            Assert.Equal(1, disconnects);
+            EngineLoop.RunFrames(2);
+            ServerInteractionController.SetOnConnectAction(() => connects++);
+            ServerInteractionController.ChangeConnectionState(ServerInteractionController.ServerConnectionStateE.Connected);
+            Assert.Equal(2, connects);
+
+            ServerInteractionController.Reset();
+            ServerInteractionController.ChangeConnectionAction(ServerInteractionController.ServerConnectionActionE.Disconect);
+            EngineLoop.RunFrames(2);
+            ServerInteractionController.ChangeConnectionState(ServerInteractionController.ServerConnectionStateE.Connected);
+            Assert.True(ServerInteractionController.IsConnected());
+            ServerInteractionController.Reset();
         }
     }
 }

@@ -13,11 +13,17 @@ namespace Game.Tests
     {
         protected readonly string DataPath;
 
+        // The game's server stand-in on loopback, shared by every test; the game reads its address
+        // from GAME_SERVER_URL, so no test reaches the fixed addresses in Config.
+        protected static readonly GameServer.GameServerStandIn Server = new GameServer.GameServerStandIn();
+        static readonly string ServerUrl = Server.Start();
+
         protected EngineTest()
         {
             DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataPath);
             Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", ServerUrl);
             EngineLoop.Reset();
             EngineLoop.SceneBuilder = Program.BuildScene;
         }

@@ -9,61 +9,74 @@ using Assets.Scripts.Windows.WinScreenWindow;
 using Assets.Scripts.Workshop;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Game.Tests
 {
     public class PartyTests : EngineTest
     {
-        readonly List<string> _errors = new List<string>();
-        readonly ITestOutputHelper _out;
-
-        public PartyTests(ITestOutputHelper output)
+        static GameObject Active(string name)
         {
-            _out = output;
-            Debug.Sink = null;
-            Application.logMessageReceived += (c, s, t) => { if (t == LogType.Exception || t == LogType.Error) _errors.Add(c + "\n" + string.Join("\n", s.Split('\n').Take(5))); };
+            return EngineLoop.AllObjects.First(o => o.name == name && o.activeInHierarchy);
         }
 
-        // What the map's planning does before it loads the party room: the tables are loaded, the
-        // party's record is filled, and BrisazoWorkshop.LoadLevel opens "Workshop1".
-        void OpenPartyRoom()
+        // A new game on the map, then what the planning's start does before it loads the party
+        // room (ThemeSelectionWindow.StartParty: the party's record, then BrisazoWorkshop.LoadLevel).
+        static void OpenPartyRoom()
         {
             StartScene("MainMenu", 10);
             if (AchievementController.Instance == null) new GameObject("AchievementController").AddComponent<AchievementController>();
             PlayerDataController.NewGame(0);
-            PlayerDataController.GetTestData().Partyduration = 10;
-            CalculationController.CurrentRoomType = ThemeSelectionWindow.RoomTypeE.CountryHouse;
+            StartScene("WorldMapRes", 30);
+            var room = ThemeSelectionWindow.RoomTypeE.CountryHouse;
+            CalculationController.CurrentRoomType = room;
             CalculationController.CurrentThemeType = ThemeSelectionWindow.ThemeTypeE.Disco;
             CalculationController.LoadThemeMods();
             PartyData.WinScreenData = new WinScreenData
             {
-                RoomType = ThemeSelectionWindow.RoomTypeE.CountryHouse, ThemeType = ThemeSelectionWindow.ThemeTypeE.Disco,
-                RoomId = PartyData.GetRoomData(ThemeSelectionWindow.RoomTypeE.CountryHouse).id,
+                RoomType = room, ThemeType = ThemeSelectionWindow.ThemeTypeE.Disco, RoomId = PartyData.GetRoomData(room).id,
                 PersonTypeList = new List<ThemeSelectionWindow.PersonTypeE>(), PersonsSpriteNameList = new List<string>(),
-                Date = DateTime.Now
+                Date = PlayerDataController.GetPlayerData().GetPLayerDateTime()
             };
-            BrisazoWorkshop.LoadLevel("Home", "CountryHouse");
+            BrisazoWorkshop.LoadLevel("Home", room.ToString());
             EngineLoop.RunFrames(3);
+            // The game's own party tester setting: a short party.
+            PlayerDataController.GetTestData().Partyduration = 10;
         }
 
+        // Start party in the room: the cost is charged and one room energy used, play mode and the
+        // timer run; at the timer's end CompleteParty saves the party and a day passes, the win
+        // screen shows; its Next goes back to the map.
         [Fact]
-        public void PartyRunsToWinScreen()
+        public void PartyRunsFromTheRoomToTheWinScreenAndBackToTheMap()
         {
             OpenPartyRoom();
-            foreach (var e in _errors.Distinct()) _out.WriteLine(e);
-            _errors.Clear();
             Assert.Equal("Workshop1", EngineLoop.LoadedScene);
-            EngineLoop.AllObjects.First(o => o.name == "Play").SendMessage("OnClick");
-            var sw = System.Diagnostics.Stopwatch.StartNew();
-            for (int k = 0; k < 12; k++)
+            int cash = PlayerDataController.GetCashCnt();
+            int cost = CalculationController.GetCostParty();
+            RoomChargeData charge = PlayerDataController.Instance.GetChargeData(PartyData.WinScreenData.RoomId);
+            float energy = charge.CurrentEnergy;
+            DateTime day = PlayerDataController.GetPlayerData().GetPLayerDateTime();
+
+            Active("Play").SendMessage("OnClick");
+            EngineLoop.RunFrames(60);
+            Assert.True(GameController.Instance.IsWorkshopPlayMode);
+            Assert.True(WorkshopLevelLauncher.Instance.isPlayMode);
+            Assert.Equal(cash - cost, PlayerDataController.GetCashCnt());
+            Assert.True(charge.CurrentEnergy < energy);
+            Assert.Contains(WindowsController.Instance.TimerHUDWindow.GetViewPhase(), new[] { Assets.Scripts.Workshop.Windows.WindowBase.ShowPhaseE.ShowIn, Assets.Scripts.Workshop.Windows.WindowBase.ShowPhaseE.Showed });
+
+            for (int k = 0; k < 40 && EngineLoop.LoadedScene == "Workshop1"; k++) EngineLoop.RunFrames(100);
+            Assert.Equal("WinTest", EngineLoop.LoadedScene);
+            Assert.Single(PlayerDataController.GetPlayerData().GetPrevParties());
+            Assert.Equal(day.AddDays(1), PlayerDataController.GetPlayerData().GetPLayerDateTime());
+
+            EngineLoop.RunFrames(200);
+            for (int k = 0; k < 3 && EngineLoop.LoadedScene == "WinTest"; k++)
             {
-                EngineLoop.RunFrames(300);
-                _out.WriteLine(k + " t=" + Time.time + " scene=" + EngineLoop.LoadedScene + " play=" + GameController.Instance.IsWorkshopPlayMode + " npc=" + Assets.Scripts.Controllers.Npc.NpcController.GetNpcCount()
-                    + " cash=" + PlayerDataController.GetCashCnt() + " objs=" + EngineLoop.AllObjects.Count + " ms=" + sw.ElapsedMilliseconds);
-                foreach (var e in _errors.Distinct()) _out.WriteLine(e);
-                _errors.Clear();
+                Active("NextButton").SendMessage("OnClick");
+                EngineLoop.RunFrames(100);
             }
+            Assert.Equal("WorldMapRes", EngineLoop.LoadedScene);
         }
     }
 }

@@ -41,6 +41,9 @@ namespace Assets.Scripts.Controllers.Npc
         {
             return new UObjectSpawnerData
             {
+                Pathes = (string[])src.Pathes.Clone(),
+                AiType = src.AiType,
+                playerItemId = src.playerItemId,
                 Depth = src.Depth,
                 IsFlipped = src.IsFlipped,
                 TableDirection = src.TableDirection.ToString(),
@@ -50,6 +53,12 @@ namespace Assets.Scripts.Controllers.Npc
 
         public static void ApplyUobjectSpawnerData(UObjectSpawnerData data, SpawnerObject spawner)
         {
+            // A level's spawner brings back one object where it stood.
+            spawner.Pathes = (string[])data.Pathes.Clone();
+            spawner.AiType = data.AiType;
+            spawner.playerItemId = data.playerItemId;
+            spawner.transform.position = data.Position;
+            spawner.SpawnArea = Vector2.zero;
             spawner.Depth = data.Depth;
             spawner.IsFlipped = data.IsFlipped;
             if (!string.IsNullOrEmpty(data.TableDirection))

@@ -120,6 +120,8 @@ namespace Assets.Scripts.Workshop.LevelManagement
 			ugcData.title = title;
 			ugcData.description = description;
 			SavelXmlLevel(ugcData.path, title, description);
+			// The level's preview for the workshop is a shot of the screen.
+			Application.CaptureScreenshot(Path.Combine(GetFolderPath(ugcData.path), "preview.png"));
 		}
 
 		/// <summary>

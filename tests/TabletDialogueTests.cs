@@ -1,0 +1,169 @@
+using System.Collections.Generic;
+using System.Linq;
+using Assets.Scripts.Controllers.Engine;
+using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Controllers.Game.AchievementController;
+using Assets.Scripts.Windows.MobileTabletWindow;
+using Assets.Scripts.Windows.ThemeSelectionWindow;
+using Assets.Scripts.Windows.WinScreenWindow;
+using Assets.Scripts.Workshop;
+using Assets.Scripts.Workshop.LevelManagement;
+using Assets.Scripts.Workshop.Windows;
+using Assets.Runtime.Variables;
+using Assets.Scripts.Controllers.Npc;
+using Assets.Scripts.Npc;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Tasks;
+using PixelCrushers.DialogueSystem;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class TabletDialogueTests : EngineTest
+    {
+        // A new game from the main menu, as its slot menu starts one, then the world map.
+        private static void StartNewGame()
+        {
+            StartScene("MainMenu", 10);
+            if (AchievementController.Instance == null) new GameObject("AchievementController").AddComponent<AchievementController>();
+            PlayerDataController.NewGame(GameOptionsController.Instance.RetrieveAndIncrementSaveSlotId());
+            StartItemController.Instance.RegisterStartItems();
+            StartScene("WorldMapRes", 30);
+        }
+
+        // What the host's "click NAME" does: OnClick on the active object of that name.
+        private static void Click(string name, int frames = 30)
+        {
+            EngineLoop.AllObjects.First(o => o.activeInHierarchy && o.name == name).SendMessage("OnClick");
+            EngineLoop.RunFrames(frames);
+        }
+
+        private static string[] Texts(string root)
+        {
+            GameObject group = EngineLoop.AllObjects.First(o => o.name == root);
+            return group.GetComponentsInChildren<UILabel>(true).Where(l => l.gameObject.activeInHierarchy)
+                .Select(l => l.text).Where(t => !string.IsNullOrEmpty(t)).ToArray();
+        }
+
+        // The HUD's mail button opens the tablet on the Intro chat (its condition is empty, so it
+        // holds; Keyf's needs MargoMet and is no chat yet). Margo's line comes in, the answer runs
+        // its Lua script and the sync moves the cash it adds into the save, which makes Keyf's
+        // condition hold; the reward answer shows the reward cards and the chat leaves.
+        [Fact]
+        public void TabletChatRunsItsAnswersScriptsAndRewards()
+        {
+            // The Lua environment lives as long as the process, as the Dialogue System's does.
+            DialogueLua.SetVariable("MargoMet", false);
+            StartNewGame();
+            var tablet = WindowsController.Instance.MobileTabletWindow;
+            Click("MailButton", 300);
+            Assert.Equal(WindowBase.ShowPhaseE.Showed, tablet.GetViewPhase());
+            string[] chat = Texts("MessageGroup");
+            Assert.Contains("Intro", chat);
+            Assert.DoesNotContain("Keyf", chat);
+            Assert.Contains("Margo joined chat", chat);
+            Assert.Contains("[166BA1]Margo:[-] [081D47]Hello! I heard you throw parties.[-]", chat);
+            Assert.Contains("Not me.", chat);
+
+            int cash = PlayerDataController.GetCashCnt();
+            Click("ButtonAnswer1", 300);
+            Assert.True(DialogueLua.GetVariable("MargoMet").AsBool);
+            Assert.Equal(cash + 50, PlayerDataController.GetCashCnt());
+            chat = Texts("MessageGroup");
+            Assert.Contains("Keyf", chat);
+            Assert.Contains("[FFFFFF]Sure do!    [-]", chat);
+            Assert.Contains("[166BA1]Margo:[-] [081D47]Then here is something to start with.[-]", chat);
+
+            Click("ButtonReward", 60);
+            var reward = PlayerDataController.GetRewardsList().Single();
+            Assert.Equal(100, reward.Value);
+            Assert.True(EngineLoop.AllObjects.First(o => o.name == "CardsPanel").activeSelf);
+            Assert.DoesNotContain("Intro", Texts("MessageGroup"));
+        }
+    
+        // A party played before the map loads is in the tablet's reports: the report tab shows its
+        // theme, room and total (income minus expenses). The month top (as the calendar opens it on
+        // the first of a month) fills the leaderboard tab once for that date.
+        [Fact]
+        public void TabletReportsThePlayedPartyAndTheMonthTop()
+        {
+            StartScene("MainMenu", 10);
+            if (AchievementController.Instance == null) new GameObject("AchievementController").AddComponent<AchievementController>();
+            PlayerDataController.NewGame(GameOptionsController.Instance.RetrieveAndIncrementSaveSlotId());
+            var player = PlayerDataController.GetPlayerData();
+            foreach (int[] p in new[] { new[] { 100, 0, 3, 200, 10 }, new[] { 500, 320, 7, 900, 40 } })
+                player.SaveParty(new WinScreenData
+                {
+                    RoomType = ThemeSelectionWindow.RoomTypeE.CountryHouse, ThemeType = ThemeSelectionWindow.ThemeTypeE.Disco,
+                    Profit = p[0], Spent = p[1], Disappointed = p[2], Invest = p[3], Likes = p[4], Date = player.GetPLayerDateTime()
+                });
+            StartScene("WorldMapRes", 30);
+            var tablet = WindowsController.Instance.MobileTabletWindow;
+            Click("MailButton", 300);
+            Click("ReportsButton", 60);
+            string[] report = Texts("ReportGroup");
+            Assert.Contains("$180", report);
+            Assert.Contains("DISCO", report);
+
+            player.SetPlayerDateTime(2017, 2, 1);
+            tablet.ShowMonthTop();
+            EngineLoop.RunFrames(60);
+            TopChatData top = player.GetTopChatDatas().Single();
+            // January's parties: income and likes add up, disappointment and investment keep the highest.
+            var expected = new Dictionary<MobileTabletLeader.TopGradeTypeE, int>
+            {
+                { MobileTabletLeader.TopGradeTypeE.Income, 280 }, { MobileTabletLeader.TopGradeTypeE.Likes, 50 },
+                { MobileTabletLeader.TopGradeTypeE.Disapointment, 7 }, { MobileTabletLeader.TopGradeTypeE.Expence, 900 },
+            };
+            Assert.Equal(expected[top.TopType], top.TopData["You"]);
+            Assert.Equal(9, top.TopData.Count);
+            Assert.Contains(top.TopData.First().Key, Texts("LeaderGroup"));
+            tablet.ShowMonthTop();
+            Assert.Single(player.GetTopChatDatas());
+        }
+
+        // A dialogue condition and a script run through Lua see the same Variable table that
+        // DialogueLua reads and writes; a false condition stays false until the script runs.
+        [Fact]
+        public void LuaConditionsAndScriptsShareDialogueLuaVariables()
+        {
+            DialogueLua.SetVariable("Visits", 2);
+            Assert.False(Lua.IsTrue("Variable[\"Visits\"] > 2"));
+            Lua.Run("Variable[\"Visits\"] = Variable[\"Visits\"] * 3; Variable[\"Guest\"] = \"Margo\"");
+            Assert.True(Lua.IsTrue("Variable[\"Visits\"] > 2"));
+            Assert.Equal(6, DialogueLua.GetVariable("Visits").AsInt);
+            Assert.Equal("Margo", DialogueLua.GetVariable("Guest").AsString);
+            Assert.True(Lua.IsTrue(string.Empty));
+        }
+
+        // The game's SelectNpcTarget task on a guest of the level: it sends the guest to the node
+        // within its radius (Success) and keeps Running while the node is out of reach.
+        [Fact]
+        public void SelectNpcTargetConditionalReturnsItsStatusOnAGuest()
+        {
+            StartScene("MainMenu");
+            StartScene("test2");
+            var data = new NpcSpawnerData();
+            data.Pathes[0] = "Visitor";
+            data.Position = new Vector3(200f, 0f, 0f);
+            SpawnerNpc spawner = SpawnerController.CreateNpcSpawner(data);
+            spawner.SpawnArea = Vector2.zero;
+            NpcBase guest = spawner.ActivateSpawn()[0];
+            var tree = guest.GetNpcCompsData().Clip.AddComponent<BehaviorTree>();
+            var cache = new SharedNpcBaseAi();
+            cache.Value.Add(guest.BaseAiComp);
+            tree.SetVariable("NpcBaseScript", cache);
+            TargetMono node = TargetController.CreateNewTargetForEvent(Vector3.zero);
+
+            var task = new SelectNpcTarget { Owner = tree, NodeTarget = node.transform, RadiusMask = 50 };
+            task.OnAwake();
+            task.OnStart();
+            Assert.Equal(TaskStatus.Running, task.OnUpdate());
+            task.RadiusMask = 0;
+            task.OnStart();
+            Assert.Equal(TaskStatus.Success, task.OnUpdate());
+            Assert.Same(node, guest.GetCurrentTarget());
+        }
+    }
+}

@@ -1,0 +1,117 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Assets.Scripts.Controllers.Engine;
+using Assets.Scripts.Controllers.Engine.SteamWorkshop;
+using Assets.Scripts.Workshop;
+using Assets.Scripts.Workshop.LevelManagement;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The workshop editor ("Workshop" scene) driven as a player does: palette clicks, the mouse and keys.
+    public class WorkshopTests : EngineTest
+    {
+        static ScrollItemBase Tool(string name)
+        {
+            return WindowsController.Instance.ToolSelectorWindow.GetAllItemsList().First(e => e.GetName() == name);
+        }
+
+        // A click on a palette item, the mouse moved to the screen point and a left click there drops it.
+        static WorkshopEditItem Place(string name, float x, float y)
+        {
+            Tool(name).Clip.SendMessage("OnClick");
+            Input.mousePosition = new Vector3(x, y, 0f);
+            EngineLoop.RunFrames(2);
+            Input.SetMouseButton(0, true);
+            EngineLoop.RunFrame();
+            Input.SetMouseButton(0, false);
+            EngineLoop.RunFrames(2);
+            return WorkshopController.GetItemsList().Last();
+        }
+
+        static void Key(KeyCode key)
+        {
+            Input.SetKey(key, true);
+            EngineLoop.RunFrame();
+            Input.SetKey(key, false);
+            EngineLoop.RunFrame();
+        }
+
+        static void Select(WorkshopEditItem item)
+        {
+            WorkshopController.DeselectAll();
+            item.SetSelected(true);
+        }
+
+        [Fact]
+        public void EditorPlacesMovesFlipsDeletesThenSavesAndLoadsTheLevel()
+        {
+            StartScene("Workshop", 5);
+            Assert.Empty(WorkshopController.GetItemsList());
+
+            WorkshopEditItem speaker = Place("Speaker", 740f, 360f);
+            WorkshopEditItem sofa = Place("Sofa", 540f, 460f);
+            Assert.Equal(2, WorkshopController.GetItemsList().Count);
+            Assert.False(speaker.GetData().IsDragged);
+            Vector2 at = Camera.main.ScreenToWorldPoint(new Vector3(740f, 360f, 0f));
+            Assert.Equal(at, (Vector2)speaker.Clip.transform.position);
+            Assert.Equal(at + new Vector2(-2f, 1f), (Vector2)sofa.Clip.transform.position);
+
+            Select(speaker);
+            Key(KeyCode.RightArrow);
+            Key(KeyCode.Space);
+            Assert.Equal(at.x + 0.5f, speaker.Clip.transform.position.x, 3);
+            Assert.True(speaker.GetData().UobjRef.GetSpawnerData().IsFlipped);
+
+            Select(sofa);
+            Key(KeyCode.Delete);
+            Assert.Equal(new[] { speaker }, WorkshopController.GetItemsList());
+
+            WorkshopFileController.Save("My level", "Two items, one left");
+            string folder = Path.Combine(WorkshopFileController.Instance.workshopFilesDataPath, WorkshopController.Instance.workshopUGCData.path);
+            Assert.True(File.Exists(Path.Combine(folder, "level")));
+            Assert.True(File.Exists(Path.Combine(folder, "preview.png")));
+
+            // The editor left and opened again on the saved level (as Edit does) brings back the same item.
+            WorkshopController.QuitWorkshop(false);
+            BrisazoWorkshop.workshopLevelPath = folder;
+            StartScene("Workshop", 5);
+            WorkshopEditItem loaded = Assert.Single(WorkshopController.GetItemsList());
+            Assert.Equal("Speaker", loaded.Clip.name);
+            Assert.Equal(at + new Vector2(0.5f, 0f), (Vector2)loaded.Clip.transform.position);
+            Assert.True(loaded.GetData().UobjRef.GetSpawnerData().IsFlipped);
+            WorkshopController.QuitWorkshop(false);
+        }
+    
+        static void LoadWorkshopLists()
+        {
+            WorkshopContentController.LoadWorkshopUGC();
+            for (int i = 0; i < 100 && !WorkshopContentController.CheckLoadWorkshopUGC(); i++) EngineLoop.RunFrame();
+            Assert.True(WorkshopContentController.CheckLoadWorkshopUGC());
+        }
+
+        [Fact]
+        public void PublishedLevelIsFoundInTheWorkshopQueriesAndSubscribed()
+        {
+            Assert.True(SteamManager.Initialized);
+            LoadWorkshopLists();
+            StartScene("Workshop", 5);
+            Place("Speaker", 640f, 360f);
+
+            WorkshopFileController.PublishNew("Published level", "One speaker");
+            EngineLoop.RunFrames(10);
+            WorkshopController.WorkshopUGCData ugc = WorkshopController.Instance.workshopUGCData;
+            Assert.NotEqual(0UL, (ulong)ugc.publishedFileId);
+            Assert.Equal(ugc.publishedFileId.ToString(), WorkshopFileController.GetLocalFileLevelData(ugc.path).publishedFileId);
+
+            WorkshopController.QuitWorkshop(false);
+            LoadWorkshopLists();
+            WorkshopItem top = Assert.Single(WorkshopContentController.GetWorkshopUGCList());
+            Assert.Equal("Published level", top.title);
+            Assert.Equal(ugc.publishedFileId, top.publishedFileId);
+            Assert.Contains(WorkshopContentController.GetSubscribedWorkshopUGCList(), e => e.publishedFileId == ugc.publishedFileId);
+        }
+    }
+}
