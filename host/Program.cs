@@ -23,6 +23,12 @@ public static class Program
         { "test2", "EnterPoint" },
     };
 
+    // The other objects that a scene holds and no game code creates: scene name -> (object, component).
+    public static readonly Dictionary<string, string[]> SceneObjects = new Dictionary<string, string[]>
+    {
+        { "MainMenu", new[] { "AchievementController", "Assets.Scripts.Controllers.Game.AchievementController.AchievementController" } },
+    };
+
     static readonly Assembly Game = typeof(Localisator).Assembly;
 
     public static Type EnterPointType(string scene)
@@ -44,6 +50,9 @@ public static class Program
             return;
         }
         Console.WriteLine("scene " + scene + ": EnterPoint with " + t.Name);
+        string[] other;
+        if (SceneObjects.TryGetValue(scene, out other))
+            new GameObject(other[0]).AddComponent(Game.GetType(other[1]));
         new GameObject("EnterPoint").AddComponent(t);
     }
 
@@ -78,7 +87,7 @@ public static class Program
                         Input.SetKey(k, true); EngineLoop.RunFrame(); Input.SetKey(k, false); EngineLoop.RunFrame();
                         break;
                     case "click":
-                        GameObject go = EngineLoop.AllObjects.FirstOrDefault(o => o != null && o.activeInHierarchy && o.name == arg);
+                        GameObject go = EngineLoop.AllObjects.FirstOrDefault(o => o != null && o.activeInHierarchy && ("/" + PathOf(o.transform)).EndsWith("/" + arg));
                         if (go == null) { Console.WriteLine("no active object named " + arg); break; }
                         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                         EngineLoop.RunFrames(2);
@@ -106,9 +115,22 @@ public static class Program
         return sb.ToString();
     }
 
+    static string PathOf(Transform t)
+    {
+        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+    }
+
+    // A window that NGUI has faded out (its panel's alpha at 0) is not on the screen.
+    static bool Hidden(Transform t)
+    {
+        Component panel = t.GetComponents<Component>().FirstOrDefault(c => c != null && c.GetType().Name == "UIPanel");
+        PropertyInfo alpha = panel == null ? null : panel.GetType().GetProperty("alpha", typeof(float));
+        return alpha != null && (float)alpha.GetValue(panel) <= 0f;
+    }
+
     static void Show(Transform t, int depth, StringBuilder sb)
     {
-        if (!t.gameObject.activeSelf) return;
+        if (!t.gameObject.activeSelf || Hidden(t)) return;
         sb.Append(' ', depth * 2).Append(t.name);
         foreach (Component c in t.GetComponents<Component>())
         {

@@ -6,13 +6,15 @@ using Assets.Scripts.Controllers.Audio;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Game.Twitch;
+using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.View.Windows;
 using Assets.Scripts.Controllers.Game.AchievementController;
 using GameAnalyticsSDK;
+using Assets.Dialogue_System.TestDialogs;
+using PixelCrushers.DialogueSystem;
 using Steamworks;
 using UnityEngine;
 using Xunit;
-using EClientGameState = Assets.Scripts.Controllers.Game.AchievementController.StatsAndAchievements.EClientGameState;
 
 namespace Game.Tests
 {
@@ -26,44 +28,39 @@ namespace Game.Tests
             return (uint)c.brightness << 24 | (uint)c.red << 16 | (uint)c.green << 8 | c.blue;
         }
 
-        // The lights controller outlives the engine between tests: the loader an earlier scene
-        // change left running is stopped, as the fade-out stops it.
-        private static void Idle()
-        {
-            AlienFXLightsController.Instance.StopLoader();
-            EngineLoop.RunFrames(8);
-        }
-
-        // The main menu's AchievementController object adds SteamStatsAndAchievements; a finished
-        // green party unlocks its achievement in Steam (with the lights' achievement sequence) and
-        // stores the stat; a second one counts the stat on but unlocks nothing again.
+        // A conversation's script names an achievement; the sync after the answer hands it to the
+        // main menu's AchievementController object, whose SteamStatsAndAchievements counts the
+        // stat, unlocks the achievement in Steam with the lights' achievement sequence and stores
+        // the stat. The variable is cleared so the next sync does not process it again; the
+        // achievement processed once more counts the stat on but unlocks nothing again.
         [Fact]
-        public void FinishedGreenPartyUnlocksItsAchievementOnceAndStoresTheStat()
+        public void DialogueAchievementUnlocksInSteamOnceWithItsLights()
         {
             StartScene("MainMenu", 10);
-            Idle();
-            new GameObject("AchievementController").AddComponent<AchievementController>();
-            EngineLoop.RunFrames(3);
             var stats = AchievementController.Instance.statsAndAchievements;
             Assert.IsType<SteamStatsAndAchievements>(stats);
+            PlayerDataController.NewGame(GameOptionsController.Instance.RetrieveAndIncrementSaveSlotId());
 
-            AchievementController.Instance.ProcessAchievement(EClientGameState.FinishGreenParty);
+            Lua.Run("Variable[\"AchievementToProcess\"] = \"TylerSuccess\"");
+            DataBaseSyncController.SyncPlayerData();
+            Assert.Equal(string.Empty, DialogueLua.GetVariable("AchievementToProcess").AsString);
             EngineLoop.RunFrames(2);
             bool achieved;
-            SteamUserStats.GetAchievement("ACH_FINISH_1_GREEN_PARTY", out achieved);
+            SteamUserStats.GetAchievement("ACH_TYLER_DONE", out achieved);
             Assert.True(achieved);
             int stored;
-            SteamUserStats.GetStat("NumGreenPartyFinished", out stored);
-            Assert.Equal(stats.NumGreenPartyFinished, stored);
+            SteamUserStats.GetStat("NumTylerSuccess", out stored);
+            Assert.Equal(1, stored);
             Assert.Equal(0xFFE2A93Du, Shown());
             EngineLoop.RunFrames(160);
             Assert.Equal(0u, Shown());
             int total = stats.totalAchievements;
 
-            AchievementController.Instance.ProcessAchievement("FinishGreenParty");
+            DataBaseSyncController.SyncPlayerData();
+            AchievementController.Instance.ProcessAchievement("TylerSuccess");
             EngineLoop.RunFrames(2);
-            SteamUserStats.GetStat("NumGreenPartyFinished", out stored);
-            Assert.Equal(stats.NumGreenPartyFinished, stored);
+            SteamUserStats.GetStat("NumTylerSuccess", out stored);
+            Assert.Equal(2, stored);
             Assert.Equal(total, stats.totalAchievements);
             Assert.Equal(0u, Shown());
         }
@@ -74,7 +71,6 @@ namespace Game.Tests
         public void GameOverLightsRunInOrderWithTheirPauses()
         {
             StartScene("MainMenu", 10);
-            Idle();
             AlienFXLightsController.Instance.PlayGameOver();
             var seen = new List<uint>();
             for (int i = 0; i < 60; i++)
@@ -101,25 +97,14 @@ namespace Game.Tests
         public void MusicAndEffectsPlayAtTheOptionsVolumes()
         {
             StartScene("MainMenu", 10);
-            // The controller outlives the engine between tests: it drops the samples a level's
-            // end drops.
-            AudioController.Instance.ResetController();
             Assets.Scripts.Core.BrisaZoMainMenu.PlayMusic();
             AudioSource music = AudioController.GetCurrentAudioMusic();
             Assert.Equal("TycoonMain", music.gameObject.name);
             Assert.True(music.loop);
             Assert.Equal(0.3f, music.volume, 3);
-            try
-            {
-                GameOptionsController.Instance.SetMusicVolume("50");
-                GameOptionsController.Instance.UpdateGameOptions();
-                Assert.Equal(0.15f, music.volume, 3);
-            }
-            finally
-            {
-                GameOptionsController.Instance.SetMusicVolume("100");
-                GameOptionsController.Instance.UpdateGameOptions();
-            }
+            GameOptionsController.Instance.SetMusicVolume("50");
+            GameOptionsController.Instance.UpdateGameOptions();
+            Assert.Equal(0.15f, music.volume, 3);
 
             AudioController.Instance.PlayAudio("coin", false);
             AudioSource coin = EngineLoop.AllObjects.First(o => o.name == "coin").GetComponent<AudioSource>();
@@ -163,26 +148,16 @@ namespace Game.Tests
         public void TwitchConfigIsKept()
         {
             StartScene("MainMenu", 10);
-            try
-            {
-                TwitchConfigInputField.UpdateInputNickname("StreamerName");
-                TwitchConfigInputField.UpdateInputOauth("oauth:abc123");
-                TwitchConfigInputField.UpdateEnableTwitchChat(true);
-                TwitchConfigInputField.Save();
-                GameOptionsController.Instance.TwitchNickName = GameOptionsController.Instance.TwitchOauth = string.Empty;
-                GameOptionsController.Instance.SetTwitchChatEnable(false);
-                GameOptionsController.Instance.LoadGameOptions();
-                Assert.Equal("streamername", GameOptionsController.Instance.TwitchNickName);
-                Assert.Equal("oauth:abc123", GameOptionsController.Instance.TwitchOauth);
-                Assert.True(GameOptionsController.Instance.IsTwitchChatEnable());
-            }
-            finally
-            {
-                TwitchConfigInputField.UpdateInputNickname(string.Empty);
-                TwitchConfigInputField.UpdateInputOauth(string.Empty);
-                TwitchConfigInputField.UpdateEnableTwitchChat(false);
-                TwitchConfigInputField.Save();
-            }
+            TwitchConfigInputField.UpdateInputNickname("StreamerName");
+            TwitchConfigInputField.UpdateInputOauth("oauth:abc123");
+            TwitchConfigInputField.UpdateEnableTwitchChat(true);
+            TwitchConfigInputField.Save();
+            GameOptionsController.Instance.TwitchNickName = GameOptionsController.Instance.TwitchOauth = string.Empty;
+            GameOptionsController.Instance.SetTwitchChatEnable(false);
+            GameOptionsController.Instance.LoadGameOptions();
+            Assert.Equal("streamername", GameOptionsController.Instance.TwitchNickName);
+            Assert.Equal("oauth:abc123", GameOptionsController.Instance.TwitchOauth);
+            Assert.True(GameOptionsController.Instance.IsTwitchChatEnable());
         }
 
         private static void Chat(string user, string text)
@@ -207,52 +182,44 @@ namespace Game.Tests
             StartScene("MainMenu", 10);
             options.SetTwitchVoteDuration("00:02");
             options.SetTwitchPauseDuration("00:01");
-            try
-            {
-                // Level 0 (the tutorial) has no Twitch integration: no vote opens there.
-                StartScene("test2", 5);
-                var twitch = TwitchInteractionController.Instance;
-                Assert.Equal(0, GameController.Instance.currentLevelNum);
-                Assert.False(twitch.IsVoting);
-                Assets.Scripts.Controllers.Game.SaveGame.SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 1;
-                StartScene("test2", 5);
-                Assert.True(twitch.IsVoting);
-                Chat("ann", "3");
-                Chat("bob", "!2");
-                Chat("carl", "2");
-                Chat("ann", "2");
-                Chat("dan", "hello");
-                Chat("eve", "4");
-                Assert.Equal(new[] { 0, 3, 0 }, new[] { twitch.GetVotes(0), twitch.GetVotes(1), twitch.GetVotes(2) });
+            // Level 0 (the tutorial) has no Twitch integration: no vote opens there.
+            StartScene("test2", 5);
+            var twitch = TwitchInteractionController.Instance;
+            Assert.Equal(0, GameController.Instance.currentLevelNum);
+            Assert.False(twitch.IsVoting);
+            Assets.Scripts.Controllers.Game.SaveGame.SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 1;
+            StartScene("test2", 5);
+            Assert.True(twitch.IsVoting);
+            Chat("ann", "3");
+            Chat("bob", "!2");
+            Chat("carl", "2");
+            Chat("ann", "2");
+            Chat("dan", "hello");
+            Chat("eve", "4");
+            Assert.Equal(new[] { 0, 3, 0 }, new[] { twitch.GetVotes(0), twitch.GetVotes(1), twitch.GetVotes(2) });
 
-                RunUntil(() => !twitch.IsVoting);
-                Assert.Equal(1, twitch.LastWinner);
-                Chat("bob", "1");
-                Assert.Equal(0, twitch.GetVotes(0));
-                RunUntil(() => twitch.IsVoting);
-                Assert.Equal(0, twitch.GetVotes(1));
-                RunUntil(() => !twitch.IsVoting);
-                Assert.Equal(-1, twitch.LastWinner);
-            }
-            finally
-            {
-                TwitchInteractionController.Instance.Destruct();
-                Assets.Scripts.Controllers.Game.SaveGame.SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 0;
-                options.SetTwitchVoteDuration("01:00");
-                options.SetTwitchPauseDuration("01:00");
-            }
+            RunUntil(() => !twitch.IsVoting);
+            Assert.Equal(1, twitch.LastWinner);
+            Chat("bob", "1");
+            Assert.Equal(0, twitch.GetVotes(0));
+            RunUntil(() => twitch.IsVoting);
+            Assert.Equal(0, twitch.GetVotes(1));
+            RunUntil(() => !twitch.IsVoting);
+            Assert.Equal(-1, twitch.LastWinner);
         }
 
-        // The main menu asks for the Twitch server session: it is Connecting until the server
+        // The Twitch server session as the main menu asks for it: Connecting until the server
         // answers; callbacks wait for Connected or Disconected (not the states between) and run
-        // once; a disconnect only closes a connected session; a reconnect of a connected
-        // session disconnects first and connects again.
+        // once; a disconnect of a session that is not connected sends nothing and leaves it; a
+        // reconnect of one that is not connected connects it, and once connected the session
+        // updates.
         [Fact]
         public void ServerSessionStateMachine()
         {
-            // The session controller outlives the engine between tests; a failed request resets it.
-            ServerInteractionController.Reset();
-            StartScene("MainMenu", 3);
+            FrameCreator.Init();
+            ServerInteractionController.Init();
+            ServerInteractionController.ChangeConnectionAction(ServerInteractionController.ServerConnectionActionE.Connect);
+            EngineLoop.RunFrames(2);
             Assert.False(ServerInteractionController.IsConnected());
             int connects = 0, disconnects = 0;
             ServerInteractionController.SetOnConnectAction(() => connects++);
@@ -265,21 +232,19 @@ namespace Game.Tests
             ServerInteractionController.ChangeConnectionState(ServerInteractionController.ServerConnectionStateE.Connected);
             Assert.Equal(1, connects);
 
-            ServerInteractionController.ChangeConnectionAction(ServerInteractionController.ServerConnectionActionE.Reconnect);
+            ServerInteractionController.Reset();
+            ServerInteractionController.SetOnDisconnectAction(() => disconnects++);
+            ServerInteractionController.ChangeConnectionAction(ServerInteractionController.ServerConnectionActionE.Disconect);
             EngineLoop.RunFrames(2);
-            Assert.False(ServerInteractionController.IsConnected());
+            Assert.Equal(0, disconnects);
             ServerInteractionController.ChangeConnectionState(ServerInteractionController.ServerConnectionStateE.Disconected);
             Assert.Equal(1, disconnects);
-            EngineLoop.RunFrames(2);
+
+            ServerInteractionController.ChangeConnectionAction(ServerInteractionController.ServerConnectionActionE.Reconnect);
+            EngineLoop.RunFrame();
             ServerInteractionController.SetOnConnectAction(() => connects++);
             ServerInteractionController.ChangeConnectionState(ServerInteractionController.ServerConnectionStateE.Connected);
             Assert.Equal(2, connects);
-
-            ServerInteractionController.Reset();
-            ServerInteractionController.ChangeConnectionAction(ServerInteractionController.ServerConnectionActionE.Disconect);
-            EngineLoop.RunFrames(2);
-            ServerInteractionController.ChangeConnectionState(ServerInteractionController.ServerConnectionStateE.Connected);
-            Assert.True(ServerInteractionController.IsConnected());
             ServerInteractionController.Reset();
         }
     }

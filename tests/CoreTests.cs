@@ -9,15 +9,13 @@ namespace Game.Tests
 {
     public class CoreTests : EngineTest
     {
-        // PartyData's own parser (the JsonFx reader) reads the month-top table: enums by name,
-        // the value ranges as arrays, one row per behaviour and grade.
+        // The main menu's start loads the tables; PartyData's own parser (the JsonFx reader) reads
+        // the month-top table: enums by name, the value ranges as arrays, one row per behaviour
+        // and grade.
         [Fact]
         public void PartyDataParsesTheMonthTopTable()
         {
-            bool loaded = false;
-            PartyData.Load(() => loaded = true);
-            EngineLoop.RunFrames(3);
-            Assert.True(loaded);
+            StartScene("MainMenu");
             var rows = PartyData.GetTopPersonList();
             Assert.Equal(12, rows.Count);
             TopPersonData likes = rows.Single(r => r.PersonTopBeh == MobileTabletLeader.PersonTopBehE.Alpha

@@ -19,28 +19,32 @@ namespace Game.Tests
             return EngineLoop.AllObjects.First(o => o.name == name && o.activeInHierarchy);
         }
 
-        // A new game on the map, then what the planning's start does before it loads the party
-        // room (ThemeSelectionWindow.StartParty: the party's record, then BrisazoWorkshop.LoadLevel).
+        // A new game on the map; a venue picked there opens the planning window on its room
+        // (WorldIconController.ChangeLocation), whose steps (room, a theme, crew, marketing) start
+        // the party in the party room.
         static void OpenPartyRoom()
         {
             StartScene("MainMenu", 10);
             if (AchievementController.Instance == null) new GameObject("AchievementController").AddComponent<AchievementController>();
             PlayerDataController.NewGame(0);
             StartScene("WorldMapRes", 30);
-            var room = ThemeSelectionWindow.RoomTypeE.CountryHouse;
-            CalculationController.CurrentRoomType = room;
-            CalculationController.CurrentThemeType = ThemeSelectionWindow.ThemeTypeE.Disco;
-            CalculationController.LoadThemeMods();
-            PartyData.WinScreenData = new WinScreenData
-            {
-                RoomType = room, ThemeType = ThemeSelectionWindow.ThemeTypeE.Disco, RoomId = PartyData.GetRoomData(room).id,
-                PersonTypeList = new List<ThemeSelectionWindow.PersonTypeE>(), PersonsSpriteNameList = new List<string>(),
-                Date = PlayerDataController.GetPlayerData().GetPLayerDateTime()
-            };
-            BrisazoWorkshop.LoadLevel("Home", room.ToString());
-            EngineLoop.RunFrames(3);
+            PlayerDataController.ChangeCashCnt(1000);
+            ThemeSelectionWindow window = WindowsController.Instance.ThemeSelectionWindow;
+            window.ChangeLocationBackground(ThemeSelectionWindow.BackgroundTypeE.Home, (int)ThemeSelectionWindow.RoomTypeE.CountryHouse);
+            window.ShowInWindow();
+            EngineLoop.RunFrames(30);
+            Next();
+            window.GetThemeChoose().ActivateOnClickTheme();
+            for (int k = 0; k < 3; k++) Next();
+            Assert.Equal("Workshop1", EngineLoop.LoadedScene);
             // The game's own party tester setting: a short party.
             PlayerDataController.GetTestData().Partyduration = 10;
+        }
+
+        static void Next()
+        {
+            Active("StartButton").SendMessage("OnClick");
+            EngineLoop.RunFrames(60);
         }
 
         // Start party in the room: the cost is charged and one room energy used, play mode and the

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Controllers.Game.AchievementController;
 using Assets.Scripts.Windows.MobileTabletWindow;
 using Assets.Scripts.Windows.ThemeSelectionWindow;
 using Assets.Scripts.Windows.WinScreenWindow;
@@ -26,7 +25,6 @@ namespace Game.Tests
         private static void StartNewGame()
         {
             StartScene("MainMenu", 10);
-            if (AchievementController.Instance == null) new GameObject("AchievementController").AddComponent<AchievementController>();
             PlayerDataController.NewGame(GameOptionsController.Instance.RetrieveAndIncrementSaveSlotId());
             StartItemController.Instance.RegisterStartItems();
             StartScene("WorldMapRes", 30);
@@ -53,8 +51,6 @@ namespace Game.Tests
         [Fact]
         public void TabletChatRunsItsAnswersScriptsAndRewards()
         {
-            // The Lua environment lives as long as the process, as the Dialogue System's does.
-            DialogueLua.SetVariable("MargoMet", false);
             StartNewGame();
             var tablet = WindowsController.Instance.MobileTabletWindow;
             Click("MailButton", 300);
@@ -89,7 +85,6 @@ namespace Game.Tests
         public void TabletReportsThePlayedPartyAndTheMonthTop()
         {
             StartScene("MainMenu", 10);
-            if (AchievementController.Instance == null) new GameObject("AchievementController").AddComponent<AchievementController>();
             PlayerDataController.NewGame(GameOptionsController.Instance.RetrieveAndIncrementSaveSlotId());
             var player = PlayerDataController.GetPlayerData();
             foreach (int[] p in new[] { new[] { 100, 0, 3, 200, 10 }, new[] { 500, 320, 7, 900, 40 } })

@@ -3,6 +3,9 @@ using System.IO;
 using System.Linq;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Engine.SteamWorkshop;
+using Assets.Scripts.Controllers.Npc;
+using Assets.Scripts.Controllers.UObjects;
+using Assets.Scripts.SceneObjects;
 using Assets.Scripts.Workshop;
 using Assets.Scripts.Workshop.LevelManagement;
 using UnityEngine;
@@ -13,6 +16,48 @@ namespace Game.Tests
     // The workshop editor ("Workshop" scene) driven as a player does: palette clicks, the mouse and keys.
     public class WorkshopTests : EngineTest
     {
+        // The palette's prefabs (Resources/Workshop/Tools) are not written, so the palette is empty:
+        // a test builds the tool it needs by hand as its prefab is wired (a button with its label and
+        // mods row, the "Item" content holding the spawner and the palette groups) and the window
+        // takes it in as it does its loaded prefabs.
+        static GameObject ToolContent(string name, params WorkshopSelectorObject.TypeGroupE[] groups)
+        {
+            var clip = new GameObject(name);
+            clip.AddComponent<UISprite>().width = 100;
+            clip.AddComponent<UIButton>();
+            Child(clip, "Mods").AddComponent<UIGrid>();
+            Child(clip, "Label").AddComponent<UILabel>().text = name;
+            GameObject content = Child(clip, "Item");
+            content.AddComponent<WorkshopSelectorObject>().listGroup = groups.ToList();
+            return content;
+        }
+
+        static GameObject Child(GameObject parent, string name)
+        {
+            var go = new GameObject(name);
+            go.transform.parent = parent.transform;
+            return go;
+        }
+
+        static ScrollItemBase AddTool(GameObject content)
+        {
+            var tool = new ScrollItemBase(content.transform.parent.gameObject);
+            WindowsController.Instance.ToolSelectorWindow.GetAllItemsList().Add(tool);
+            return tool;
+        }
+
+        // An object tool: its spawner makes one object of the prefab named as the tool, where the mouse is.
+        static ScrollItemBase ObjectTool(string name, UObjectBase.ObjectAiTypeE type, params WorkshopSelectorObject.TypeGroupE[] groups)
+        {
+            GameObject content = ToolContent(name, groups);
+            var spawner = content.AddComponent<SpawnerObject>();
+            spawner.Name = name;
+            spawner.Pathes = new[] { name };
+            spawner.AiType = type;
+            spawner.SpawnArea = Vector2.zero;
+            return AddTool(content);
+        }
+
         static ScrollItemBase Tool(string name)
         {
             return WindowsController.Instance.ToolSelectorWindow.GetAllItemsList().First(e => e.GetName() == name);
@@ -50,6 +95,8 @@ namespace Game.Tests
         {
             StartScene("Workshop", 5);
             Assert.Empty(WorkshopController.GetItemsList());
+            ObjectTool("Speaker", UObjectBase.ObjectAiTypeE.Speaker, WorkshopSelectorObject.TypeGroupE.Furniture, WorkshopSelectorObject.TypeGroupE.Equipment);
+            ObjectTool("Sofa", UObjectBase.ObjectAiTypeE.Decor, WorkshopSelectorObject.TypeGroupE.Furniture, WorkshopSelectorObject.TypeGroupE.Decor);
 
             WorkshopEditItem speaker = Place("Speaker", 740f, 360f);
             WorkshopEditItem sofa = Place("Sofa", 540f, 460f);
@@ -98,6 +145,7 @@ namespace Game.Tests
             Assert.True(SteamManager.Initialized);
             LoadWorkshopLists();
             StartScene("Workshop", 5);
+            ObjectTool("Speaker", UObjectBase.ObjectAiTypeE.Speaker, WorkshopSelectorObject.TypeGroupE.Equipment);
             Place("Speaker", 640f, 360f);
 
             WorkshopFileController.PublishNew("Published level", "One speaker");

@@ -1,13 +1,10 @@
 // Stand-in for the Unity engine (UnityEngine): Resources and TextAsset. Text assets are read from the shipped
-// Resources folder; prefabs are blank placeholder objects (with what a shipped "<path>.prefab" description
-// names: children, components and their field values, as JSON); textures, clips and the like are blank instances.
+// Resources folder; prefabs are blank placeholder objects; textures, clips and the like are blank instances.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
 {
@@ -92,12 +89,7 @@ namespace UnityEngine
             string key = type.FullName + ":" + path;
             Object o;
             if (cache.TryGetValue(key, out o) && o != null) return o;
-            if (type == typeof(GameObject))
-            {
-                o = Placeholders.Asset(Last(path));
-                string desc = Path.Combine(Root, path + ".prefab");
-                if (File.Exists(desc)) Describe((GameObject)o, JObject.Parse(File.ReadAllText(desc)));
-            }
+            if (type == typeof(GameObject)) o = Placeholders.Asset(Last(path));
             else if (typeof(Component).IsAssignableFrom(type)) o = ((GameObject)Load(path, typeof(GameObject))).GetComponent(type);
             else
             {
@@ -106,19 +98,6 @@ namespace UnityEngine
                 if (o != null) o.name = Last(path);
             }
             return cache[key] = o;
-        }
-
-        // A prefab's description: a key naming a component type gives its field values; any other key is a child.
-        static void Describe(GameObject go, JObject d)
-        {
-            foreach (JProperty p in d.Properties())
-            {
-                Type t = null;
-                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-                    if ((t = a.GetType(p.Name)) != null) break;
-                if (t != null && typeof(Component).IsAssignableFrom(t)) JsonConvert.PopulateObject(p.Value.ToString(), go.GetComponent(t));
-                else Describe(go.Grow(p.Name), (JObject)p.Value);
-            }
         }
 
         // A blank instance: by the parameterless constructor, else by the shortest one given default values.

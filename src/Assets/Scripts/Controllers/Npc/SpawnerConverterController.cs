@@ -20,6 +20,7 @@ namespace Assets.Scripts.Controllers.Npc
             data.DefaultBehaviour = src.DefaultBehaviour != null ? src.DefaultBehaviour.name : string.Empty;
             data.IsSpecial = src.IsSpecial;
             data.RewritePersonsData = src.RewritePersonsData;
+            data.RewriteWithData = src.RewriteWithData;
             data.OnCompleteTracks = src.OnCompleteTracks.ToString();
             data.TrackIdList = new List<int>(src.TrackIdList);
             data.Position = src.transform.position;
@@ -31,6 +32,7 @@ namespace Assets.Scripts.Controllers.Npc
             spawner.Pathes = (string[])data.Pathes.Clone();
             spawner.IsSpecial = data.IsSpecial;
             spawner.RewritePersonsData = data.RewritePersonsData;
+            spawner.RewriteWithData = data.RewriteWithData;
             if (!string.IsNullOrEmpty(data.OnCompleteTracks))
                 spawner.OnCompleteTracks = (WorkshopEditItemData.OnCompleteTracksE)Enum.Parse(typeof(WorkshopEditItemData.OnCompleteTracksE), data.OnCompleteTracks);
             spawner.TrackIdList = new List<int>(data.TrackIdList);

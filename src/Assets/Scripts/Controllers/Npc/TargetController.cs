@@ -111,7 +111,8 @@ namespace Assets.Scripts.Controllers.Npc
             // Records the creation frame for later ordering of spawned targets.
             target.GetTargetSpawnerData().FrameCreated = Time.frameCount;
 
-            GameObjectManager.GOManager.SetParent(_instance._targetsContainer, target.gameObject);
+            // The data's position is a world one, so the target keeps it under the container.
+            GameObjectManager.GOManager.SetParent(_instance._targetsContainer, target.gameObject, false);
             
             return target;
         }

@@ -14,6 +14,7 @@ namespace Assets.Scripts.Workshop.LevelManagement
         public string DefaultBehaviour = string.Empty;
         public bool IsSpecial;
         public bool RewritePersonsData;
+        public bool RewriteWithData;
         public string OnCompleteTracks = string.Empty;
         public List<int> TrackIdList = new List<int>();
         public Vector3 Position;

@@ -1,0 +1,44 @@
+using Assets.Scripts.AppData;
+using Assets.Scripts.Npc;
+using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class DataTests : EngineTest
+    {
+        // The main menu's start loads the content tables: the Exp levels and a theme's positive and
+        // negative mods reach their readers.
+        [Fact]
+        public void TheMainMenuStartLoadsTheTablesIntoTheirReaders()
+        {
+            StartScene("MainMenu", 10);
+            Assert.Equal(600, PartyData.GetExp(3));
+            Assert.Equal(0, PartyData.GetExp(100000));
+            Assert.Equal("Disco", PartyData.GetThemeData(1).name);
+            Assert.Equal(new[] { NpcStatusDataController.StatusModE.Music, NpcStatusDataController.StatusModE.Light, NpcStatusDataController.StatusModE.Dj },
+                PartyData.GetModsTheme(1, false));
+            Assert.Equal(new[] { NpcStatusDataController.StatusModE.NoMusic, NpcStatusDataController.StatusModE.NoLight },
+                PartyData.GetModsTheme(1, true));
+        }
+
+        // A table that is not there reaches its error path, not its reader, and the loads still
+        // all finish.
+        [Fact]
+        public void AMissingTableReachesItsErrorPath()
+        {
+            var loader = new GameObject("loader").AddComponent<XmlLoaderRequest>();
+            string read = null;
+            bool failed = false, finished = false;
+            loader.StartLoad("", "PartyData/NoSuchTable", t => read = t, () => failed = true, true);
+            loader.StartLoad("", "PartyData/Exp", t => { }, null, true);
+            loader.OnFinishAll(() => finished = true);
+            Assert.False(finished);
+            EngineLoop.RunFrames(3);
+            Assert.Null(read);
+            Assert.True(failed);
+            Assert.True(finished);
+        }
+    }
+}
