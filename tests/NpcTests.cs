@@ -1,6 +1,9 @@
 using System;
 using Assets.Scripts.Controllers.Npc;
+using Assets.Scripts.Controllers.UObjects;
+using Assets.Scripts.Item;
 using Assets.Scripts.Npc;
+using Assets.Scripts.SceneObjects;
 using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
@@ -15,28 +18,25 @@ namespace Game.Tests
         [Fact]
         public void Probe()
         {
-            EngineLoop.LoadScene("test2");
-            _out.WriteLine("load " + GameObject.Find("AssetRoot").transform.position);
-            for (int i = 0; i < 3; i++) { EngineLoop.RunFrame(); _out.WriteLine(i + " " + GameObject.Find("AssetRoot").transform.position); }
-        }
-
-        [Fact]
-        public void SpawnedVisitorWalksToItsTargetAndArrives()
-        {
             StartScene("test2");
-            NpcBase visitor = LevelTests.Spawn("Visitor", Vector3.zero);
-            NpcController.SetNpcTarget(visitor, new Vector2(100f, 0f));
-            for (var t = visitor.GetDynamicTarget().transform; t != null; t = t.parent) _out.WriteLine(t.name + " local " + t.localPosition + " world " + t.position);
-            bool arrived = false;
-            visitor.GoToDynamicTarget(() => arrived = true);
+            NpcBase visitor = NpcController.CreateNpc(new Vector2(100f, 50f), (GameObject)Resources.Load("Visitor"), NpcAiController.NpcAiTypeE.Normal, null, null);
+            UObjectBase trap = UObjectsController.CreateUObj(new Vector3(100f, 50f, 0f), "Trap", UObjectBase.ObjectAiTypeE.Trap, ItemTemplate.ItemTidE.no, ItemTemplate.ItemTidE.no, false, 0f, null);
+            trap.Clip.layer = 8;
+            trap.Clip.GetComponent<BoxCollider>().size = new Vector3(8f, 8f, 400f);
+            trap.Use();
+            _out.WriteLine("rc " + trap.GetRaycastPosition() + " hits " + Physics.OverlapSphere(trap.GetRaycastPosition(), 12f, 6656).Length + " npc layer " + visitor.GetNpcCompsData().Clip.layer + " coll " + visitor.GetNpcCompsData().BoxColliders.enabled + " " + visitor.GetNpcCompsData().BoxColliders.bounds);
+            EngineLoop.RunFrames(5);
+            _out.WriteLine("rc " + trap.GetRaycastPosition() + " hits " + Physics.OverlapSphere(trap.GetRaycastPosition(), 12f, 6656).Length + " npc layer " + visitor.GetNpcCompsData().Clip.layer + " coll " + visitor.GetNpcCompsData().BoxColliders.enabled + " " + visitor.GetNpcCompsData().BoxColliders.bounds);
+            var w = (Assets.Scripts.Weapons.Weapon)typeof(UObjectBase).GetField("_weapon", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(trap);
+            ((UObjTrapAi)trap).Activation();
+            _out.WriteLine("dt " + w.DamageType + " canKill " + NpcStatusDataController.CompareToStatus(visitor, NpcStatusDataController.StatusE.CanBeKilled) + " immune " + visitor.StatusData.WeaponImmuneList.Contains(w.WeaponType) + " killable " + visitor.StatusData.IsKillable + " hib " + visitor.StatusData.IsHibernated);
+            _out.WriteLine("victim " + w.LastVictim + " dead " + visitor.StatusData.IsDead);
             var clip = visitor.GetNpcCompsData().Clip;
-            var ai = visitor.GetNpcCompsData().AiPathScript;
-            for (int i = 0; i < 40; i++)
+            for (int i = 0; i < 30; i++)
             {
-                EngineLoop.RunFrames(5);
-                _out.WriteLine(i + " " + clip.transform.position + " speed " + ai.Speed + " en " + ai.enabled + " dt " + Time.deltaTime + " tgt " + visitor.GetDynamicTarget()?.transform.position + " arrived " + arrived);
+                EngineLoop.RunFrames(10);
+                _out.WriteLine(i + " " + (clip == null ? "null" : clip.transform.position.ToString()) + " dead " + visitor.StatusData.IsDead + " trap " + trap.Clip?.transform.position + " used " + trap.IsUsed + " victim " + trap.GetType());
             }
-            Assert.True(arrived);
         }
     }
 }

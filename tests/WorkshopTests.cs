@@ -1,13 +1,18 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Xml.Serialization;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Engine.SteamWorkshop;
+using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Controllers.Game.SaveGame;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
+using Assets.Scripts.Core.GameObjectManager;
 using Assets.Scripts.SceneObjects;
 using Assets.Scripts.Workshop;
 using Assets.Scripts.Workshop.LevelManagement;
+using Steamworks;
 using UnityEngine;
 using Xunit;
 
@@ -161,5 +166,94 @@ namespace Game.Tests
             Assert.Equal(ugc.publishedFileId, top.publishedFileId);
             Assert.Contains(WorkshopContentController.GetSubscribedWorkshopUGCList(), e => e.publishedFileId == ugc.publishedFileId);
         }
-    }
+    
+        // A level another player published: the Steam stand-in's store (steam_workshop/items/ID) holds
+        // its details and its content, the level file as the editor writes it with one speaker.
+        static PublishedFileId_t OtherPlayersLevel(ulong id, string title)
+        {
+            string dir = Path.Combine(Application.persistentDataPath, "steam_workshop", "items", id.ToString());
+            Directory.CreateDirectory(Path.Combine(dir, "content"));
+            File.WriteAllText(Path.Combine(dir, "item.json"), "{ \"Id\": " + id + ", \"AppId\": " + SteamUtils.GetAppID().m_AppId
+                + ", \"Owner\": 76561197960265999, \"Title\": \"" + title + "\", \"Description\": \"By someone else\", \"Visibility\": 0, \"Created\": 1 }");
+            var level = new WorkshopLevelData { BackGroundName = "MiamiWorkshop" };
+            level.UobjSpawnerList.Add(new UObjectSpawnerData { Pathes = new[] { "Speaker" }, AiType = UObjectBase.ObjectAiTypeE.Speaker, Position = new Vector3(1f, 2f, 0f) });
+            using (var w = new StreamWriter(Path.Combine(dir, "content", "level")))
+                new XmlSerializer(typeof(WorkshopLevelData)).Serialize(w, level);
+            File.WriteAllBytes(Path.Combine(dir, "preview.png"), new byte[0]);
+            return new PublishedFileId_t(id);
+        }
+
+        // What the host's click does: the active object whose path ends with the name gets OnClick.
+        static void Click(string path, int frames = 30)
+        {
+            GameObject go = EngineLoop.AllObjects.First(o => o.activeInHierarchy && ("/" + PathOf(o.transform)).EndsWith("/" + path));
+            go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            EngineLoop.RunFrames(frames);
+        }
+
+        static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+        // The browser's list: the titles its buttons show.
+        static List<string> Listed()
+        {
+            return EngineLoop.AllObjects.Where(o => o.activeInHierarchy && o.transform.parent != null && o.transform.parent.name == "Grid" && o.name.Contains("Item"))
+                .Select(o => GOManager.GetChildByName(o, "Label").GetComponent<UILabel>().text).ToList();
+        }
+
+        // The title screen's Workshop button opens the browser, which loads the lists.
+        static void OpenBrowser()
+        {
+            StartScene("MainMenu", 30);
+            Click("Buttons/Button2", 120);
+        }
+
+        [Fact]
+        public void BrowserListsSubscribesUnsubscribesAndVotes()
+        {
+            PublishedFileId_t theirs = OtherPlayersLevel(200001, "Their level");
+            OpenBrowser();
+            Assert.Equal(new[] { " 1. THEIR LEVEL" }, Listed());
+            Click("Top10ListButton");
+            Assert.Equal(new[] { " 1. THEIR LEVEL" }, Listed());
+            Click("SubscribedListButton");
+            Assert.Empty(Listed());
+
+            // Subscribing from the top list downloads the level: it is then listed as subscribed, installed.
+            Click("Top10ListButton");
+            Click("0_Top10HeaderItem0/SubscribeToggle", 60);
+            WorkshopItem item = Assert.Single(WorkshopContentController.GetSubscribedWorkshopUGCList());
+            Assert.Equal(theirs, item.publishedFileId);
+            Assert.True(item.IsReadyToUse());
+            Assert.True(File.Exists(Path.Combine(item.itemPath, "level")));
+            Click("SubscribedListButton");
+            Assert.Equal(new[] { " 1. THEIR LEVEL" }, Listed());
+
+            // A like is kept: the list opened again shows it cast (and not to be cast twice).
+            Click("1_SubscribeItem2/LikeToggle");
+            Assert.Equal(1, WorkshopFileController.GetVoteLocalFileLevelData(theirs));
+            Click("Top10ListButton");
+            Click("SubscribedListButton");
+            GameObject like = GOManager.GetChildByName(EngineLoop.AllObjects.First(o => o.activeInHierarchy && o.name == "1_SubscribeItem2"), "LikeToggle");
+            Assert.True(like.GetComponent<UIToggle>().value);
+            Assert.False(like.GetComponent<Collider>().enabled);
+
+            // Unsubscribing takes it off the subscribed list.
+            Click("1_SubscribeItem2/SubscribeToggle", 60);
+            Assert.Empty(WorkshopContentController.GetSubscribedWorkshopUGCList());
+            Assert.Empty(Listed());
+        }
+
+        [Fact]
+        public void PlayLoadsTheChosenLevelIntoAParty()
+        {
+            PublishedFileId_t theirs = OtherPlayersLevel(200001, "Their level");
+            OpenBrowser();
+            Click("1_SubscribeItem2");
+            Click("PlayButton", 120);
+            Assert.True(GameController.Instance.playWorkshopLevel);
+            Assert.Equal(LevelManager.Levels.CustomLevel, LevelManager.Level);
+            Assert.Equal((int)(ulong)theirs, SaveGameController.Instance.GetSaveGameData().CurrentLevelNum);
+            File.WriteAllText("/tmp/ws2_show.txt", Program.Show());
+        }
+}
 }

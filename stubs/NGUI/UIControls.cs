@@ -128,10 +128,11 @@ public class UIToggle : MonoBehaviour
 		finally { current = prev; }
 	}
 
-	/// <summary>Message sent on a click: flips the value.</summary>
+	/// <summary>Message sent on a click: flips the value, unless the collider is off (as NGUI's isColliderEnabled).</summary>
 	void OnClick()
 	{
-		if (enabled) value = !mValue;
+		Collider c = GetComponent<Collider>();
+		if (enabled && (c == null || c.enabled)) value = !mValue;
 	}
 }
 

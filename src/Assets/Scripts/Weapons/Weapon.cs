@@ -121,6 +121,25 @@ namespace Assets.Scripts.Weapons
         {
             WeaponType = weaponType;
             this.instPostitionModificator = instPostitionModificator;
+            // What a hit does follows the weapon's type; the other types stun.
+            switch (weaponType)
+            {
+                case WeaponTypeE.Knife: case WeaponTypeE.Fist: case WeaponTypeE.Sword: case WeaponTypeE.Saw:
+                case WeaponTypeE.SingleMeeleSpecial: case WeaponTypeE.TreeFall: case WeaponTypeE.GasExplosion:
+                case WeaponTypeE.Bookshelf: case WeaponTypeE.KillElectricWithWaterSpot: case WeaponTypeE.KillingSlick:
+                case WeaponTypeE.HeckFallIn: case WeaponTypeE.KillAndHideBody: case WeaponTypeE.FireBarrelExplosion:
+                case WeaponTypeE.BombExplosion: case WeaponTypeE.InflictDamage: case WeaponTypeE.KillAndHideBodyAfterFallAndCarriedBody:
+                case WeaponTypeE.KillingHorse: case WeaponTypeE.InflictDamageAccidentReportedCovered:
+                case WeaponTypeE.FireInRooms: case WeaponTypeE.AcidSmoke: case WeaponTypeE.TankFire:
+                    DamageType = DamageTypeE.Damage;
+                    break;
+                case WeaponTypeE.BlindingSmoke:
+                    DamageType = DamageTypeE.Smoke;
+                    break;
+                case WeaponTypeE.AddFun:
+                    DamageType = DamageTypeE.Effects;
+                    break;
+            }
         }
 
 
