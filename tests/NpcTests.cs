@@ -1,42 +1,33 @@
-using System;
 using Assets.Scripts.Controllers.Npc;
-using Assets.Scripts.Controllers.UObjects;
-using Assets.Scripts.Item;
 using Assets.Scripts.Npc;
-using Assets.Scripts.SceneObjects;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Game.Tests
 {
     public class NpcTests : EngineTest
     {
-        readonly ITestOutputHelper _out;
-        public NpcTests(ITestOutputHelper o) { _out = o; }
-
+        // A visitor of a level spawner is sent to a spot (NpcController makes a target there) and
+        // walks to it with the game's mover, AIPath, at its walking speed.
         [Fact]
-        public void Probe()
+        public void SpawnedVisitorWalksToItsTargetAndArrives()
         {
             StartScene("test2");
-            NpcBase visitor = NpcController.CreateNpc(new Vector2(100f, 50f), (GameObject)Resources.Load("Visitor"), NpcAiController.NpcAiTypeE.Normal, null, null);
-            UObjectBase trap = UObjectsController.CreateUObj(new Vector3(100f, 50f, 0f), "Trap", UObjectBase.ObjectAiTypeE.Trap, ItemTemplate.ItemTidE.no, ItemTemplate.ItemTidE.no, false, 0f, null);
-            trap.Clip.layer = 8;
-            trap.Clip.GetComponent<BoxCollider>().size = new Vector3(8f, 8f, 400f);
-            trap.Use();
-            _out.WriteLine("rc " + trap.GetRaycastPosition() + " hits " + Physics.OverlapSphere(trap.GetRaycastPosition(), 12f, 6656).Length + " npc layer " + visitor.GetNpcCompsData().Clip.layer + " coll " + visitor.GetNpcCompsData().BoxColliders.enabled + " " + visitor.GetNpcCompsData().BoxColliders.bounds);
-            EngineLoop.RunFrames(5);
-            _out.WriteLine("rc " + trap.GetRaycastPosition() + " hits " + Physics.OverlapSphere(trap.GetRaycastPosition(), 12f, 6656).Length + " npc layer " + visitor.GetNpcCompsData().Clip.layer + " coll " + visitor.GetNpcCompsData().BoxColliders.enabled + " " + visitor.GetNpcCompsData().BoxColliders.bounds);
-            var w = (Assets.Scripts.Weapons.Weapon)typeof(UObjectBase).GetField("_weapon", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(trap);
-            ((UObjTrapAi)trap).Activation();
-            _out.WriteLine("dt " + w.DamageType + " canKill " + NpcStatusDataController.CompareToStatus(visitor, NpcStatusDataController.StatusE.CanBeKilled) + " immune " + visitor.StatusData.WeaponImmuneList.Contains(w.WeaponType) + " killable " + visitor.StatusData.IsKillable + " hib " + visitor.StatusData.IsHibernated);
-            _out.WriteLine("victim " + w.LastVictim + " dead " + visitor.StatusData.IsDead);
-            var clip = visitor.GetNpcCompsData().Clip;
-            for (int i = 0; i < 30; i++)
-            {
-                EngineLoop.RunFrames(10);
-                _out.WriteLine(i + " " + (clip == null ? "null" : clip.transform.position.ToString()) + " dead " + visitor.StatusData.IsDead + " trap " + trap.Clip?.transform.position + " used " + trap.IsUsed + " victim " + trap.GetType());
-            }
+            NpcBase visitor = LevelTests.Spawn("Visitor", Vector3.zero);
+            NpcController.SetNpcTarget(visitor, new Vector2(100f, 0f));
+            Assert.Equal(new Vector2(100f, 0f), (Vector2)visitor.GetCurrentTarget().transform.position);
+            bool arrived = false;
+            visitor.GoToDynamicTarget(() => arrived = true);
+
+            EngineLoop.RunFrames(40);
+            Vector3 halfway = visitor.GetNpcCompsData().Clip.transform.position;
+            Assert.False(arrived);
+            Assert.InRange(halfway.x, 20f, 80f);
+            Assert.Equal(0f, halfway.y, 3);
+
+            EngineLoop.RunFrames(80);
+            Assert.True(arrived);
+            Assert.Equal(new Vector2(100f, 0f), (Vector2)visitor.GetNpcCompsData().Clip.transform.position);
         }
     }
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Game.AchievementController;
+using Assets.Scripts.Controllers.Npc;
+using Assets.Scripts.Npc;
 using Assets.Scripts.Windows.ThemeSelectionWindow;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Windows.WinScreenWindow;
@@ -26,8 +28,9 @@ namespace Game.Tests
         {
             StartScene("MainMenu", 10);
             if (AchievementController.Instance == null) new GameObject("AchievementController").AddComponent<AchievementController>();
-            PlayerDataController.NewGame(0);
-            StartScene("WorldMapRes", 30);
+            Click("MainMenu(Clone)", "NewGameButton", 60);
+            Click("SaveGameSlots(Clone)", "Button0", 100);
+            Assert.Equal("WorldMapRes", EngineLoop.LoadedScene);
             PlayerDataController.ChangeCashCnt(1000);
             ThemeSelectionWindow window = WindowsController.Instance.ThemeSelectionWindow;
             window.ChangeLocationBackground(ThemeSelectionWindow.BackgroundTypeE.Home, (int)ThemeSelectionWindow.RoomTypeE.CountryHouse);
@@ -39,6 +42,12 @@ namespace Game.Tests
             Assert.Equal("Workshop1", EngineLoop.LoadedScene);
             // The game's own party tester setting: a short party.
             PlayerDataController.GetTestData().Partyduration = 10;
+        }
+
+        static void Click(string window, string button, int frames)
+        {
+            EngineLoop.AllObjects.First(o => o.name == button && o.activeInHierarchy && o.transform.parent.parent.name == window).SendMessage("OnClick");
+            EngineLoop.RunFrames(frames);
         }
 
         static void Next()
@@ -57,6 +66,8 @@ namespace Game.Tests
             Assert.Equal("Workshop1", EngineLoop.LoadedScene);
             int cash = PlayerDataController.GetCashCnt();
             int cost = CalculationController.GetCostParty();
+            // The CountryHouse's rent (Room table: cost 100) and no crew.
+            Assert.Equal(100, cost);
             RoomChargeData charge = PlayerDataController.Instance.GetChargeData(PartyData.WinScreenData.RoomId);
             float energy = charge.CurrentEnergy;
             DateTime day = PlayerDataController.GetPlayerData().GetPLayerDateTime();
@@ -81,6 +92,78 @@ namespace Game.Tests
                 EngineLoop.RunFrames(100);
             }
             Assert.Equal("WorldMapRes", EngineLoop.LoadedScene);
+        }
+
+        // At the start the room's visitor spawner (its layout, LevelsXML/CountryHouse.xml) brings
+        // in the invited crowd, cut to 70% in a venue that does not suit the theme, each one a
+        // face of the PeopleTmpl table; while the party runs the fun bar brings more.
+        [Fact]
+        public void PartyStartBringsTheInvitedVisitorsFromTheTables()
+        {
+            OpenPartyRoom();
+            Active("Play").SendMessage("OnClick");
+            EngineLoop.RunFrames(60);
+            bool good = BallanceData.currentPlaceCompatibilityFunMult == BallanceData.goodPlaceFunMod;
+            int invited = (int)(CalculationController.InvitedPeopleCountMod * (good ? 1f : 0.7f));
+            Assert.True(invited > 0);
+            // SpawnPeople's loop runs while the spawned count is <= the asked count: one more.
+            Assert.Equal(invited + 1, CalculationController.VisitorsCountOnParty);
+            List<NpcBase> visitors = NpcController.GetNpcList();
+            Assert.Equal(invited + 1, visitors.Count);
+            var faces = new[] { PeopleGradeE.Common, PeopleGradeE.Blue, PeopleGradeE.Yellow, PeopleGradeE.Red, PeopleGradeE.Velvet }
+                .SelectMany(g => PartyData.GetPeopleTmplList(g)).Select(t => t.face + "(Clone)0").ToList();
+            Assert.All(visitors, v => Assert.Contains(v.GetNpcCompsData().Clip.name, faces));
+            Assert.All(visitors, v => Assert.True(v.StatusData.IsVisitor));
+
+            EngineLoop.RunFrames(300);
+            Assert.True(NpcController.GetNpcCount() > invited + 1);
+        }
+
+        // A party that ends with the XP past the next level (Exp table: level 1 at 100): the win
+        // screen raises the level; its Next opens the reward cards of that level (DiscoBallTest);
+        // the card picked is applied (QuestContoller.ApplyChoosenData: a theme, room or person
+        // opened) and any key then goes to the map.
+        [Fact]
+        public void LevelUpAtThePartysEndShowsTheRewardCardsThenTheMap()
+        {
+            OpenPartyRoom();
+            PlayerDataController.ChangeXP(150);
+            Active("Play").SendMessage("OnClick");
+            for (int k = 0; k < 40 && EngineLoop.LoadedScene == "Workshop1"; k++) EngineLoop.RunFrames(100);
+            Assert.Equal("WinTest", EngineLoop.LoadedScene);
+            EngineLoop.RunFrames(200);
+            Assert.Equal(1, PlayerDataController.GetPlayerData().GetLevel());
+            Assert.Equal(1, PlayerDataController.ObjectsNeedOpen);
+            for (int k = 0; k < 3 && EngineLoop.LoadedScene == "WinTest"; k++)
+            {
+                Active("NextButton").SendMessage("OnClick");
+                EngineLoop.RunFrames(100);
+            }
+            Assert.Equal("DiscoBallTest", EngineLoop.LoadedScene);
+            Assert.Equal(0, PlayerDataController.ObjectsNeedOpen);
+            PlayerData player = PlayerDataController.GetPlayerData();
+            int opened = player.GetAvailThemes().Count + player.GetAvailRoom().Count + player.GetAvailPerson().Count;
+
+            // The title menu's input context outlives the main menu (MenuInputManager), and would
+            // take the Return key below; the menu's own leaving does not clear it.
+            MenuInputManager.Instance.SetMenuContext(null);
+            // The disco ball clip's end event, then a card picked with the keys.
+            Active("DiscoBall").GetComponent<DiscoBallEvents>().AnimationFinished();
+            Key(KeyCode.RightArrow);
+            Key(KeyCode.Return);
+            EngineLoop.RunFrames(120);
+            Assert.Equal(opened + 1, player.GetAvailThemes().Count + player.GetAvailRoom().Count + player.GetAvailPerson().Count);
+            Key(KeyCode.Space);
+            EngineLoop.RunFrames(100);
+            Assert.Equal("WorldMapRes", EngineLoop.LoadedScene);
+        }
+
+        static void Key(KeyCode key)
+        {
+            Input.SetKey(key, true);
+            EngineLoop.RunFrame();
+            Input.SetKey(key, false);
+            EngineLoop.RunFrame();
         }
     }
 }

@@ -1,50 +1,13 @@
-using Assets.Scripts.Controllers.Game;
-using Assets.Scripts.Core.Localization;
-
-using App.Core.ButtonsManager;
-using App.View;
-using App.View.Interface;
-using static App.View.Gui;
-
 namespace Assets.Scripts.View.Menu
 {
 	/// <summary>
-	/// Achievements list of the title options; its one button goes back to the options menu.
+	/// Achievements list of the title options; like the controls screen, its one button goes back to the options menu.
 	/// </summary>
-	public class AchievementsMenu : MenuContext
+	public class AchievementsMenu : ControlsMenu
 	{
 		public override void PreInit()
 		{
 			SetBundlPrefab("menu", "AchievementsMenu");
-		}
-
-		protected override void CreateButtons()
-		{
-			_backButton = new GestureButton(_menuButtonsGO[0], OnClickBack);
-			_backButton.SetLabel(Lang.Transl("Back").ToUpper());
-			_backButton.SetLabelColors(GuiTextOptionsMain, GuiTextOptionsShadow);
-			_menuButtons.Add(_backButton);
-
-			buttonsCreated = true;
-		}
-
-		protected override void OnShow()
-		{
-			if (!buttonsCreated)
-			{
-				CreateButtons();
-			}
-
-			MenuInputManager.Instance.SetMenuContext(this);
-			UpdateMenu();
-			SelectFirstActive();
-		}
-
-		private void OnClickBack()
-		{
-			Hide();
-			TitleScrn.optionsMenu.Show();
-			TitleScrn.optionsMenu.SelectFirstActive();
 		}
 	}
 }

@@ -1,0 +1,279 @@
+using System.Linq;
+using Assets.Scripts.Controllers.Game;
+using Assets.Scripts.Core.FrameManager;
+using Assets.Scripts.Core.GameObjectManager;
+using Assets.Scripts.Windows.ThemeSelectionWindow;
+using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
+using Assets.Scripts.Windows.WinScreenWindow;
+using Assets.Scripts.Workshop;
+using Assets.Scripts.WorldMap;
+using UnityEngine;
+using Xunit;
+using Achievements = Assets.Scripts.Controllers.Game.AchievementController.AchievementController;
+
+namespace Game.Tests
+{
+    // The world map (WorldMapRes) reached from a new game, its venues, party planning and calendar.
+    public class WorldMapTests : EngineTest
+    {
+        public WorldMapTests()
+        {
+            // A fresh start of the player: no frame tasks and no fade left from an earlier test.
+            FrameCreator.CleanNormal();
+            FrameCreator.CleanFixed();
+            FrameCreator.CleanLateUpdate();
+            Assets.Scripts.View.Interface.ShadowNgui.ShadowNguiController.Instance.Destruct();
+        }
+
+        static GameObject Find(string path)
+        {
+            string[] p = path.Split('/');
+            GameObject go = EngineLoop.AllObjects.First(o => o.name == p[0] && o.transform.parent == null);
+            for (int i = 1; i < p.Length; i++) go = GOManager.GetChildByName(go, p[i]);
+            return go;
+        }
+
+        static void Click(string path, int frames = 2)
+        {
+            Find(path).SendMessage("OnClick");
+            EngineLoop.RunFrames(frames);
+        }
+
+        static void Key(KeyCode key)
+        {
+            Input.SetKey(key, true);
+            EngineLoop.RunFrame();
+            Input.SetKey(key, false);
+            EngineLoop.RunFrame();
+        }
+
+        static GameObject Child(GameObject parent, string name, Vector3 pos)
+        {
+            var go = new GameObject(name);
+            go.transform.parent = parent.transform;
+            go.transform.position = pos;
+            return go;
+        }
+
+        // The map's scene objects (blank but for what follows) with, as the WorldMapRes scene holds
+        // them, a venue marker, its zone and its arrival point for each room of the Room table.
+        static void BuildMapScene()
+        {
+            GameObject map = GOManager.GetChildByName(GameObject.FindGameObjectWithTag("WorldMap"), "Map");
+            GameObject icons = GOManager.GetChildByName(map, "IconPosContainer");
+            GameObject zones = GOManager.GetChildByName(map, "MapZones");
+            foreach (RoomData room in PartyData.GetRoomsData())
+            {
+                var pos = new Vector3(room.id * 100, 0, 0);
+                var marker = Child(icons, "Icon" + room.id, pos).AddComponent<PartyIconType>();
+                marker.Room = (ThemeSelectionWindow.RoomTypeE)room.id;
+                marker.Zone = Child(zones, "Zone" + room.id, pos);
+                marker.Zone.AddComponent<tk2dSprite>();
+                marker.Zone.AddComponent<MeshRenderer>();
+                marker.Zone.AddComponent<MeshCollider>().sharedMesh = new Mesh { vertices = new[] {
+                    new Vector3(-40, -40, 0), new Vector3(40, -40, 0), new Vector3(40, 40, 0), new Vector3(-40, 40, 0) } };
+                marker.ArrivedPoint = Child(map, "Arrived" + room.id, pos);
+            }
+        }
+
+        // A new game from the main menu (New game, then the first slot) loads the world map.
+        static void NewGameToMap(int cash = 0)
+        {
+            EngineLoop.SceneBuilder = s => { if (s == "WorldMapRes") BuildMapScene(); Program.BuildScene(s); };
+            StartScene("MainMenu", 10);
+            // The main menu scene's achievement object (not built by the host).
+            if (Achievements.Instance == null) new GameObject("AchievementController").AddComponent<Achievements>();
+            Click("NguiRoot/MainMenu(Clone)/DragContent/NewGameButton", 60);
+            Click("NguiRoot/SaveGameSlots(Clone)/DragContent/Button0", 100);
+            Assert.Equal("WorldMapRes", EngineLoop.LoadedScene);
+            PartyData.WinScreenData = null;
+            PlayerDataController.ChangeCashCnt(cash);
+        }
+
+        static ThemeSelectionWindow Window { get { return WindowsController.Instance.ThemeSelectionWindow; } }
+
+        static string Label(string path) { return Find(path).GetComponent<UILabel>().text; }
+
+        const string Bottom = "NguiRoot/ThemeSelectionWindow(Clone)/DragContent/GroupBottom/";
+        const string PopUp = "NguiRoot/PartyPopUp(Clone)/DragContent/";
+        const string Commands = "NguiRoot/CalendarWindow(Clone)/DragContent/Commands/";
+
+        static void Next() { Click(Bottom + "StartButton", 60); }
+
+        static bool NextEnabled() { return Find(Bottom + "StartButton").GetComponent<UIButton>().isEnabled; }
+
+        [Fact]
+        public void PickingAVenueShowsItsPopUpZoomsInAndOpensPlanningOnItsRoom()
+        {
+            NewGameToMap();
+            // The open venues are the rooms of level 0: CountryHouse and HouseForRent.
+            Assert.True(Find("NguiRoot/WorldMapNGUI/room_countryhouse").activeInHierarchy);
+            Key(KeyCode.RightArrow);
+            EngineLoop.RunFrames(5);
+            Assert.Equal("HOUSEFORRENT", Label(PopUp + "TitleLable"));
+            Assert.Equal("150", Label(PopUp + "RoomNameLabel/Anchor/CostLable"));
+            Assert.Equal("100", Label(PopUp + "CapacityNameLabel/Anchor/CapacityLable"));
+
+            float fov = GameObject.FindGameObjectWithTag("tk2dCamera").GetComponent<tk2dCamera>().CameraSettings.fieldOfView;
+            Click("NguiRoot/WorldMapNGUI/room_countryhouse", 60);
+            Assert.Equal(fov - 10, GameObject.FindGameObjectWithTag("tk2dCamera").GetComponent<tk2dCamera>().CameraSettings.fieldOfView, 1);
+            Assert.Equal(ThemeSelectionWindow.StepTypeE.Room, Window.GetCurrentStep());
+            Assert.Equal(ThemeSelectionWindow.RoomTypeE.CountryHouse, Window.CurrentRoomType);
+            Assert.Equal("COUNTRYHOUSE", Label("NguiRoot/ThemeSelectionWindow(Clone)/DragContent/LabelTitle"));
+            Assert.Equal("100$", Label(Bottom + "RentLabel/RentValue"));
+            // Planning pauses the calendar.
+            Assert.True(Find(Commands + "PauseButton").GetComponent<UIToggle>().value);
+        }
+
+        [Fact]
+        public void PlanningAPartyRoomThemePersonMarketingStartsItInThePartyRoom()
+        {
+            NewGameToMap(1000);
+            Click("NguiRoot/WorldMapNGUI/room_countryhouse", 60);
+            Next();
+            Assert.Equal(ThemeSelectionWindow.StepTypeE.Theme, Window.GetCurrentStep());
+            Assert.False(NextEnabled());
+            Window.GetThemeChoose().ActivateOnClickTheme();
+            ThemeSelectionWindow.ThemeTypeE theme = Window.CurrentThemeType;
+            Assert.Contains((int)theme, PlayerDataController.GetPlayerData().GetAvailThemes());
+            Assert.True(NextEnabled());
+            Next();
+            Assert.Equal(ThemeSelectionWindow.StepTypeE.Person, Window.GetCurrentStep());
+            Next();
+            Assert.Equal(ThemeSelectionWindow.StepTypeE.Marketing, Window.GetCurrentStep());
+            // The compatibility of the theme with the room comes from the Room and Theme tables.
+            Assert.NotNull(PartyData.ParseCompatibility(theme, ThemeSelectionWindow.RoomTypeE.CountryHouse));
+
+            Next();
+            Assert.Equal("Workshop1", EngineLoop.LoadedScene);
+            WinScreenData win = PartyData.WinScreenData;
+            Assert.Equal(ThemeSelectionWindow.RoomTypeE.CountryHouse, win.RoomType);
+            Assert.Equal(theme, win.ThemeType);
+            Assert.Equal(100, win.Spent);
+            Assert.Equal(new System.DateTime(2017, 1, 1), win.Date);
+        }
+
+        [Fact]
+        public void AutoPartyRepeatsAProfitablePartyPayingTheRoomAtOnceAndItsIncomeNextDay()
+        {
+            NewGameToMap(1000);
+            // A profitable party played in the CountryHouse with each open theme.
+            foreach (int theme in PlayerDataController.GetPlayerData().GetAvailThemes())
+                PlayerDataController.GetPlayerData().GetPrevParties().Add(new WinScreenData
+                {
+                    RoomType = ThemeSelectionWindow.RoomTypeE.CountryHouse, ThemeType = (ThemeSelectionWindow.ThemeTypeE)theme,
+                    RoomId = 1, LocationType = ThemeSelectionWindow.BackgroundTypeE.Home, Profit = 500, Spent = 100,
+                });
+            Click("NguiRoot/WorldMapNGUI/room_countryhouse", 60);
+            Next();
+            GameObject auto = Find("NguiRoot/ThemeSelectionWindow(Clone)/DragContent/AutoParty");
+            Assert.False(auto.activeSelf);
+            Window.GetThemeChoose().ActivateOnClickTheme();
+            Assert.True(auto.activeSelf);
+            auto.transform.Find("Toggle").GetComponent<UIToggle>().value = true;
+            Next();
+            // The crew comes from the repeated party: the Person step is skipped.
+            Assert.Equal(ThemeSelectionWindow.StepTypeE.Marketing, Window.GetCurrentStep());
+            Next();
+            Assert.Equal("WorldMapRes", EngineLoop.LoadedScene);
+            Assert.Equal(1000 + 1 - 100, PlayerDataController.GetCashCnt());
+            Assert.True(Find("NguiRoot/WorldMapNGUI/room_countryhouse/Scale/Auto").activeSelf);
+
+            PlayerDataController.GetPlayerData().AddDaysPlayerData(1);
+            WorldIconController.Instance.UpdateLockedLocation();
+            Assert.Equal(1000 + 1 - 100 + 400, PlayerDataController.GetCashCnt());
+            Assert.True(PlayerDataController.GetPlayerData().GetPrevParties().Last().IsAutoParty);
+        }
+
+        [Fact]
+        public void CalendarSpeedsPauseAndADayRolloverRechargesTheRooms()
+        {
+            NewGameToMap();
+            PlayerData player = PlayerDataController.GetPlayerData();
+            Click(Commands + "PlayButton");
+            EngineLoop.RunFrames(50);
+            float x1 = player.GetDayProgress();
+            Assert.True(x1 > 0f);
+            Click(Commands + "X3Button");
+            float before = player.GetDayProgress();
+            EngineLoop.RunFrames(50);
+            Assert.Equal(10f, (player.GetDayProgress() - before) / x1, 0);
+
+            // Pause stops the day.
+            Click(Commands + "PauseButton");
+            Assert.True(Find(Commands + "PauseButton").GetComponent<UIToggle>().value);
+            before = player.GetDayProgress();
+            EngineLoop.RunFrames(50);
+            Assert.Equal(before, player.GetDayProgress());
+            Click(Commands + "X3Button");
+
+            // A room used to exhaustion is locked until a day has passed (its overheat time).
+            for (int i = 0; i < 100; i++) WorldIconController.Instance.DecreaseRoomEnegry(1);
+            Assert.True(PlayerDataController.Instance.GetChargeData(1).IsOverheat);
+            WorldIconController.Instance.UpdateRoomVisualEnergy();
+            Click("NguiRoot/WorldMapNGUI/room_countryhouse", 30);
+            Assert.NotEqual(Assets.Scripts.Workshop.Windows.WindowBase.ShowPhaseE.Showed, Window.GetViewPhase());
+
+            for (int i = 0; i < 200 && player.GetPLayerDateTime().Day == 1; i++) EngineLoop.RunFrame();
+            Assert.Equal(new System.DateTime(2017, 1, 2), player.GetPLayerDateTime());
+            Assert.False(PlayerDataController.Instance.GetChargeData(1).IsOverheat);
+            Assert.Equal(100f, PlayerDataController.Instance.GetChargeData(1).CurrentEnergy);
+            Click("NguiRoot/WorldMapNGUI/room_countryhouse", 30);
+            Assert.Equal(Assets.Scripts.Workshop.Windows.WindowBase.ShowPhaseE.Showed, Window.GetViewPhase());
+        }
+
+        [Fact]
+        public void ADayEventChangesTheRoomPriceOnItsDay()
+        {
+            NewGameToMap();
+            // 14 February: the Valentine event, room cost x0.8 (DayEvents and DayTriggers tables).
+            PlayerDataController.GetPlayerData().AddDaysPlayerData(44);
+            WindowsController.Instance.CalendarWindow.UpdateShow();
+            Assert.Equal(80, DayEventsController.ProcessValueByDay(100, DayEventsController.DayEventType.CostRoom));
+            Click("NguiRoot/WorldMapNGUI/room_countryhouse", 60);
+            Assert.Equal("80$", Label(Bottom + "RentLabel/RentValue"));
+
+            PlayerDataController.GetPlayerData().AddDaysPlayerData(1);
+            WindowsController.Instance.CalendarWindow.UpdateShow();
+            Assert.Equal(100, DayEventsController.ProcessValueByDay(100, DayEventsController.DayEventType.CostRoom));
+        }
+
+        [Fact]
+        public void OnlyOpenThemesAndPersonsOfTheDaysColourShowAndTooLittleCashBlocksTheStart()
+        {
+            NewGameToMap();
+            Assert.Equal(1, PlayerDataController.GetCashCnt());
+            Click("NguiRoot/WorldMapNGUI/room_countryhouse", 60);
+            // The rent is more than the player has: it shows in red.
+            Assert.Equal(Color.red, Find(Bottom + "RentLabel/RentValue").GetComponent<UILabel>().color);
+            const string choose = "NguiRoot/ThemeSelectionWindow(Clone)/DragContent/GroupChoose/";
+
+            // A new game opens three of the four Common themes; the fourth and the Blue and Yellow
+            // ones stay locked: their posters are not shown.
+            Next();
+            var grid = Find(choose + "ThemeChoose/Horizontal/Scroll View/Grid");
+            string[] faces = Enumerable.Range(0, grid.transform.childCount).Select(i => grid.transform.GetChild(i).gameObject)
+                .Where(g => g.activeSelf && g.name == "tmTemplate(Clone)")
+                .Select(g => g.GetComponent<UIButton>().normalSprite).OrderBy(f => f).ToArray();
+            Assert.Equal(PlayerDataController.GetPlayerData().GetAvailThemes().Select(id => PartyData.GetThemeData(id).face).OrderBy(f => f), faces);
+            Assert.Equal(3, faces.Length);
+
+            // Persons: the open Common ones show, the Blue Designer (locked) does not.
+            Window.GetThemeChoose().ActivateOnClickTheme();
+            Next();
+            Assert.Equal(ThemeSelectionWindow.StepTypeE.Person, Window.GetCurrentStep());
+            var persons = Find(choose + "PersonChoose/Persons/PersonsContainer");
+            var shown = Enumerable.Range(0, persons.transform.childCount).Select(i => persons.transform.GetChild(i).gameObject).Where(g => g.activeSelf).ToList();
+            Assert.Equal(PlayerDataController.GetPlayerData().GetAvailPerson().Count(id => PartyData.GetPersonData(id).grade == "Common"), shown.Count);
+            Assert.DoesNotContain(5, PlayerDataController.GetPlayerData().GetAvailPerson());
+
+            // Hiring a person adds the fee to the rent: more than the cash, the start is blocked.
+            Assert.True(NextEnabled());
+            GOManager.GetChildByName(shown[0], "Button").SendMessage("OnClick");
+            EngineLoop.RunFrames(5);
+            Assert.True(CalculationController.PersonsCost > 0);
+            Assert.Equal((100 + CalculationController.PersonsCost) + "$", Label(Bottom + "RentLabel/RentValue"));
+            Assert.False(NextEnabled());
+        }
+    }
+}
