@@ -6,6 +6,8 @@ using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Engine.SteamWorkshop;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Game.SaveGame;
+using Assets.Scripts.Core;
+using App.View;
 using Assets.Scripts.Controllers.Npc;
 using Assets.Scripts.Controllers.UObjects;
 using Assets.Scripts.Core.GameObjectManager;
@@ -169,12 +171,12 @@ namespace Game.Tests
     
         // A level another player published: the Steam stand-in's store (steam_workshop/items/ID) holds
         // its details and its content, the level file as the editor writes it with one speaker.
-        static PublishedFileId_t OtherPlayersLevel(ulong id, string title)
+        static PublishedFileId_t OtherPlayersLevel(ulong id, string title, ulong owner = 76561197960265999UL)
         {
             string dir = Path.Combine(Application.persistentDataPath, "steam_workshop", "items", id.ToString());
             Directory.CreateDirectory(Path.Combine(dir, "content"));
             File.WriteAllText(Path.Combine(dir, "item.json"), "{ \"Id\": " + id + ", \"AppId\": " + SteamUtils.GetAppID().m_AppId
-                + ", \"Owner\": 76561197960265999, \"Title\": \"" + title + "\", \"Description\": \"By someone else\", \"Visibility\": 0, \"Created\": 1 }");
+                + ", \"Owner\": " + owner + ", \"Title\": \"" + title + "\", \"Description\": \"By someone else\", \"Visibility\": 0, \"Created\": 1 }");
             var level = new WorkshopLevelData { BackGroundName = "MiamiWorkshop" };
             level.UobjSpawnerList.Add(new UObjectSpawnerData { Pathes = new[] { "Speaker" }, AiType = UObjectBase.ObjectAiTypeE.Speaker, Position = new Vector3(1f, 2f, 0f) });
             using (var w = new StreamWriter(Path.Combine(dir, "content", "level")))
@@ -243,17 +245,145 @@ namespace Game.Tests
             Assert.Empty(Listed());
         }
 
+        // Play on a level not installed yet subscribes to it, waits for the download, then starts
+        // the game screen on that level.
         [Fact]
-        public void PlayLoadsTheChosenLevelIntoAParty()
+        public void PlayDownloadsThenLoadsTheChosenLevel()
         {
             PublishedFileId_t theirs = OtherPlayersLevel(200001, "Their level");
             OpenBrowser();
+            Assert.False(WorkshopContentController.GetLatestWorkshopUGCList().Single().IsReadyToUse());
             Click("1_SubscribeItem2");
             Click("PlayButton", 120);
+            Assert.Contains(WorkshopContentController.GetSubscribedWorkshopUGCList(), e => e.publishedFileId == theirs);
             Assert.True(GameController.Instance.playWorkshopLevel);
+            Assert.True(Gui.GameScrn.IsShow());
             Assert.Equal(LevelManager.Levels.CustomLevel, LevelManager.Level);
             Assert.Equal((int)(ulong)theirs, SaveGameController.Instance.GetSaveGameData().CurrentLevelNum);
-            File.WriteAllText("/tmp/ws2_show.txt", Program.Show());
+            UObjectSpawnerData speaker = Assert.Single(LevelManager.LastLoadedData.UobjSpawnerList);
+            Assert.Equal("Speaker", speaker.Pathes[0]);
+        }
+
+        // Edit opens the level in the editor; only its owner keeps the workshop entry (saving then
+        // updates it), anyone else edits a copy that would be published as a new entry.
+        [Fact]
+        public void EditKeepsTheWorkshopEntryOnlyForItsOwner()
+        {
+            PublishedFileId_t mine = OtherPlayersLevel(200002, "My level", SteamUser.GetSteamID().m_SteamID);
+            PublishedFileId_t theirs = OtherPlayersLevel(200001, "Their level");
+            OpenBrowser();
+            Click("Top10ListButton");
+            Assert.Equal(new[] { " 1. MY LEVEL", " 2. THEIR LEVEL" }, Listed());
+            Click("0_Top10HeaderItem1");
+            Click("EditButton", 120);
+            Assert.Equal("Workshop", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.Equal(0UL, (ulong)WorkshopController.Instance.workshopUGCData.publishedFileId);
+            Assert.True(WorkshopController.Instance.workshopUGCData.isNew);
+            Assert.Equal("Speaker", Assert.Single(WorkshopController.GetItemsList()).Clip.name);
+
+            WorkshopController.QuitWorkshop(true, BrisaZoMainMenu.BrisaZoAction.OpenWorkshopMainScreen);
+            EngineLoop.RunFrames(150);
+            Click("Top10ListButton");
+            Click("0_Top10HeaderItem0");
+            Click("EditButton", 120);
+            Assert.Equal("Workshop", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.Equal(mine, WorkshopController.Instance.workshopUGCData.publishedFileId);
+        }
+
+        // Create opens the editor on the shipped basic level: no items, tied to no workshop entry.
+        [Fact]
+        public void CreateOpensTheEditorOnALevelWithNoItems()
+        {
+            OpenBrowser();
+            Click("CreateButton", 60);
+            Assert.Equal("Workshop", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.Empty(WorkshopController.GetItemsList());
+            Assert.True(WorkshopController.Instance.workshopUGCData.isNew);
+            Assert.Equal(0UL, (ulong)WorkshopController.Instance.workshopUGCData.publishedFileId);
+            Assert.Equal(LevelManager.Levels.BasicWorkshop, BrisazoWorkshop.Level);
+        }
+
+        // After a workshop level is won the rate window asks for a vote (nothing in the game's code
+        // left here opens it: the test does what the win would, the save one level on), then the
+        // next-play window offers the newest level not yet played.
+        [Fact]
+        public void RateWindowVotesThenPlayNextStartsTheNewestLevel()
+        {
+            PublishedFileId_t theirs = OtherPlayersLevel(200001, "Their level");
+            PublishedFileId_t next = OtherPlayersLevel(200003, "Next level");
+            OpenBrowser();
+            Assert.Equal(new[] { " 1. NEXT LEVEL", " 2. THEIR LEVEL" }, Listed());
+            Click("1_SubscribeItem3");
+            Click("PlayButton", 120);
+
+            SaveGameController.Instance.GetSaveGameData().CurrentLevelNum += 1;
+            Gui.WinRateWindow.ShowWindow();
+            EngineLoop.RunFrames(30);
+            Assert.Equal("THEIR LEVEL", EngineLoop.AllObjects.First(o => o.activeInHierarchy && PathOf(o.transform).StartsWith("WinRateWindow") && o.name == "TitleLabel").GetComponent<UILabel>().text);
+            Click("UpVoteButton");
+            Assert.Equal(1, WorkshopFileController.GetVoteLocalFileLevelData(theirs));
+            Assert.True(WorkshopFileController.IsCompletedLevelLocalFileLevelData(theirs));
+            Assert.DoesNotContain(WorkshopContentController.GetLatestWorkshopUGCList(), e => e.publishedFileId == theirs);
+
+            Assert.Equal("NEXT LEVEL", EngineLoop.AllObjects.First(o => o.activeInHierarchy && PathOf(o.transform).StartsWith("WinPlayNextWindow") && o.name == "TitleLabel").GetComponent<UILabel>().text);
+            Click("PlayNextButton", 120);
+            Assert.Contains(WorkshopContentController.GetSubscribedWorkshopUGCList(), e => e.publishedFileId == next);
+            Assert.Equal((int)(ulong)next, SaveGameController.Instance.GetSaveGameData().CurrentLevelNum);
+            Assert.True(File.Exists(Path.Combine(GameController.Instance.workshopLevelPath, "level")));
+        }
+
+        static bool Shown(Assets.Scripts.Workshop.Windows.WindowBase w)
+        {
+            var phase = w.GetViewPhase();
+            return phase == Assets.Scripts.Workshop.Windows.WindowBase.ShowPhaseE.Showed || phase == Assets.Scripts.Workshop.Windows.WindowBase.ShowPhaseE.ShowIn;
+        }
+
+        // Escape opens the exit menu of a level never published (and closes it again); publishing
+        // a level with no items shows the warning instead of the publish dialog; Quit goes back to
+        // the browser.
+        [Fact]
+        public void ExitMenuWarnsOfALevelWithNoItemsThenQuitsToTheBrowser()
+        {
+            OpenBrowser();
+            Click("CreateButton", 60);
+            WindowsController w = WindowsController.Instance;
+            Key(KeyCode.Escape);
+            EngineLoop.RunFrames(30);
+            Assert.True(Shown(w.ExitWindowLocal));
+            Key(KeyCode.Escape);
+            EngineLoop.RunFrames(30);
+            Assert.False(Shown(w.ExitWindowLocal));
+
+            Key(KeyCode.Escape);
+            EngineLoop.RunFrames(30);
+            Click("PublishButton");
+            Assert.True(Shown(w.WarningWindow));
+            Assert.Equal(1, w.WarningWindow.MessageCount());
+            Assert.False(Shown(w.SavePublishWindow));
+
+            Click("QuitButton", 150);
+            Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.True(Gui.WorkshopMainScrn.IsShow());
+        }
+
+        // A background tool changes the level's stage: the editor keeps the level (saved aside)
+        // and opens again on the new background with the same items.
+        [Fact]
+        public void BackgroundToolReopensTheEditorOnTheNewStageWithTheSameItems()
+        {
+            OpenBrowser();
+            Click("CreateButton", 60);
+            ObjectTool("Speaker", UObjectBase.ObjectAiTypeE.Speaker, WorkshopSelectorObject.TypeGroupE.Equipment);
+            Place("Speaker", 640f, 360f);
+            GameObject content = ToolContent("Open air", WorkshopSelectorObject.TypeGroupE.Background);
+            content.AddComponent<WorkshopBackgroundMono>().LevelTid = LevelManager.Levels.OpenAirWorkshop;
+            Assert.Equal(ScrollItemBase.ItemTypeE.BackgroundItem, AddTool(content).GetItemType());
+
+            Tool("Open air").Clip.SendMessage("OnClick");
+            EngineLoop.RunFrames(60);
+            Assert.Equal(LevelManager.Levels.OpenAirWorkshop, BrisazoWorkshop.Level);
+            Assert.Equal(LevelManager.Levels.OpenAirWorkshop, LevelManager.Level);
+            Assert.Equal("Speaker", Assert.Single(WorkshopController.GetItemsList()).Clip.name);
         }
 }
 }

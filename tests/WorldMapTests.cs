@@ -70,10 +70,22 @@ namespace Game.Tests
                 marker.Zone = Child(zones, "Zone" + room.id, pos);
                 marker.Zone.AddComponent<tk2dSprite>();
                 marker.Zone.AddComponent<MeshRenderer>();
-                marker.Zone.AddComponent<MeshCollider>().sharedMesh = new Mesh { vertices = new[] {
+                marker.Zone.layer = 13;
+                var outline = new Mesh { vertices = new[] {
                     new Vector3(-40, -40, 0), new Vector3(40, -40, 0), new Vector3(40, 40, 0), new Vector3(-40, 40, 0) } };
+                outline.RecalculateBounds();
+                marker.Zone.AddComponent<MeshCollider>().sharedMesh = outline;
                 marker.ArrivedPoint = Child(map, "Arrived" + room.id, pos);
             }
+            // Road points: P0 - P1 - P2 along y 0, and a long way round from P0 over P3 to P2.
+            GameObject paths = GOManager.GetChildByName(map, "PathContainer");
+            var p = new PathRelationMap[4];
+            Vector3[] at = { new Vector3(0, 0, 0), new Vector3(100, 0, 0), new Vector3(200, 0, 0), new Vector3(100, 300, 0) };
+            for (int i = 0; i < 4; i++) p[i] = Child(paths, "P" + i, at[i]).AddComponent<PathRelationMap>();
+            p[0].points.Add(p[1].gameObject);
+            p[1].points.Add(p[2].gameObject);
+            p[0].points.Add(p[3].gameObject);
+            p[3].points.Add(p[2].gameObject);
         }
 
         // A new game from the main menu (New game, then the first slot) loads the world map.
@@ -220,6 +232,46 @@ namespace Game.Tests
             Assert.Equal(100f, PlayerDataController.Instance.GetChargeData(1).CurrentEnergy);
             Click("NguiRoot/WorldMapNGUI/room_countryhouse", 30);
             Assert.Equal(Assets.Scripts.Workshop.Windows.WindowBase.ShowPhaseE.Showed, Window.GetViewPhase());
+        }
+
+        // Plays the calendar at x3 up to the day, going on again when something (the tablet) pauses it.
+        static void RunToDay(int day)
+        {
+            PlayerData player = PlayerDataController.GetPlayerData();
+            for (int i = 0; i < 3000 && player.GetPLayerDateTime().Day < day; i++)
+            {
+                if (!Find(Commands + "X3Button").GetComponent<UIToggle>().value) Click(Commands + "X3Button", 1);
+                EngineLoop.RunFrame();
+            }
+            Assert.Equal(day, player.GetPLayerDateTime().Day);
+        }
+
+        // Issue 18: the map's own classes find a route between two road points, and the crowd
+        // that the calendar spawns on 7 January advances a step a day.
+        [Fact]
+        public void RouteFoundBetweenTwoMapPointsAndACrowdInflectorAdvancesAStep()
+        {
+            NewGameToMap();
+            GameObject paths = Find("WorldMap/Map/PathContainer");
+            var way = PathMapController.Instance.GetWay(GOManager.GetChildByName(paths, "P0"), GOManager.GetChildByName(paths, "P2"));
+            Assert.Equal(new[] { "P0", "P1", "P2" }, way.Select(g => g.name));
+            // The car drives that road from its place (at P0): 200 long.
+            Assert.Equal(200f, WorldIconController.Instance.DriveToPoint(GOManager.GetChildByName(paths, "P2")), 1);
+
+            PlayerData player = PlayerDataController.GetPlayerData();
+            RunToDay(7);
+            MapCrowdInflector crowd = MapInflectorController.GetActiveInflectors().Single();
+            Assert.Equal(1, crowd.GetData().CurrStep);
+            Assert.Equal(new Vector3(-100, 0, 0), crowd.GetClip().transform.position);
+            RunToDay(8);
+            Assert.Equal(2, crowd.GetData().CurrStep);
+            Assert.Equal(Vector3.zero, crowd.GetClip().transform.position);
+            // A step on it stands over the CountryHouse zone: its people are the venue's fans there.
+            RunToDay(9);
+            Assert.Equal(new Vector3(100, 0, 0), crowd.GetClip().transform.position);
+            Find("NguiRoot/WorldMapNGUI/room_countryhouse").SendMessage("OnHover", true);
+            EngineLoop.RunFrames(5);
+            Assert.True(int.Parse(Label(PopUp + "Peoples/Common/Label")) > 0);
         }
 
         [Fact]

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): WWW and WWWForm, done as real HTTP requests (file:// reads the file).
+// Stand-in for the Unity engine (UnityEngine): WWW and WWWForm, done as real HTTP requests to this machine (file:// reads the file).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -59,6 +59,13 @@ namespace UnityEngine
                 if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
                 {
                     _bytes = File.ReadAllBytes(new Uri(url).LocalPath);
+                    return;
+                }
+                // This machine has no network beyond itself: a server that the game names by a fixed
+                // address is reached only through a setting that points it at this machine.
+                if (!new Uri(url).IsLoopback)
+                {
+                    _error = "no network: " + new Uri(url).Host + " is not this machine";
                     return;
                 }
                 var req = new HttpRequestMessage(postData != null ? HttpMethod.Post : HttpMethod.Get, url);
