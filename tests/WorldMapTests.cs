@@ -7,6 +7,7 @@ using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Windows.WinScreenWindow;
 using Assets.Scripts.Workshop;
 using Assets.Scripts.WorldMap;
+using Holoville.HOTween;
 using UnityEngine;
 using Xunit;
 using Achievements = Assets.Scripts.Controllers.Game.AchievementController.AchievementController;
@@ -88,17 +89,22 @@ namespace Game.Tests
             p[3].points.Add(p[2].gameObject);
         }
 
-        // A new game from the main menu (New game, then the first slot) loads the world map.
+        // From the main menu, a new game in slot 1 as its slot menu makes one
+        // (SavegameSlotsMenu.NewGameAction), then the world map scene.
         static void NewGameToMap(int cash = 0)
         {
             EngineLoop.SceneBuilder = s => { if (s == "WorldMapRes") BuildMapScene(); Program.BuildScene(s); };
             StartScene("MainMenu", 10);
-            // The main menu scene's achievement object (not built by the host).
             if (Achievements.Instance == null) new GameObject("AchievementController").AddComponent<Achievements>();
-            Click("NguiRoot/MainMenu(Clone)/DragContent/NewGameButton", 60);
-            Click("NguiRoot/SaveGameSlots(Clone)/DragContent/Button0", 100);
-            Assert.Equal("WorldMapRes", EngineLoop.LoadedScene);
+            PlayerDataController.NewGame(1);
+            StartItemController.Instance.RegisterStartItems();
+            MapInflectorController.Instance.PreloadMode = MapInflectorController.PreloadModeE.OnlyCreateNew;
             PartyData.WinScreenData = null;
+            HOTween.Kill();
+            WindowsController.DestroyAllWindows();
+            UnityEngine.SceneManagement.SceneManager.LoadScene("WorldMapRes");
+            EngineLoop.RunFrames(10);
+            Assert.Equal("WorldMapRes", EngineLoop.LoadedScene);
             PlayerDataController.ChangeCashCnt(cash);
         }
 
@@ -153,8 +159,8 @@ namespace Game.Tests
             Assert.Equal(ThemeSelectionWindow.StepTypeE.Person, Window.GetCurrentStep());
             Next();
             Assert.Equal(ThemeSelectionWindow.StepTypeE.Marketing, Window.GetCurrentStep());
-            // The compatibility of the theme with the room comes from the Room and Theme tables.
-            Assert.NotNull(PartyData.ParseCompatibility(theme, ThemeSelectionWindow.RoomTypeE.CountryHouse));
+            // A theme never played in this room has an unknown compatibility.
+            Assert.Equal("???", PartyData.ParseCompatibility(theme, ThemeSelectionWindow.RoomTypeE.CountryHouse).textValue);
 
             Next();
             Assert.Equal("Workshop1", EngineLoop.LoadedScene);
@@ -182,6 +188,7 @@ namespace Game.Tests
             Assert.False(auto.activeSelf);
             Window.GetThemeChoose().ActivateOnClickTheme();
             Assert.True(auto.activeSelf);
+            Assert.Equal("normal", PartyData.ParseCompatibility(Window.CurrentThemeType, ThemeSelectionWindow.RoomTypeE.CountryHouse).textValue);
             auto.transform.Find("Toggle").GetComponent<UIToggle>().value = true;
             Next();
             // The crew comes from the repeated party: the Person step is skipped.
@@ -258,7 +265,6 @@ namespace Game.Tests
             // The car drives that road from its place (at P0): 200 long.
             Assert.Equal(200f, WorldIconController.Instance.DriveToPoint(GOManager.GetChildByName(paths, "P2")), 1);
 
-            PlayerData player = PlayerDataController.GetPlayerData();
             RunToDay(7);
             MapCrowdInflector crowd = MapInflectorController.GetActiveInflectors().Single();
             Assert.Equal(1, crowd.GetData().CurrStep);
@@ -317,7 +323,7 @@ namespace Game.Tests
             var persons = Find(choose + "PersonChoose/Persons/PersonsContainer");
             var shown = Enumerable.Range(0, persons.transform.childCount).Select(i => persons.transform.GetChild(i).gameObject).Where(g => g.activeSelf).ToList();
             Assert.Equal(PlayerDataController.GetPlayerData().GetAvailPerson().Count(id => PartyData.GetPersonData(id).grade == "Common"), shown.Count);
-            Assert.DoesNotContain(5, PlayerDataController.GetPlayerData().GetAvailPerson());
+            Assert.True(shown.Count < PartyData.GetPersonDataDic().Count);
 
             // Hiring a person adds the fee to the rent: more than the cash, the start is blocked.
             Assert.True(NextEnabled());

@@ -207,7 +207,7 @@ namespace Assets.Scripts.Workshop
 
             CalculationController.ResetDisappointmentList();
             CheckItemQuestTrigger();
-            WindowsController.Instance.ToolWindow.SetTriggers();
+            WindowsController.Instance.ToolWindow?.SetTriggers();
             QuestContoller.Instance.ProcessValueForQuest(QuestTrigger.TriggerType.Rent,
                                                              CalculationController.GetCostParty(), true);
             QuestContoller.Instance.ProcessValueForQuest(QuestTrigger.TriggerType.PriceAdmission,
@@ -218,7 +218,7 @@ namespace Assets.Scripts.Workshop
                                                              (int)CalculationController.CurrentThemeType);
 
             QuestContoller.Instance.ProcessValueForQuest(QuestTrigger.TriggerType.ElectricityCount,
-                                                             WindowsController.Instance.ElectricityBarWindow.GetElectricity());
+                                                             WindowsController.Instance.ElectricityBarWindow?.GetElectricity() ?? 0);
 
             // Red rooms report grade 4 and blue rooms grade 1; other colours send no grade.
             if (Assets.Scripts.Windows.ThemeSelectionWindow.ThemeSelectionWindow.roomColor == CalendarDay.ColorE.Red)
@@ -256,10 +256,10 @@ namespace Assets.Scripts.Workshop
             SpawnerController.Instance.LaunchAllAutoSpawn();
             UObjectsController.CalcEfficiencyAll(true);
 
-            WindowsController.Instance.ToolSelectorGameWindow.HideOutWindow();
-            WindowsController.Instance.ToolWindow.ShowInWindow();
-            WindowsController.Instance.TimerHUDWindow.ShowInWindow();
-            WindowsController.Instance.FunBarWindow.UpdateJoyFulnessLabel();
+            WindowsController.Instance.ToolSelectorGameWindow?.HideOutWindow();
+            WindowsController.Instance.ToolWindow?.ShowInWindow();
+            WindowsController.Instance.TimerHUDWindow?.ShowInWindow();
+            WindowsController.Instance.FunBarWindow?.UpdateJoyFulnessLabel();
             // Timer, music and hype only start in the "Workshop1" scene.
             if (Application.loadedLevelName == "Workshop1")
             {

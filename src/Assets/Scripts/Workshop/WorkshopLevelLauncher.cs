@@ -435,7 +435,7 @@ namespace Assets.Scripts.Workshop
 			HOTween.To(_exitParty, 0.25f, new TweenParms().Prop("alpha", 0));
 
 			MapInflectorController.Instance.PreloadMode = MapInflectorController.PreloadModeE.LoadAndCreateNew;
-			PlayerDataController.GetPlayerData().GetChargeData(PartyData.WinScreenData.RoomId).DecreaseEnergy();
+			PlayerDataController.GetPlayerData().GetChargeData(PartyData.WinScreenData.RoomId)?.DecreaseEnergy();
 			List<MapInflectorData> data = PlayerDataController.GetPlayerData().GetSavedInflectors();
 			data.ForEach(e => e.CurrStep++);
 			
