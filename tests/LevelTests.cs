@@ -22,6 +22,7 @@ namespace Game.Tests
         {
             var data = new NpcSpawnerData();
             data.Pathes[0] = path;
+            data.DefaultBehaviour = BehaviourController.TreeBehE.DefaultForAllBeh.ToString();
             data.Position = pos;
             SpawnerNpc spawner = SpawnerController.CreateNpcSpawner(data);
             spawner.SpawnArea = Vector2.zero;
@@ -205,5 +206,27 @@ namespace Game.Tests
             Assert.Equal(1f, Time.timeScale);
             Assert.False(GameController.Instance.Paused);
         }
-    }
+    
+        static void L(string m) { System.IO.File.AppendAllText("/tmp/level2.log", m + "\n"); }
+        [Fact]
+        public void ZzExploreUse()
+        {
+            StartScene("test2");
+            NpcBase player = Spawn("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player);
+            NpcBase victim = Spawn("Visitor", new Vector3(150f, 0f, 0f));
+            UObjectBase trap = CreateObject("Trap", UObjectBase.ObjectAiTypeE.Trap, new Vector3(6f, 0f, 0f));
+            trap.IsEquipment = true;
+            trap.UpdatePlayerItemData();
+            EngineLoop.RunFrames(30);
+            L("canuse " + trap.CanBeUsed() + " inrange " + trap.IsPlayerInRange + " req " + trap.RequiredItemStatus());
+            Press(KeyCode.E);
+            L("used " + trap.IsUsed);
+            EngineLoop.RunFrames(30);
+            L("victim dead " + victim.StatusData.IsDead);
+            NpcController.SetNpcTarget(victim, new Vector2(6f, 0f));
+            victim.GoToDynamicTarget(null);
+            for (int i = 0; i < 200 && !victim.StatusData.IsDead; i++) EngineLoop.RunFrame();
+            L("victim dead " + victim.StatusData.IsDead + " covered " + victim.StatusData.IsCovered + " " + victim.GetNpcCompsData().Clip.transform.position + " player dead " + player.StatusData.IsDead);
+        }
+}
 }

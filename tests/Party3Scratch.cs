@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Workshop;
+using PixelCrushers.DialogueSystem;
 using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
@@ -12,30 +13,30 @@ namespace Game.Tests
     {
         readonly ITestOutputHelper o;
         public Party3Scratch(ITestOutputHelper o) { this.o = o; }
+        static void Nx() { EngineLoop.AllObjects.First(x => x.name == "StartButton" && x.activeInHierarchy).SendMessage("OnClick"); EngineLoop.RunFrames(60); }
         [Fact]
         public void Explore()
         {
-            var t = new PartyTests();
-            var m = typeof(PartyTests).GetMethod("OpenPartyRoom", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            m.Invoke(null, null);
+            StartScene("MainMenu", 10);
+            DialogueLua.SetVariable("TriggerAction", "DriveInLimoEvent");
+            if (Assets.Scripts.Controllers.Game.AchievementController.AchievementController.Instance == null) new GameObject("AchievementController").AddComponent<Assets.Scripts.Controllers.Game.AchievementController.AchievementController>();
+            EngineLoop.AllObjects.First(x => x.name == "NewGameButton" && x.activeInHierarchy && x.transform.parent.parent.name == "MainMenu(Clone)").SendMessage("OnClick"); EngineLoop.RunFrames(60);
+            o.WriteLine("a " + DialogueLua.GetVariable("TriggerAction").AsString);
+            EngineLoop.AllObjects.First(x => x.name == "Button0" && x.activeInHierarchy && x.transform.parent.parent.name == "SaveGameSlots(Clone)").SendMessage("OnClick"); EngineLoop.RunFrames(100);
+            o.WriteLine("b " + DialogueLua.GetVariable("TriggerAction").AsString);
+            PlayerDataController.ChangeCashCnt(1000);
+            var window = WindowsController.Instance.ThemeSelectionWindow;
+            window.ChangeLocationBackground(Assets.Scripts.Windows.ThemeSelectionWindow.ThemeSelectionWindow.BackgroundTypeE.Home, (int)Assets.Scripts.Windows.ThemeSelectionWindow.ThemeSelectionWindow.RoomTypeE.CountryHouse);
+            window.ShowInWindow();
+            EngineLoop.RunFrames(30);
+            Nx();
+            window.GetThemeChoose().ActivateOnClickTheme();
+            for (int k = 0; k < 3; k++) Nx();
+            PlayerDataController.GetTestData().Partyduration = 10;
+            o.WriteLine("before " + DialogueLua.GetVariable("TriggerAction").AsString);
             EngineLoop.AllObjects.First(x => x.name == "Play" && x.activeInHierarchy).SendMessage("OnClick");
-            for (int k = 0; k < 40 && EngineLoop.LoadedScene == "Workshop1"; k++) EngineLoop.RunFrames(100);
-            EngineLoop.RunFrames(200);
-            for (int k = 0; k < 3 && EngineLoop.LoadedScene == "WinTest"; k++)
-            {
-                EngineLoop.AllObjects.First(x => x.name == "NextButton" && x.activeInHierarchy).SendMessage("OnClick");
-                EngineLoop.RunFrames(100);
-            }
-            o.WriteLine(EngineLoop.LoadedScene + " fans " + PlayerDataController.GetPlayerData().GetAllFansCnt() + " auto " + PlayerDataController.GetPlayerData().GetAutoPartyList().Count + " gow " + (WindowsController.Instance.GameOverWindow != null));
-            var play = EngineLoop.AllObjects.First(x => x.name == "X3Button" && x.activeInHierarchy);
-            for (int i = 0; i < 3000 && WindowsController.Instance.GameOverWindow.GetViewPhase() != Assets.Scripts.Workshop.Windows.WindowBase.ShowPhaseE.Showed; i++)
-            {
-                if (!play.GetComponent<UIToggle>().value) { play.SendMessage("OnClick"); }
-                EngineLoop.RunFrame();
-                if (i % 60 == 0) o.WriteLine(PlayerDataController.GetPlayerData().GetPLayerDateTime() + " fans " + PlayerDataController.GetPlayerData().GetAllFansCnt());
-            }
-            o.WriteLine("phase " + WindowsController.Instance.GameOverWindow.GetViewPhase());
-            foreach (var l in EngineLoop.AllObjects.Where(x => x.GetComponent<UILabel>() != null && x.transform.parent != null && x.transform.parent.name == "Bg")) o.WriteLine(l.name + ": " + l.GetComponent<UILabel>().text);
+            for (int i = 0; i < 3000 && EngineLoop.LoadedScene == "Workshop1"; i++) { EngineLoop.RunFrame(); if (i % 100 == 0) o.WriteLine(i + " " + DialogueLua.GetVariable("TriggerAction").AsString + " pm " + GameController.Instance.IsWorkshopPlayMode); }
+            o.WriteLine(EngineLoop.LoadedScene + " end " + DialogueLua.GetVariable("TriggerAction").AsString);
         }
     }
 }

@@ -385,5 +385,226 @@ namespace Game.Tests
             Assert.Equal(LevelManager.Levels.OpenAirWorkshop, LevelManager.Level);
             Assert.Equal("Speaker", Assert.Single(WorkshopController.GetItemsList()).Clip.name);
         }
+
+        // Play on the launcher runs the level as a party in the editor itself (the editor has no
+        // party windows), then the launcher's Menu goes back: the level comes back as it was saved
+        // at the start, with the layer shown as it was left.
+        [Fact]
+        public void PlayTestRunsTheLevelThenMenuGoesBackToTheEditor()
+        {
+            StartScene("Workshop", 5);
+            ObjectTool("Speaker", UObjectBase.ObjectAiTypeE.Speaker, WorkshopSelectorObject.TypeGroupE.Equipment);
+            ObjectTool("Sofa", UObjectBase.ObjectAiTypeE.Decor, WorkshopSelectorObject.TypeGroupE.Decor);
+            Vector3 at = Place("Speaker", 640f, 360f).Clip.transform.position;
+            Place("Sofa", 540f, 460f);
+            Assets.Scripts.Workshop.Windows.LayersController.SetLayerVisibility(Assets.Scripts.Workshop.Windows.LayersController.LayerE.Furniture, false);
+
+            Click("Launcher/DragContent/Play", 40);
+            Assert.True(GameController.Instance.IsWorkshopPlayMode);
+            Assert.False(GameController.Instance.IsWorkshop);
+            Assert.True(WorkshopLevelLauncher.Instance.isPlayMode);
+            Assert.False(WorkshopInputController.GetInputAccessMouse());
+            Assert.Equal(2, WorkshopController.GetItemsList().Count);
+            Assert.True(File.Exists(Path.Combine(WorkshopFileController.Instance.workshopFilesDataPath, "temp", "level")));
+
+            // Moved while playing: the move is not kept.
+            WorkshopController.GetItemsList().First(e => e.Clip.name == "Speaker").Clip.transform.position += new Vector3(3f, 0f, 0f);
+            Click("Launcher/DragContent/Menu");
+            Assert.False(GameController.Instance.IsWorkshopPlayMode);
+            Assert.True(GameController.Instance.IsWorkshop);
+            Assert.False(WorkshopLevelLauncher.Instance.isPlayMode);
+            Assert.True(Shown(WindowsController.Instance.ExitWindowLocal));
+            WorkshopEditItem speaker = WorkshopController.GetItemsList().Single(e => e.Clip.name == "Speaker");
+            Assert.Equal((Vector2)at, (Vector2)speaker.Clip.transform.position);
+            Assert.True(speaker.Clip.activeSelf);
+            Assert.False(WorkshopController.GetItemsList().Single(e => e.Clip.name == "Sofa").Clip.activeSelf);
+        }
+
+        // A drag in construct mode: pressed at one screen point, released at another.
+        static void Drag(float x0, float y0, float x1, float y1)
+        {
+            Input.mousePosition = new Vector3(x0, y0, 0f);
+            EngineLoop.RunFrames(2);
+            Input.SetMouseButton(0, true);
+            EngineLoop.RunFrame();
+            Input.mousePosition = new Vector3(x1, y1, 0f);
+            EngineLoop.RunFrame();
+            Input.SetMouseButton(0, false);
+            EngineLoop.RunFrames(2);
+        }
+
+        static Vector2 World(float x, float y) { return Camera.main.ScreenToWorldPoint(new Vector3(x, y, 0f)); }
+
+        // A wall tool's content holds the wall constructor; its two piece spawners (the horizontal
+        // and the vertical piece prefab) sit beside the content, not in it.
+        static SpawnerObject WallPiece(GameObject clip, string name)
+        {
+            var piece = Child(clip, name).AddComponent<SpawnerObject>();
+            piece.Pathes = new[] { name };
+            piece.AiType = UObjectBase.ObjectAiTypeE.ConstructionWall;
+            piece.SpawnArea = Vector2.zero;
+            return piece;
+        }
+
+        [Fact]
+        public void WallAndFloorToolsLayTheDraggedPieceUntilRightClick()
+        {
+            StartScene("Workshop", 5);
+            GameObject content = ToolContent("Brick wall", WorkshopSelectorObject.TypeGroupE.Walls);
+            var wall = content.AddComponent<Assets.Scripts.Workshop.WallsManager.WallItemConstructor>();
+            wall.Horizotnal = WallPiece(content.transform.parent.gameObject, "WallH");
+            wall.Vertical = WallPiece(content.transform.parent.gameObject, "WallV");
+            wall.WallData.Dimmensions = new Vector2(0.25f, 0.5f);
+            Assert.Equal(ScrollItemBase.ItemTypeE.WallItem, AddTool(content).GetItemType());
+            ObjectTool("Parquet", UObjectBase.ObjectAiTypeE.ConstructionFloor, WorkshopSelectorObject.TypeGroupE.Floor);
+
+            // Wider than high: a wall along x as long as the drag, as thick as the sample.
+            Tool("Brick wall").Clip.SendMessage("OnClick");
+            Drag(400f, 300f, 800f, 340f);
+            WorkshopEditItem h = Assert.Single(WorkshopController.GetItemsList());
+            Assert.Equal("WallH", h.Clip.name);
+            Assert.Equal(ScrollItemBase.ItemTypeE.WallItem, h.GetData().ItemType);
+            Assert.Equal(World(400f, 300f), (Vector2)h.Clip.transform.position);
+            UObjectContructorData built = h.GetData().UobjRef.GetSpawnerData().ConstuctData;
+            Assert.Equal(new Vector2(World(800f, 0f).x - World(400f, 0f).x, 0.5f), built.Dimensions);
+            Assert.Equal(Assets.Scripts.Workshop.WallsManager.WallItemData.DirectionE.Right, built.WallDirection);
+
+            // Higher than wide, downwards: a Down wall from the vertical piece, starting at the lower end.
+            Drag(400f, 300f, 420f, 100f);
+            WorkshopEditItem v = WorkshopController.GetItemsList().Last();
+            Assert.Equal("WallV", v.Clip.name);
+            Assert.Equal(new Vector2(World(400f, 0f).x, World(0f, 100f).y), (Vector2)v.Clip.transform.position);
+            built = v.GetData().UobjRef.GetSpawnerData().ConstuctData;
+            Assert.Equal(Assets.Scripts.Workshop.WallsManager.WallItemData.DirectionE.Down, built.WallDirection);
+            Assert.Equal(new Vector2(0.25f, World(0f, 300f).y - World(0f, 100f).y), built.Dimensions);
+
+            // The floor tool covers the dragged rectangle, whichever way it is dragged.
+            Tool("Parquet").Clip.SendMessage("OnClick");
+            Drag(700f, 500f, 500f, 400f);
+            WorkshopEditItem floor = WorkshopController.GetItemsList().Last();
+            Assert.Equal(ScrollItemBase.ItemTypeE.FloorItem, floor.GetData().ItemType);
+            Assert.False(floor.GetData().IsDragged);
+            Assert.Equal(World(500f, 400f), (Vector2)floor.Clip.transform.position);
+            Assert.Equal(World(700f, 500f) - World(500f, 400f), floor.GetData().UobjRef.GetSpawnerData().ConstuctData.Dimensions);
+
+            // A right click leaves the mode: a drag then lays nothing.
+            Input.SetMouseButton(1, true);
+            EngineLoop.RunFrame();
+            Input.SetMouseButton(1, false);
+            Drag(100f, 100f, 300f, 200f);
+            Assert.Equal(3, WorkshopController.GetItemsList().Count);
+        }
+
+        // A layer toggle clicked as NGUI does in the prefab: the toggle flips, then the button's
+        // handler reads it.
+        static void Toggle(string path)
+        {
+            GameObject go = EngineLoop.AllObjects.First(o => o.activeInHierarchy && ("/" + PathOf(o.transform)).EndsWith("/" + path));
+            go.GetComponent<UIToggle>().value = !go.GetComponent<UIToggle>().value;
+            EventDelegate.Execute(go.GetComponent<UIButton>().onClick);
+            EngineLoop.RunFrames(2);
+        }
+
+        static void ClickAt(float x, float y)
+        {
+            Input.mousePosition = new Vector3(x, y, 0f);
+            EngineLoop.RunFrames(2);
+            Input.SetMouseButton(0, true);
+            EngineLoop.RunFrame();
+            Input.SetMouseButton(0, false);
+            EngineLoop.RunFrames(2);
+        }
+
+        // The palette's Layers button opens the layers window; a hidden layer's items leave the
+        // scene, a locked layer's items stay but a click no longer selects them.
+        [Fact]
+        public void LayersHideAndLockTheirItems()
+        {
+            StartScene("Workshop", 5);
+            ObjectTool("Speaker", UObjectBase.ObjectAiTypeE.Speaker, WorkshopSelectorObject.TypeGroupE.Equipment);
+            ObjectTool("Sofa", UObjectBase.ObjectAiTypeE.Decor, WorkshopSelectorObject.TypeGroupE.Decor);
+            WorkshopEditItem speaker = Place("Speaker", 740f, 360f);
+            WorkshopEditItem sofa = Place("Sofa", 440f, 260f);
+            Click("LayersButton");
+            Assert.True(Shown(WindowsController.Instance.LayerWindow));
+            foreach (string layer in new[] { "Walls", "Nodes", "People", "Furniture", "Traps" })
+                GOManager.GetChildByName(EngineLoop.AllObjects.First(o => o.name == "ButtonsPanel"), layer + "/Show").GetComponent<UIToggle>().value = true;
+
+            Toggle("Furniture/Show");
+            Assert.False(sofa.Clip.activeSelf);
+            Assert.True(speaker.Clip.activeSelf);
+            Toggle("Furniture/Show");
+            Assert.True(sofa.Clip.activeSelf);
+
+            Toggle("Furniture/Lock");
+            ClickAt(440f, 260f);
+            Assert.False(sofa.GetData().IsSelected);
+            ClickAt(740f, 360f);
+            Assert.True(speaker.GetData().IsSelected);
+            Toggle("Furniture/Lock");
+            ClickAt(440f, 260f);
+            Assert.True(sofa.GetData().IsSelected);
+        }
+
+        static GameObject Find(string path)
+        {
+            return EngineLoop.AllObjects.First(o => o.activeInHierarchy && ("/" + PathOf(o.transform)).EndsWith("/" + path));
+        }
+
+        // A track is a named path through the selected waypoints: saved in the track creator it is
+        // listed there and in the track selector (same id), added from the selector to the
+        // character's list, kept with the level, and a deleted waypoint leaves every track.
+        [Fact]
+        public void TracksAreMadeFromSelectedWaypointsAndFollowTheirDeletion()
+        {
+            StartScene("Workshop", 5);
+            GameObject content = ToolContent("Waypoint", WorkshopSelectorObject.TypeGroupE.Nodes);
+            SpawnerTarget target = content.AddComponent<SpawnerTarget>();
+            target.NameType = "Node";
+            Assert.Equal(ScrollItemBase.ItemTypeE.NodeItem, AddTool(content).GetItemType());
+            WorkshopEditItem first = Place("Waypoint", 400f, 300f);
+            WorkshopEditItem second = Place("Waypoint", 600f, 300f);
+            Assert.Equal(new[] { "Node", "Node 2" }, new[] { first.GetData().TargetMonoRef.name, second.GetData().TargetMonoRef.name });
+
+            first.SetSelected(true);
+            second.SetSelected(true);
+            Find("TrackCreatorWindow(Clone)/DragContent/Input").GetComponent<UIInput>().value = "Loop";
+            Click("TrackCreatorWindow(Clone)/DragContent/SaveButton");
+            WorkshopTrackData loop = Assert.Single(TrackController.GetTrackList());
+            Assert.Equal("Loop", loop.Name);
+            Assert.Equal(new[] { "Node", "Node 2" }, loop.GetNodesNameList());
+            Assert.Equal(new[] { "Loop" }, WindowsController.Instance.TrackCreatorWindow.GetScrollTrackList().Select(e => e.GetName()));
+            Assert.Contains(WindowsController.Instance.TrackSelectorWindow.GetScrollTrackList(), e => e.GetName() == "Loop" && e.Id == loop.Id);
+            // The same name again is refused with a warning.
+            Find("TrackCreatorWindow(Clone)/DragContent/Input").GetComponent<UIInput>().value = "Loop";
+            Click("TrackCreatorWindow(Clone)/DragContent/SaveButton");
+            Assert.Single(TrackController.GetTrackList());
+            Assert.Equal(1, WindowsController.Instance.WarningWindow.MessageCount());
+
+            Click("TrackSelectorWindow(Clone)/DragContent/Grid/" + loop.Id + "/AddButton");
+            Assert.Equal(new[] { "Loop" }, EngineLoop.AllObjects.Where(o => o.activeInHierarchy && PathOf(o.transform).Contains("TrackCharacterWindow(Clone)/DragContent/Grid/") && o.transform.parent.name == "Grid").Select(o => o.name));
+
+            // Deleting a waypoint takes it out of the track.
+            Select(second);
+            Key(KeyCode.Delete);
+            Assert.Equal(new[] { "Node" }, TrackController.GetTrack(loop.Id).GetNodesNameList());
+
+            // The level keeps its track: opened again, both windows list it.
+            WorkshopFileController.Save("Tracks", "");
+            string folder = Path.Combine(WorkshopFileController.Instance.workshopFilesDataPath, WorkshopController.Instance.workshopUGCData.path);
+            WorkshopController.QuitWorkshop(false);
+            BrisazoWorkshop.workshopLevelPath = folder;
+            StartScene("Workshop", 5);
+            Assert.Equal(new[] { "Node" }, Assert.Single(TrackController.GetTrackList()).GetNodesNameList());
+            Assert.Equal(new[] { "Loop" }, WindowsController.Instance.TrackCreatorWindow.GetScrollTrackList().Select(e => e.GetName()));
+            Assert.Contains(WindowsController.Instance.TrackSelectorWindow.GetScrollTrackList(), e => e.GetName() == "Loop");
+
+            // The track's remove button deletes it everywhere.
+            Click("TrackCreatorWindow(Clone)/DragContent/Tracks/Scroll View/Grid/" + loop.Id + "/RemoveButton");
+            Assert.Empty(TrackController.GetTrackList());
+            Assert.Empty(WindowsController.Instance.TrackCreatorWindow.GetScrollTrackList());
+            Assert.DoesNotContain(WindowsController.Instance.TrackSelectorWindow.GetScrollTrackList(), e => e.GetName() == "Loop");
+            WorkshopController.QuitWorkshop(false);
+        }
 }
 }

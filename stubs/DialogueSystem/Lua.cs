@@ -38,7 +38,6 @@ namespace PixelCrushers.DialogueSystem
                 }
             }
             public int AsInt { get { return (int)Number; } }
-            public float AsFloat { get { return (float)Number; } }
 
             private double Number
             {

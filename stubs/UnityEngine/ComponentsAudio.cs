@@ -63,7 +63,6 @@ namespace UnityEngine
         public float speed = 1f;
 
         public void SetInteger(string name, int value) { _ints[name] = value; }
-        public int GetInteger(string name) { int v; return _ints.TryGetValue(name, out v) ? v : 0; }
         // Leaves recorder playback mode; nothing is recorded here.
         public void StopPlayback() { }
         // Rebinding sets the controller's parameters back to their defaults.

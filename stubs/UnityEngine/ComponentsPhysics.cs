@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         internal static readonly List<Collider> All = new List<Collider>();
         public bool enabled = true;
-        public bool isTrigger;
 
         public Collider() { All.Add(this); }
 
@@ -120,7 +119,6 @@ namespace UnityEngine
     {
         public Vector3 point { get; internal set; }
         public Vector3 normal { get; internal set; }
-        public Collider thisCollider { get; internal set; }
         public Collider otherCollider { get; internal set; }
     }
 

@@ -72,7 +72,6 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine) { Coroutine.Stop(this, c => c.routine == routine); }
         public void StopCoroutine(Coroutine routine) { Coroutine.Stop(this, c => c == routine); }
         public void StopCoroutine(string methodName) { Coroutine.Stop(this, c => c.method == methodName); }
-        public void StopAllCoroutines() { Coroutine.Stop(this, c => true); }
 
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate)
@@ -83,7 +82,5 @@ namespace UnityEngine
         public void CancelInvoke(string methodName) { EngineLoop.invokes.RemoveAll(i => i.mb == (object)this && i.method == methodName); }
         public bool IsInvoking() { return EngineLoop.invokes.Exists(i => i.mb == (object)this); }
         public bool IsInvoking(string methodName) { return EngineLoop.invokes.Exists(i => i.mb == (object)this && i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     // Something a coroutine can yield to wait on (the WWW implements it or exposes `bool isDone`).
     internal interface IYieldWait { bool KeepWaiting { get; } }

@@ -25,7 +25,6 @@ namespace UnityEngine
 
         public static void Log(object message) { Emit(Str(message), "", LogType.Log); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Emit(Str(message), "", LogType.Warning); }
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Emit(Str(message), "", LogType.Error); }

@@ -83,14 +83,6 @@ namespace UnityEngine
             p.tag = tag;
             return p;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var r = new List<GameObject>();
-            foreach (GameObject g in EngineLoop.objects.ToArray())
-                if (!g.destroyed && g.tag == tag && g.activeInHierarchy) r.Add(g);
-            return r.ToArray();
-        }
 
         // A blank placeholder child (or the existing child of that name).
         internal GameObject Grow(string childName)

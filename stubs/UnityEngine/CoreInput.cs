@@ -23,7 +23,6 @@ namespace UnityEngine
             if (pressed) { if (mHeld.Add(button)) mDown.Add(button); }
             else if (mHeld.Remove(button)) mUp.Add(button);
         }
-        public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
 
         public static bool GetKey(KeyCode key) { return held.Contains(key) || down.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
@@ -41,7 +40,6 @@ namespace UnityEngine
         public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 
         public static bool anyKey { get { return held.Count + down.Count + mHeld.Count + mDown.Count > 0; } }
-        public static bool anyKeyDown { get { return down.Count + mDown.Count > 0; } }
 
         internal static void EndFrame() { down.Clear(); up.Clear(); mDown.Clear(); mUp.Clear(); }
         internal static void Reset()

@@ -4,7 +4,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get { return EngineLoop.SceneNames.IndexOf(name); } }
     }
 
     public static class SceneManager

@@ -27,7 +27,6 @@ namespace UnityEngine
 
         public bool Contains(Vector2 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
         public bool Contains(Vector3 p) { return Contains((Vector2)p); }
-        public bool Overlaps(Rect o) { return o.xMax > xMin && o.xMin < xMax && o.yMax > yMin && o.yMin < yMax; }
 
         public static bool operator ==(Rect a, Rect b) { return a.Equals(b); }
         public static bool operator !=(Rect a, Rect b) { return !a.Equals(b); }
@@ -103,17 +102,6 @@ namespace UnityEngine
         {
             int i;
             return layerName != null && Layers.TryGetValue(layerName, out i) ? i : -1;
-        }
-        public static string LayerToName(int layer)
-        {
-            foreach (KeyValuePair<string, int> p in Layers) if (p.Value == layer) return p.Key;
-            return "";
-        }
-        public static int GetMask(params string[] layerNames)
-        {
-            int m = 0;
-            foreach (string n in layerNames) { int i = NameToLayer(n); if (i >= 0) m |= 1 << i; }
-            return m;
         }
     }
 }

@@ -207,8 +207,9 @@ namespace Assets.Scripts.Char
             bool charWalking = false;
             // An early return also clears IgnoreControllCheck, so setting that flag skips exactly
             // one control pass. IsSprinting was already reset above, so sprint stays off while
-            // control is blocked (dead, paused, stunned, exhausted, lost game).
-            if (!_isInit || Npc == null || Npc.GetNpcCompsData().AnimatorComp == null || Npc.StatusData.IsDead || GameController.Instance.Paused || GameController.Instance.IgnoreControllCheck || GameController.Instance.IsLoosedGame || Npc.StatusData.IsStuned || Npc.StatusData.IsExhausted)
+            // control is blocked (dead, paused, stunned, exhausted, lost game, and while a body is
+            // picked up or laid down, whose clip must run to its event and end).
+            if (!_isInit || Npc == null || Npc.GetNpcCompsData().AnimatorComp == null || Npc.StatusData.IsDead || GameController.Instance.Paused || GameController.Instance.IgnoreControllCheck || GameController.Instance.IsLoosedGame || Npc.StatusData.IsStuned || Npc.StatusData.IsExhausted || Npc.GetNpcCompsData().AnimatorComp.IsPlaying(NpcBase.AnimationTypeE.PickSomebody.ToString()))
             {
                 GameController.Instance.IgnoreControllCheck = false;
                 if (Npc.StatusData.PlayerType == NpcStatusData.PlayerTypeE.Woodman)

@@ -45,8 +45,11 @@ namespace Assets.Scripts.Workshop
 			else if (_data.UobjRef != null)
 			{
 				UObjectSpawnerData spawnerData = _data.UobjRef.GetSpawnerData();
+				// A loaded object gets back the type its tool gave it, so it stays in its layer.
 				_data.ItemType = spawnerData != null && spawnerData.ConstuctData != null && spawnerData.ConstuctData.IsWall
 					? ScrollItemBase.ItemTypeE.WallItem
+					: _data.UobjRef.aiType == UObjectBase.ObjectAiTypeE.ConstructionFloor ? ScrollItemBase.ItemTypeE.FloorItem
+					: _data.UobjRef.aiType == UObjectBase.ObjectAiTypeE.Decor ? ScrollItemBase.ItemTypeE.DecorationsItem
 					: ScrollItemBase.ItemTypeE.UsableObjectItem;
 			}
 		}

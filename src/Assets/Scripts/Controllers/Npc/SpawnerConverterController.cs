@@ -30,6 +30,9 @@ namespace Assets.Scripts.Controllers.Npc
         public static void ApplyNpcSpawnerData(NpcSpawnerData data, SpawnerNpc spawner)
         {
             spawner.Pathes = (string[])data.Pathes.Clone();
+            // The trees are named as ConvertSpawnerNpc saves them; SpawnerNpc loads its own the same way.
+            spawner.StartBehaviour = string.IsNullOrEmpty(data.StartBehaviour) ? null : (BehaviorDesigner.Runtime.ExternalBehavior)Resources.Load("BehaviorScripts/" + data.StartBehaviour);
+            spawner.DefaultBehaviour = string.IsNullOrEmpty(data.DefaultBehaviour) ? null : (BehaviorDesigner.Runtime.ExternalBehavior)Resources.Load("BehaviorScripts/" + data.DefaultBehaviour);
             spawner.IsSpecial = data.IsSpecial;
             spawner.RewritePersonsData = data.RewritePersonsData;
             spawner.RewriteWithData = data.RewriteWithData;

@@ -1,81 +1,53 @@
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.UObjects;
-using Assets.Scripts.Core.GameObjectManager;
+using Assets.Scripts.Workshop.WallsManager;
 using UnityEngine;
 
 namespace Assets.Scripts.Workshop.FloorManager
 {
 	/// <summary>
-	/// Floor laying mode: a drag from press to release lays the chosen floor sample over the dragged
+	/// Floor laying mode: the wall mode's drag, laying the chosen floor sample over the dragged
 	/// rectangle; the right button leaves the mode.
 	/// </summary>
-	public static class FloorConstructController
+	public class FloorConstructController : WallConstructorController
 	{
-		private static readonly WorkshopTileGizmoBase _gizmo = new WorkshopTileGizmoBase();
-		private static ScrollItemBase _floorSample;
-		private static bool _isDrawing;
-		private static Vector2 _startPos;
+		private static readonly FloorConstructController _instance = new FloorConstructController();
 
-		public static void Init()
+		public new static void Init() { _instance.InitMode(); }
+		public static void SetFloorSample(ScrollItemBase sample) { _instance.Sample = sample; }
+		public new static void HideGizmo() { _instance.Hide(); }
+		public new static void UpdateInputData(WorkshopInputData input) { _instance.UpdateInput(input); }
+
+		protected override bool HasSample()
 		{
-			_gizmo.Init(GOManager.LoadFromResources("Workshop/WSZoneGizmo").GetComponent<tk2dSlicedSprite>());
-			_isDrawing = false;
+			return Sample != null;
 		}
 
-		public static void SetFloorSample(ScrollItemBase sample)
+		protected override void Leave()
 		{
-			_floorSample = sample;
+			WorkshopInputController.EnterFloorConstructMode(false);
 		}
 
-		public static void HideGizmo()
+		protected override Rect GetArea(Vector2 from, Vector2 to)
 		{
-			_isDrawing = false;
-			if (_gizmo.WsTileWallGizmo != null)
-			{
-				_gizmo.WsTileWallGizmo.SetActive(false);
-			}
+			return new Rect(Mathf.Min(from.x, to.x), Mathf.Min(from.y, to.y), Mathf.Abs(to.x - from.x), Mathf.Abs(to.y - from.y));
 		}
 
-		public static void UpdateInputData(WorkshopInputData input)
+		protected override void Build(Vector2 from, Vector2 to)
 		{
-			if (input.MouseRightPressed || _floorSample == null)
+			Rect area = GetArea(from, to);
+			Sample.SpawnItem(false).ForEach(e =>
 			{
-				WorkshopInputController.EnterFloorConstructMode(false);
-				return;
-			}
-			if (input.MouseLeftPressed)
-			{
-				_isDrawing = true;
-				_startPos = input.MousePosition;
-			}
-			if (!_isDrawing)
-			{
-				return;
-			}
-
-			Vector2 to = input.MousePosition;
-			Vector2 min = new Vector2(Mathf.Min(_startPos.x, to.x), Mathf.Min(_startPos.y, to.y));
-			Vector2 size = new Vector2(Mathf.Abs(to.x - _startPos.x), Mathf.Abs(to.y - _startPos.y));
-			_gizmo.WsTileWallGizmo.SetActive(true);
-			_gizmo.Clip.transform.position = new Vector3(min.x, min.y, _gizmo.Clip.transform.position.z);
-			_gizmo.SetDimensions(size);
-
-			if (input.MouseLeftReleased)
-			{
-				HideGizmo();
-				_floorSample.SpawnItem(false).ForEach(e =>
+				if (e == null || e.GetData().UobjRef == null || e.GetData().UobjRef.GetSpawnerData() == null)
 				{
-					if (e == null || e.GetData().UobjRef == null || e.GetData().UobjRef.GetSpawnerData() == null)
-					{
-						return;
-					}
-					UObjectContructorData constructData = e.GetData().UobjRef.GetSpawnerData().ConstuctData;
-					constructData.Dimensions = size;
-					e.Clip.transform.position = new Vector3(min.x, min.y, e.Clip.transform.position.z);
-					ConstructorController.ApplyData(e.Clip, constructData);
-					e.GetData().UpdateSpawnerData();
-				});
-			}
+					return;
+				}
+				UObjectContructorData constructData = e.GetData().UobjRef.GetSpawnerData().ConstuctData;
+				constructData.Dimensions = area.size;
+				e.Clip.transform.position = new Vector3(area.x, area.y, e.Clip.transform.position.z);
+				ConstructorController.ApplyData(e.Clip, constructData);
+				e.GetData().UpdateSpawnerData();
+			});
 		}
 	}
 }

@@ -5,27 +5,29 @@ namespace Assets.Scripts.Workshop.WallsManager
 {
 	/// <summary>
 	/// Wall building mode: a drag from press to release lays one wall piece of the chosen sample
-	/// along the longer axis of the drag; the right button leaves the mode.
+	/// along the longer axis of the drag; the right button leaves the mode. The floor mode is the
+	/// same drag with its own area and piece (FloorConstructController derives from this).
 	/// </summary>
-	public static class WallConstructorController
+	public class WallConstructorController
 	{
-		private static readonly WorkshopTileGizmoBase _gizmo = new WorkshopTileGizmoBase();
-		private static ScrollItemBase _wallSample;
-		private static bool _isDrawing;
-		private static Vector2 _startPos;
+		private static readonly WallConstructorController _instance = new WallConstructorController();
+		private readonly WorkshopTileGizmoBase _gizmo = new WorkshopTileGizmoBase();
+		protected ScrollItemBase Sample;
+		private bool _isDrawing;
+		private Vector2 _startPos;
 
-		public static void Init()
+		public static void Init() { _instance.InitMode(); }
+		public static void SetWallSample(ScrollItemBase sample) { _instance.Sample = sample; }
+		public static void HideGizmo() { _instance.Hide(); }
+		public static void UpdateInputData(WorkshopInputData input) { _instance.UpdateInput(input); }
+
+		protected void InitMode()
 		{
 			_gizmo.Init(GOManager.LoadFromResources("Workshop/WSZoneGizmo").GetComponent<tk2dSlicedSprite>());
 			_isDrawing = false;
 		}
 
-		public static void SetWallSample(ScrollItemBase sample)
-		{
-			_wallSample = sample;
-		}
-
-		public static void HideGizmo()
+		protected void Hide()
 		{
 			_isDrawing = false;
 			if (_gizmo.WsTileWallGizmo != null)
@@ -34,11 +36,11 @@ namespace Assets.Scripts.Workshop.WallsManager
 			}
 		}
 
-		public static void UpdateInputData(WorkshopInputData input)
+		protected void UpdateInput(WorkshopInputData input)
 		{
-			if (input.MouseRightPressed || _wallSample == null || _wallSample.WallComp == null)
+			if (input.MouseRightPressed || !HasSample())
 			{
-				WorkshopInputController.EnterWallConstructMode(false);
+				Leave();
 				return;
 			}
 			if (input.MouseLeftPressed)
@@ -51,17 +53,44 @@ namespace Assets.Scripts.Workshop.WallsManager
 				return;
 			}
 
-			WallItemData wall = GetWall(_startPos, input.MousePosition, _wallSample.WallComp.WallData);
+			Rect area = GetArea(_startPos, input.MousePosition);
 			_gizmo.WsTileWallGizmo.SetActive(true);
-			_gizmo.Clip.transform.position = new Vector3(wall.Position.x, wall.Position.y, _gizmo.Clip.transform.position.z);
-			_gizmo.SetDimensions(wall.Dimmensions);
+			_gizmo.Clip.transform.position = new Vector3(area.x, area.y, _gizmo.Clip.transform.position.z);
+			_gizmo.SetDimensions(area.size);
 
 			if (input.MouseLeftReleased)
 			{
-				HideGizmo();
-				_wallSample.WallComp.WallData = wall;
-				_wallSample.SpawnItem(false);
+				Hide();
+				Build(_startPos, input.MousePosition);
 			}
+		}
+
+		protected virtual bool HasSample()
+		{
+			return Sample != null && Sample.WallComp != null;
+		}
+
+		protected virtual void Leave()
+		{
+			WorkshopInputController.EnterWallConstructMode(false);
+		}
+
+		protected virtual Rect GetArea(Vector2 from, Vector2 to)
+		{
+			WallItemData wall = GetWall(from, to, Sample.WallComp.WallData);
+			return new Rect(wall.Position, wall.Dimmensions);
+		}
+
+		/// <summary>
+		/// The piece is built from the sample's wall data, so that holds the new wall while it
+		/// spawns and the sample again afterwards (its thickness serves the next wall).
+		/// </summary>
+		protected virtual void Build(Vector2 from, Vector2 to)
+		{
+			WallItemData sample = Sample.WallComp.WallData;
+			Sample.WallComp.WallData = GetWall(from, to, sample);
+			Sample.SpawnItem(false);
+			Sample.WallComp.WallData = sample;
 		}
 
 		/// <summary>
