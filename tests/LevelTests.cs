@@ -206,27 +206,81 @@ namespace Game.Tests
             Assert.Equal(1f, Time.timeScale);
             Assert.False(GameController.Instance.Paused);
         }
-    
-        static void L(string m) { System.IO.File.AppendAllText("/tmp/level2.log", m + "\n"); }
+
+        // R beside a body: the player's pick-up clip runs to its end (the body's own clip starts on
+        // its event), then the body hangs under the player's face and goes where he goes. R again
+        // with no hiding place near lays it down.
         [Fact]
-        public void ZzExploreUse()
+        public void PlayerPicksUpABodyCarriesItAndLaysItDown()
         {
             StartScene("test2");
             NpcBase player = Spawn("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player);
-            NpcBase victim = Spawn("Visitor", new Vector3(150f, 0f, 0f));
-            UObjectBase trap = CreateObject("Trap", UObjectBase.ObjectAiTypeE.Trap, new Vector3(6f, 0f, 0f));
+            NpcBase body = Spawn("Visitor", new Vector3(8f, 0f, 0f));
+            NpcController.KillNpc(body);
+            EngineLoop.RunFrames(30);
+            Assert.True(body.StatusData.ShowPickSign);
+
+            Press(KeyCode.R);
+            Assert.Null(player.StatusData.CarriedBody);
+            EngineLoop.RunFrames(20);
+            Assert.Same(body, player.StatusData.CarriedBody);
+            Assert.Same(player, body.StatusData.CarryingNpc);
+
+            Input.SetKey(KeyCode.RightArrow, true);
+            EngineLoop.RunFrames(30);
+            Input.SetKey(KeyCode.RightArrow, false);
+            Assert.True(Pos(player).x > 10f);
+            Assert.Equal(Pos(player).x, Pos(body).x, 3);
+
+            Press(KeyCode.R);
+            EngineLoop.RunFrames(20);
+            Assert.Null(player.StatusData.CarriedBody);
+            Assert.Null(body.StatusData.CarryingNpc);
+        }
+
+        // R beside a hiding place while carrying a body lays the body into it, hidden.
+        [Fact]
+        public void PlayerHidesTheCarriedBodyInAHidingPlace()
+        {
+            StartScene("test2");
+            NpcBase player = Spawn("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player);
+            NpcBase body = Spawn("Visitor", new Vector3(8f, 0f, 0f));
+            UObjectBase hide = CreateObject("Bin", UObjectBase.ObjectAiTypeE.HideBody, new Vector3(12f, 0f, 0f));
+            hide.IsEquipment = true;
+            hide.UpdatePlayerItemData();
+            NpcController.KillNpc(body);
+            EngineLoop.RunFrames(30);
+            Press(KeyCode.R);
+            EngineLoop.RunFrames(20);
+            Assert.Same(body, player.StatusData.CarriedBody);
+            Assert.True(hide.IsPlayerInRange);
+
+            Press(KeyCode.R);
+            EngineLoop.RunFrames(20);
+            Assert.Null(player.StatusData.CarriedBody);
+            Assert.True(body.StatusData.IsCovered);
+        }
+
+        // E beside a trap the level put down (its item data set up as the game does for objects
+        // it places) arms it; the visitor standing in it dies and is hidden, the player is spared.
+        [Fact]
+        public void PlayerArmsATrapWithEAndItKillsTheVisitorInIt()
+        {
+            StartScene("test2");
+            NpcBase player = Spawn("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player);
+            NpcBase victim = Spawn("Visitor", new Vector3(22f, 0f, 0f));
+            UObjectBase trap = CreateObject("Trap", UObjectBase.ObjectAiTypeE.Trap, new Vector3(16f, 0f, 0f));
             trap.IsEquipment = true;
             trap.UpdatePlayerItemData();
             EngineLoop.RunFrames(30);
-            L("canuse " + trap.CanBeUsed() + " inrange " + trap.IsPlayerInRange + " req " + trap.RequiredItemStatus());
+            Assert.True(trap.IsPlayerInRange);
+
             Press(KeyCode.E);
-            L("used " + trap.IsUsed);
+            Assert.True(trap.IsUsed);
             EngineLoop.RunFrames(30);
-            L("victim dead " + victim.StatusData.IsDead);
-            NpcController.SetNpcTarget(victim, new Vector2(6f, 0f));
-            victim.GoToDynamicTarget(null);
-            for (int i = 0; i < 200 && !victim.StatusData.IsDead; i++) EngineLoop.RunFrame();
-            L("victim dead " + victim.StatusData.IsDead + " covered " + victim.StatusData.IsCovered + " " + victim.GetNpcCompsData().Clip.transform.position + " player dead " + player.StatusData.IsDead);
+            Assert.True(victim.StatusData.IsDead);
+            Assert.True(victim.StatusData.IsCovered);
+            Assert.False(player.StatusData.IsDead);
         }
-}
+    }
 }

@@ -4,11 +4,15 @@ using System.Linq;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Controllers.Game.AchievementController;
 using Assets.Scripts.Controllers.Npc;
+using Assets.Scripts.Controllers.Quest;
+using Assets.Dialogue_System.TestDialogs;
 using Assets.Scripts.Npc;
+using Assets.Scripts.Windows.GameOverWindow;
 using Assets.Scripts.Windows.ThemeSelectionWindow;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using Assets.Scripts.Windows.WinScreenWindow;
 using Assets.Scripts.Workshop;
+using PixelCrushers.DialogueSystem;
 using UnityEngine;
 using Xunit;
 
@@ -128,10 +132,7 @@ namespace Game.Tests
         {
             OpenPartyRoom();
             PlayerDataController.ChangeXP(150);
-            Active("Play").SendMessage("OnClick");
-            for (int k = 0; k < 40 && EngineLoop.LoadedScene == "Workshop1"; k++) EngineLoop.RunFrames(100);
-            Assert.Equal("WinTest", EngineLoop.LoadedScene);
-            EngineLoop.RunFrames(200);
+            PlayToTheWinScreen(0);
             Assert.Equal(1, PlayerDataController.GetPlayerData().GetLevel());
             Assert.Equal(1, PlayerDataController.ObjectsNeedOpen);
             for (int k = 0; k < 3 && EngineLoop.LoadedScene == "WinTest"; k++)
@@ -156,6 +157,140 @@ namespace Game.Tests
             Key(KeyCode.Space);
             EngineLoop.RunFrames(100);
             Assert.Equal("WorldMapRes", EngineLoop.LoadedScene);
+        }
+
+        // Play, then the party's timer runs out: CompleteParty loads the win screen.
+        static void PlayToTheWinScreen(int frames = 60)
+        {
+            Active("Play").SendMessage("OnClick");
+            EngineLoop.RunFrames(frames);
+            for (int k = 0; k < 40 && EngineLoop.LoadedScene == "Workshop1"; k++) EngineLoop.RunFrames(100);
+            Assert.Equal("WinTest", EngineLoop.LoadedScene);
+            EngineLoop.RunFrames(200);
+        }
+
+        static string Text(string window, string label)
+        {
+            return In(window, label).GetComponent<UILabel>().text;
+        }
+
+        // The object of that name inside the window.
+        static GameObject In(string window, string name)
+        {
+            return EngineLoop.AllObjects.First(o => o.name == name && Within(o.transform, window));
+        }
+
+        static bool Within(Transform t, string window)
+        {
+            return t != null && (t.name == window || Within(t.parent, window));
+        }
+
+        static bool IsShown(Assets.Scripts.Workshop.Windows.WindowBase window)
+        {
+            return window.GetViewPhase() == Assets.Scripts.Workshop.Windows.WindowBase.ShowPhaseE.ShowIn || window.GetViewPhase() == Assets.Scripts.Workshop.Windows.WindowBase.ShowPhaseE.Showed;
+        }
+
+        const string Over = "GameOverWindow(Clone)";
+
+        // Back on the map after a party, the calendar played: each new day the HUD takes fans away
+        // (GameHUDWindow.LostPeoples) and, with none left and no auto party queued, shows the game
+        // over window with the player's totals and their ranks from the GameRanks table (fans 0-9,
+        // days 10-19, money 20-29); the calendar stops.
+        [Fact]
+        public void GameOverOnTheMapWhenTheFansRunOut()
+        {
+            OpenPartyRoom();
+            PlayToTheWinScreen();
+            for (int k = 0; k < 3 && EngineLoop.LoadedScene == "WinTest"; k++)
+            {
+                Active("NextButton").SendMessage("OnClick");
+                EngineLoop.RunFrames(100);
+            }
+            Assert.Equal("WorldMapRes", EngineLoop.LoadedScene);
+            PlayerData player = PlayerDataController.GetPlayerData();
+            Assert.True(player.GetAllFansCnt() > 0);
+            Assert.Empty(player.GetAutoPartyList());
+            GameOverWindow over = WindowsController.Instance.GameOverWindow;
+            Assert.False(IsShown(over));
+
+            GameObject x3 = Active("X3Button");
+            for (int i = 0; i < 6000 && !IsShown(over); i++)
+            {
+                if (!x3.GetComponent<UIToggle>().value) x3.SendMessage("OnClick");
+                EngineLoop.RunFrame();
+            }
+            Assert.True(IsShown(over));
+            Assert.Equal(0, player.GetAllFansCnt());
+            Assert.Equal("GAME OVER", Text(Over, "TitleLabel"));
+
+            int days = Math.Abs((PlayerDataController.GetTestData().GetDateTime() - player.GetPLayerDateTime()).Days);
+            Assert.Equal(days.ToString(), Text(Over, "DaysCnt"));
+            WinScreenData party = player.GetPrevParties().Single();
+            int fans = party.AddPeoplesParty.Values.Where(v => v > 0).Sum();
+            int money = Math.Max(0, party.Profit - party.Spent);
+            Assert.Equal(fans.ToString(), Text(Over, "FansCnt"));
+            Assert.Equal(money.ToString(), Text(Over, "MoneyCnt"));
+            List<GameRanks> ranks = PartyData.GetGameRanksList();
+            string daysRank = ranks.Skip(10).Take(10).Last(r => r.count <= days).name;
+            string fansRank = ranks.Take(10).Last(r => r.count <= fans).name;
+            string moneyRank = ranks.Skip(20).Take(10).Last(r => r.count <= money).name;
+            Assert.Equal(daysRank, Text(Over, "DaysRankCnt"));
+            Assert.Equal(daysRank + " " + fansRank + " " + moneyRank, Text(Over, "AchivedText"));
+
+            float progress = player.GetDayProgress();
+            EngineLoop.RunFrames(50);
+            Assert.Equal(progress, player.GetDayProgress());
+        }
+
+        // A quest the dialogue made active (FirstParty: a party and 20 visitors) completes on the
+        // party's own figures: the win screen that CompleteParty loads counts the party and its
+        // paying visitors. Each visitor pays the entrance fee as the entrance's behaviour tree
+        // has it do (RunTycoonAction AddFee: the FeeEvent status effect).
+        [Fact]
+        public void QuestActiveInTheDialogueCompletesOnThePartysResult()
+        {
+            OpenPartyRoom();
+            QuestLog.SetQuestState("FirstParty", QuestState.Active);
+            DataBaseSyncController.SyncPlayerData();
+            Quest quest = QuestContoller.Instance.GetAllQuests()["FirstParty"];
+            Assert.False(quest.IsComplete);
+
+            Active("Play").SendMessage("OnClick");
+            EngineLoop.RunFrames(60);
+            List<NpcBase> visitors = NpcController.GetNpcList().Where(n => n.StatusData.IsVisitor).ToList();
+            Assert.True(visitors.Count >= 20);
+            visitors.ForEach(n => StatusEffectController.AddUnique(n, StatusEffectData.EffectTidE.FeeEvent));
+            PlayToTheWinScreen(0);
+
+            Assert.Equal(visitors.Count, PartyData.WinScreenData.Comes);
+            Assert.True(quest.IsComplete);
+            Assert.Equal(QuestState.Success, QuestLog.GetQuestState("FirstParty"));
+            Assert.Equal(QuestState.Success, PlayerDataController.GetPlayerData().GetQuestState("FirstParty"));
+        }
+
+        // The room opens with the electricity bar full at the room's supply (Room table: the
+        // CountryHouse has 100, nothing placed uses any) and the fun bar without its controls. At
+        // Play the electricity bar goes, the fun bar's people and speaker buttons come, and the
+        // party start takes the action a conversation left in "TriggerAction" once.
+        [Fact]
+        public void BarsAtTheRoomsOpeningAndAtThePartysStart()
+        {
+            OpenPartyRoom();
+            var electricity = WindowsController.Instance.ElectricityBarWindow;
+            var fun = WindowsController.Instance.FunBarWindow;
+            Assert.True(IsShown(electricity));
+            Assert.True(IsShown(fun));
+            Assert.Equal(PartyData.GetRoomData(PartyData.WinScreenData.RoomType).max_electricity.ToString(), In("ElectricityBarWindow(Clone)", "Trump").transform.Find("Label").GetComponent<UILabel>().text);
+            Assert.Equal(0, electricity.GetElectricity());
+            Assert.False(In("FunBarWindow(Clone)", "PeopleButton").activeSelf);
+
+            DialogueLua.SetVariable("TriggerAction", "DriveInLimoEvent");
+            Active("Play").SendMessage("OnClick");
+            EngineLoop.RunFrames(60);
+            Assert.Equal(Assets.Scripts.Workshop.Windows.WindowBase.ShowPhaseE.Hided, electricity.GetViewPhase());
+            Assert.True(In("FunBarWindow(Clone)", "PeopleButton").activeInHierarchy);
+            Assert.True(In("FunBarWindow(Clone)", "SpeakerButton").activeInHierarchy);
+            Assert.Equal("", DialogueLua.GetVariable("TriggerAction").AsString);
         }
 
         static void Key(KeyCode key)
