@@ -25,6 +25,7 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", ServerUrl);
             EngineLoop.Reset();
+            UnityEngine.Random.seed = 1;
             EngineLoop.SceneBuilder = Program.BuildScene;
         }
 

@@ -53,13 +53,8 @@ namespace Game.Tests
             return obj;
         }
 
-        // The engine reset destroys the shade object the game's static shade controller keeps;
-        // the main menu sets it up again only when the controller counts as not set up.
         static void StartThroughMainMenu()
         {
-            var type = typeof(Assets.Scripts.View.Interface.ShadowNgui.ShadowNguiController);
-            const System.Reflection.BindingFlags f = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance;
-            type.GetField("_isInit", f).SetValue(type.GetField("_instance", f).GetValue(null), false);
             StartScene("MainMenu");
             StartScene("test2");
         }
