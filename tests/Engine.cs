@@ -25,6 +25,7 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", ServerUrl);
             EngineLoop.Reset();
+            // A fixed seed, so the random draws of a test are the same on every run.
             UnityEngine.Random.seed = 1;
             EngineLoop.SceneBuilder = Program.BuildScene;
         }

@@ -606,5 +606,59 @@ namespace Game.Tests
             Assert.DoesNotContain(WindowsController.Instance.TrackSelectorWindow.GetScrollTrackList(), e => e.GetName() == "Loop");
             WorkshopController.QuitWorkshop(false);
         }
+
+        // The palette's search box keeps only the tools whose name holds the text, its clear
+        // button brings back the tab (the furniture tab opens on Decor); an item is dragged by
+        // the mouse; Ctrl+C, Ctrl+V makes a copy (flipped as its original) that follows the mouse
+        // until a click drops it.
+        [Fact]
+        public void SearchFindsTheToolThenAnItemIsDraggedAndCopied()
+        {
+            StartScene("Workshop", 5);
+            ScrollItemBase speakerTool = ObjectTool("Speaker", UObjectBase.ObjectAiTypeE.Speaker, WorkshopSelectorObject.TypeGroupE.Decor);
+            ScrollItemBase sofaTool = ObjectTool("Sofa", UObjectBase.ObjectAiTypeE.Decor, WorkshopSelectorObject.TypeGroupE.Decor);
+            Click("ConstructionButton", 2);
+            Click("FurnitureButton", 2);
+            GameObject grid = speakerTool.Clip.transform.parent.gameObject;
+            Assert.Same(grid, sofaTool.Clip.transform.parent.gameObject);
+            Find("SearhInput").GetComponent<UIInput>().value = "SPEA";
+            Assert.Same(grid, speakerTool.Clip.transform.parent.gameObject);
+            Assert.Equal("CacheContainer", sofaTool.Clip.transform.parent.name);
+            Click("ClearFilerButton", 2);
+            Assert.Equal("", Find("SearhInput").GetComponent<UIInput>().value);
+            Assert.Same(grid, sofaTool.Clip.transform.parent.gameObject);
+
+            // Pressed on the item, moved (the drag starts), moved on, released: it lands as far as the mouse went.
+            WorkshopEditItem speaker = Place("Speaker", 640f, 360f);
+            Input.SetMouseButton(0, true);
+            EngineLoop.RunFrame();
+            Input.mousePosition = new Vector3(660f, 360f, 0f);
+            EngineLoop.RunFrame();
+            Assert.True(speaker.GetData().IsDragged);
+            Input.mousePosition = new Vector3(840f, 460f, 0f);
+            EngineLoop.RunFrame();
+            Input.SetMouseButton(0, false);
+            EngineLoop.RunFrames(2);
+            Assert.False(speaker.GetData().IsDragged);
+            Assert.Equal(World(820f, 460f), (Vector2)speaker.Clip.transform.position);
+
+            Select(speaker);
+            Key(KeyCode.Space);
+            Input.SetKey(KeyCode.LeftControl, true);
+            Key(KeyCode.C);
+            Key(KeyCode.V);
+            Input.SetKey(KeyCode.LeftControl, false);
+            WorkshopEditItem copy = WorkshopController.GetItemsList().Last();
+            Assert.NotSame(speaker, copy);
+            Assert.True(copy.GetData().IsDragged);
+            ClickAt(400f, 200f);
+            Assert.Equal(2, WorkshopController.GetItemsList().Count);
+            Assert.False(copy.GetData().IsDragged);
+            Assert.Equal("Speaker", copy.Clip.name);
+            Assert.True(copy.GetData().UobjRef.GetSpawnerData().IsFlipped);
+            Assert.Equal(World(400f, 200f), (Vector2)copy.Clip.transform.position);
+            Assert.Equal(World(820f, 460f), (Vector2)speaker.Clip.transform.position);
+            WorkshopController.QuitWorkshop(false);
+        }
 }
 }
