@@ -293,6 +293,83 @@ namespace Game.Tests
             Assert.Equal("", DialogueLua.GetVariable("TriggerAction").AsString);
         }
 
+        static GameObject Child(GameObject parent, string name)
+        {
+            var go = new GameObject(name);
+            go.transform.parent = parent.transform;
+            return go;
+        }
+
+        // The picker's tool prefabs (Resources/Workshop/Tools) are not written: the speaker's is
+        // built by hand as its prefab is wired (a button with its label and mods row, the "Item"
+        // content holding the spawner and the Equipment group) and taken into the picker as
+        // LoadObjectsToMemory takes a loaded prefab: under the scroll grid, bound to the Item
+        // table's row of its prefab name.
+        static ScrollItemBase SpeakerTool()
+        {
+            var clip = new GameObject("Speaker");
+            clip.AddComponent<UISprite>().width = 100;
+            clip.AddComponent<UIButton>();
+            Child(clip, "Mods").AddComponent<UIGrid>();
+            Child(clip, "Label").AddComponent<UILabel>().text = "Speaker";
+            GameObject content = Child(clip, "Item");
+            content.AddComponent<WorkshopSelectorObject>().listGroup = new List<WorkshopSelectorObject.TypeGroupE> { WorkshopSelectorObject.TypeGroupE.Equipment };
+            var spawner = content.AddComponent<Assets.Scripts.Controllers.Npc.SpawnerObject>();
+            spawner.Name = "Speaker";
+            spawner.Pathes = new[] { "Speaker" };
+            spawner.AiType = Assets.Scripts.SceneObjects.UObjectBase.ObjectAiTypeE.Speaker;
+            spawner.SpawnArea = Vector2.zero;
+            GameObject grid = In("ToolSelectorGameWindow(Clone)", "Scroll View");
+            clip.transform.parent = grid.transform;
+            var tool = new ScrollItemBase(clip) { scrollContrainer = grid.transform };
+            tool.SetPartyItem(PartyData.GetItemData().Find(e => e.prefab == clip.name));
+            var list = (List<ScrollItemBase>)typeof(ToolSelectorGameWindow).GetField("_allItemsList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(WindowsController.Instance.ToolSelectorGameWindow);
+            list.Add(tool);
+            return tool;
+        }
+
+        // In the party room the picker's Equipment tab lists the speaker; a click on it takes one
+        // to the mouse and a left click drops it: the Item table's cost is charged, the item is
+        // recorded among the player's items of the room, and its use (Item table: 10) is taken
+        // from the electricity bar as ReserveElectricity takes it for the room's equipment.
+        [Fact]
+        public void SpeakerBoughtFromTheEquipmentPanelIsPlacedChargedAndUsesElectricity()
+        {
+            OpenPartyRoom();
+            ScrollItemBase tool = SpeakerTool();
+            PartyItemData row = tool.GetPartyItem();
+            Assert.Equal(1, row.id);
+            In("ToolSelectorGameWindow(Clone)", "EquipmentButton").SendMessage("OnClick");
+            EngineLoop.RunFrames(2);
+            Assert.Equal("Scroll View", tool.Clip.transform.parent.name);
+            int cash = PlayerDataController.GetCashCnt();
+            int room = (int)CalculationController.CurrentRoomType;
+            int items = PlayerItemDataController.GetItemRoom(room).Count;
+
+            tool.Clip.SendMessage("OnClick");
+            Input.mousePosition = new Vector3(640f, 360f, 0f);
+            EngineLoop.RunFrames(2);
+            Input.SetMouseButton(0, true);
+            EngineLoop.RunFrame();
+            Input.SetMouseButton(0, false);
+            EngineLoop.RunFrames(2);
+
+            Assert.Equal(cash - 100, PlayerDataController.GetCashCnt());
+            Assert.Equal(items + 1, PlayerItemDataController.GetItemRoom(room).Count);
+            Assert.Equal(1, PlayerItemDataController.GetItemRoom(room).Last().id_item);
+            Assets.Scripts.SceneObjects.UObjectBase speaker = Assert.Single(Assets.Scripts.Controllers.UObjects.UObjectsController.GetEquipmentItems());
+            Assert.False(Assets.Scripts.Workshop.WorkshopController.GetItemsList().Single(e => e.GetData().UobjRef == speaker).GetData().IsDragged);
+            Assert.Equal(10, WindowsController.Instance.ElectricityBarWindow.GetElectricity());
+
+            // Play saves the room and builds it again from its layout: the speaker comes back bound
+            // to its bought item, as equipment.
+            Active("Play").SendMessage("OnClick");
+            EngineLoop.RunFrames(60);
+            var rebuilt = Assert.Single(Assets.Scripts.Controllers.UObjects.UObjectsController.GetEquipmentItems());
+            Assert.NotSame(speaker, rebuilt);
+            Assert.Equal(1, rebuilt.GetPlayerItemData().id_item);
+        }
+
         static void Key(KeyCode key)
         {
             Input.SetKey(key, true);

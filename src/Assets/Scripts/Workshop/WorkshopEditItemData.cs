@@ -68,6 +68,8 @@ namespace Assets.Scripts.Workshop
 				return;
 			}
 			UobjRef.playerItemId = id;
+			// An object bound to a bought item is equipment: its item data, fun and electricity apply.
+			UobjRef.IsEquipment = id > 0;
 			if (UobjRef.GetSpawnerData() != null)
 			{
 				UobjRef.GetSpawnerData().playerItemId = id;
