@@ -260,7 +260,7 @@ namespace Game.Tests
             Child(W.CommentWindow, "Comment/Input").GetComponent<UIInput>().value = "great party " + DataPath;
             Click(Child(W.CommentWindow, "SendButton"), 1);
             GameServer.ReceivedRequest sent = null;
-            for (int i = 0; i < 500 && sent == null; i++)
+            for (int i = 0; i < 5000 && sent == null; i++)
             {
                 EngineLoop.RunFrames(1);
                 System.Threading.Thread.Sleep(2);

@@ -21,13 +21,18 @@ namespace Game.Tests
             App.Server.ServerRequest.Init();
             ErrorReporting.Instance.SteamPlayerId = 7;
             for (int i = 0; i < 3; i++) Fail();
-            for (int i = 0; i < 600; i++)
+            Func<int> reports = () => Server.Received.Count(r => r.Fields.Values.Any(v => v.Contains("party broke")));
+            for (int i = 0; i < 5000 && reports() == 0; i++)
             {
                 EngineLoop.RunFrame();
                 Thread.Sleep(1);
             }
-            var reports = Server.Received.Where(r => r.Fields.Values.Any(v => v.Contains("party broke"))).ToList();
-            Assert.Single(reports);
+            for (int i = 0; i < 300; i++)
+            {
+                EngineLoop.RunFrame();
+                Thread.Sleep(1);
+            }
+            Assert.Equal(1, reports());
         }
     }
 }

@@ -49,7 +49,11 @@ namespace UnityEngine
         WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
-            _task = Task.Run(() => Fetch(postData, headers));
+            // A local file, or a host that is not this machine, is answered at once (as a frame would
+            // see it done), so what waits on it does not depend on how busy the machine is; a request
+            // to this machine goes out on its own.
+            bool atOnce = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) || !new Uri(url).IsLoopback;
+            _task = atOnce ? Fetch(postData, headers) : Task.Run(() => Fetch(postData, headers));
         }
 
         async Task Fetch(byte[] postData, Dictionary<string, string> headers)
