@@ -52,7 +52,8 @@ namespace UnityEngine
             // A local file, or a host that is not this machine, is answered at once (as a frame would
             // see it done), so what waits on it does not depend on how busy the machine is; a request
             // to this machine goes out on its own.
-            bool atOnce = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) || !new Uri(url).IsLoopback;
+            Uri uri;
+            bool atOnce = !Uri.TryCreate(url, UriKind.Absolute, out uri) || uri.IsFile || !uri.IsLoopback;
             _task = atOnce ? Fetch(postData, headers) : Task.Run(() => Fetch(postData, headers));
         }
 
