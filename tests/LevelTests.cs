@@ -204,9 +204,9 @@ namespace Game.Tests
 
         // R beside a body: the player's pick-up clip runs to its end (the body's own clip starts on
         // its event), then the body hangs under the player's face and goes where he goes. R again
-        // with no hiding place near lays it down.
+        // with no hiding place near lays it down; beside a hiding place it hides it there.
         [Fact]
-        public void PlayerPicksUpABodyCarriesItAndLaysItDown()
+        public void PlayerPicksUpABodyCarriesItAndLaysItDownOrHidesIt()
         {
             StartScene("test2");
             NpcBase player = Spawn("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player);
@@ -231,25 +231,16 @@ namespace Game.Tests
             EngineLoop.RunFrames(20);
             Assert.Null(player.StatusData.CarriedBody);
             Assert.Null(body.StatusData.CarryingNpc);
-        }
+            Assert.False(body.StatusData.IsCovered);
 
-        // R beside a hiding place while carrying a body lays the body into it, hidden.
-        [Fact]
-        public void PlayerHidesTheCarriedBodyInAHidingPlace()
-        {
-            StartScene("test2");
-            NpcBase player = Spawn("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player);
-            NpcBase body = Spawn("Visitor", new Vector3(8f, 0f, 0f));
-            UObjectBase hide = CreateObject("Bin", UObjectBase.ObjectAiTypeE.HideBody, new Vector3(12f, 0f, 0f));
+            // Beside a hiding place, R lays the carried body into it, hidden.
+            UObjectBase hide = CreateObject("Bin", UObjectBase.ObjectAiTypeE.HideBody, Pos(player) + new Vector3(4f, 0f, 0f));
             hide.IsEquipment = true;
             hide.UpdatePlayerItemData();
-            NpcController.KillNpc(body);
-            EngineLoop.RunFrames(30);
             Press(KeyCode.R);
             EngineLoop.RunFrames(20);
             Assert.Same(body, player.StatusData.CarriedBody);
             Assert.True(hide.IsPlayerInRange);
-
             Press(KeyCode.R);
             EngineLoop.RunFrames(20);
             Assert.Null(player.StatusData.CarriedBody);
