@@ -67,7 +67,7 @@ public static class Program
         EngineLoop.SceneBuilder = BuildScene;
         EngineLoop.LoadScene(scene);
         EngineLoop.RunFrames(1);
-        Console.WriteLine("commands: frames N, click NAME, key KEYCODE, show, scene NAME, quit");
+        Console.WriteLine("commands: frames N, click NAME, type NAME TEXT, key KEYCODE, show, scene NAME, quit");
         string line;
         while (!EngineLoop.QuitRequested && (line = Prompt()) != null)
         {
@@ -87,9 +87,17 @@ public static class Program
                         Input.SetKey(k, true); EngineLoop.RunFrame(); Input.SetKey(k, false); EngineLoop.RunFrame();
                         break;
                     case "click":
-                        GameObject go = EngineLoop.AllObjects.FirstOrDefault(o => o != null && o.activeInHierarchy && ("/" + PathOf(o.transform)).EndsWith("/" + arg));
+                        GameObject go = Find(arg);
                         if (go == null) { Console.WriteLine("no active object named " + arg); break; }
                         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                        EngineLoop.RunFrames(2);
+                        break;
+                    case "type":
+                        string[] pt = arg.Split(new[] { ' ' }, 2);
+                        GameObject field = Find(pt[0]);
+                        UIInput input = field == null ? null : field.GetComponent<UIInput>();
+                        if (input == null) { Console.WriteLine("no active input named " + pt[0]); break; }
+                        input.value = pt.Length > 1 ? pt[1] : "";
                         EngineLoop.RunFrames(2);
                         break;
                     default: Console.WriteLine("unknown command " + w[0]); break;
@@ -98,6 +106,12 @@ public static class Program
             catch (Exception e) { Console.WriteLine(e.GetType().Name + ": " + e.Message); }
         }
         return 0;
+    }
+
+    // The active object of that name, or whose path ends with NAME when it holds '/'.
+    static GameObject Find(string name)
+    {
+        return EngineLoop.AllObjects.FirstOrDefault(o => o != null && o.activeInHierarchy && ("/" + PathOf(o.transform)).EndsWith("/" + name));
     }
 
     static string Prompt()

@@ -77,8 +77,9 @@ namespace Game.Tests
             Assert.Equal("WorldMapRes", SceneManager.GetActiveScene().name);
         }
 
-        // A slot that holds a save: Continue lists it under its label and loads it; New game asks
-        // before it overwrites it: No keeps it, Yes writes a new game over it in the same slot.
+        // A slot that holds a save: Continue lists it under its label and loads it; New game (also
+        // after Continue and Back) asks before it overwrites it: No keeps it, Yes writes a new game
+        // over it in the same slot.
         [Fact]
         public void ContinueLoadsASavedSlotAndNewGameAsksBeforeOverwritingIt()
         {
@@ -98,7 +99,10 @@ namespace Game.Tests
             Assert.Equal(1, PlayerDataController.GetPlayerData().SlotId);
             Assert.Equal("WorldMapRes", SceneManager.GetActiveScene().name);
 
+            // Continue, Back, then New game: the slot buttons set up twice answer once.
             StartMainMenu();
+            Click(Child(W.MainMenu, "ContinueButton"));
+            Click(Child(W.SavegameSlotsMenu, "ButtonBack"));
             Click(Child(W.MainMenu, "NewGameButton"));
             Assert.Equal(label, Label(Child(W.SavegameSlotsMenu, "Button0")));
             UISprite prompt = Child(W.SavegameSlotsMenu, "RewriteMessage").GetComponent<UISprite>();
@@ -281,7 +285,7 @@ namespace Game.Tests
         }
 
         // The title-screen route: brisaZoAction picks the screen Init opens and is then spent; the
-        // title menu's Options opens the options menu over it and its Back comes back.
+        // title screen's options menu, which Video and audio open, goes back to the main menu.
         [Fact]
         public void TheTitleRouteShowsTheTitleScreenWhoseOptionsOpenAndComeBack()
         {
@@ -289,16 +293,14 @@ namespace Game.Tests
             StartMainMenu();
             Assert.Equal(BrisaZoMainMenu.BrisaZoAction.No, BrisaZoMainMenu.brisaZoAction);
             Assert.True(Gui.IsCurrentScreen(Gui.TitleScrn));
-            GameObject title = Gui.TitleScrn.titleScreenMenu.GetContainer();
-            Assert.True(Gui.TitleScrn.titleScreenMenu.IsShow());
-            Assert.Equal("OPTIONS", Child(title, "Button3/Label").GetComponent<tk2dTextMesh>().text);
+            Assert.False(Gui.TitleScrn.titleScreenMenu.IsShow());
 
-            Click(Child(title, "Button3"));
-            Assert.True(Gui.TitleScrn.optionsMenu.IsShow());
+            Click(Child(W.MainMenu, "SettingsButton"));
+            Click(Child(W.OptionsWindow, "VideoAudio/MainButton"));
             Assert.Same(Gui.TitleScrn.optionsMenu, MenuInputManager.Instance.menu);
             Click(Child(Gui.TitleScrn.optionsMenu.GetContainer(), "Button5"));
             Assert.False(Gui.TitleScrn.optionsMenu.IsShow());
-            Assert.Same(Gui.TitleScrn.titleScreenMenu, MenuInputManager.Instance.menu);
+            Assert.True(Shown(W.MainMenu));
 
             BrisaZoMainMenu.brisaZoAction = BrisaZoMainMenu.BrisaZoAction.CutsceneMenu;
             StartMainMenu();

@@ -202,11 +202,11 @@ namespace Game.Tests
                 .Select(o => GOManager.GetChildByName(o, "Label").GetComponent<UILabel>().text).ToList();
         }
 
-        // The title screen's Workshop button opens the browser, which loads the lists.
+        // The main menu scene opens the browser, which loads the lists, when the editor's exit asks for it.
         static void OpenBrowser()
         {
-            StartScene("MainMenu", 30);
-            Click("Buttons/Button2", 120);
+            BrisaZoMainMenu.brisaZoAction = BrisaZoMainMenu.BrisaZoAction.OpenWorkshopMainScreen;
+            StartScene("MainMenu", 150);
         }
 
         [Fact]

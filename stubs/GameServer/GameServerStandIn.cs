@@ -1,5 +1,6 @@
 // Stand-in for the game's own web server (board.example: comments and error reports): a loopback HttpListener
-// that keeps every POST it gets and answers each with a plain success reply.
+// that keeps every POST it gets, prints it on the console (path and fields) and answers each with a plain
+// success reply.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -72,6 +73,9 @@ namespace GameServer
                 fields[Uri.UnescapeDataString(key.Replace('+', ' '))] = Uri.UnescapeDataString(value.Replace('+', ' '));
             }
             lock (_received) _received.Add(new ReceivedRequest { Path = ctx.Request.Url.AbsolutePath, Fields = fields });
+            var shown = new List<string>();
+            foreach (var f in fields) shown.Add(f.Key + "=\"" + f.Value + "\"");
+            Console.WriteLine("server: " + ctx.Request.HttpMethod + " " + ctx.Request.Url.AbsolutePath + " " + string.Join(" ", shown));
 
             byte[] reply = Encoding.UTF8.GetBytes("ok");
             ctx.Response.StatusCode = 200;

@@ -35,4 +35,12 @@ public class EventDelegate
 		list.Add(ed);
 		return ed;
 	}
+
+	/// <summary>Replaces the list's entries with the callback alone; returns its entry.</summary>
+	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
+	{
+		if (list == null) return null;
+		list.Clear();
+		return Add(list, callback);
+	}
 }

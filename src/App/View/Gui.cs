@@ -236,13 +236,7 @@ public static  class Gui
             }
          }, isLoadContent,  callBackInShow);               
      }
-     else
-     {
-        // Without a fade the show is complete at once.
-        ShowScreenAction(nextType, data, closeCurrent, onlyHideCurrent);
-        ScreenComponent currentScreen = GetScreen(_screenType);
-        if (currentScreen != null) currentScreen.OnCompleteShow();
-     }
+     else ShowScreenAction(nextType, data, closeCurrent, onlyHideCurrent);
     }
 
 

@@ -81,9 +81,8 @@ namespace App.View.Interface
             // context.
             MenuInputManager.Instance.Init();
 
-            // The title menu takes 100, the options menu 90, its sub-menus 80 and pop-ups 0; the meaning
+            // The options menu takes 90 and its sub-menus take 80, and pop-ups take 0; the meaning
             // of the number is set by MenuContext.Init.
-            titleScreenMenu.Init(100);
             optionsMenu.Init(90);
             videoAudioOptionsMenu.Init(80);
             languagesMenu.Init(80);

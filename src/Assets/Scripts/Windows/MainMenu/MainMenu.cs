@@ -89,8 +89,6 @@ namespace Assets.Scripts.Windows.MainMenu
             InitCommentTween();
 
             ShowInWindow(null);
-            // Input is polled every frame until Destruct removes this handler.
-            FrameCreator.AddNormal(InputUpdate, 0f, false);
 
             SetPosition(new Vector2(725, 410));
 
@@ -102,12 +100,20 @@ namespace Assets.Scripts.Windows.MainMenu
         public override void ShowInWindow(System.Action onShow = null)
         {
             base.ShowInWindow(onShow);
+            // Input is polled every frame while the menu is shown; HideOutWindow and Destruct remove it.
+            FrameCreator.AddNormal(InputUpdate, 0f, false);
 
             PlayerDataController.Instance.Ensure();
             UpdateVisual();
 
             AnalyticsController.AddCategoryEvent(AnalyticsController.CategoryType.Category, "Tutorial");
             AnalyticsController.AddCategoryEvent(AnalyticsController.CategoryType.SubCategory, "MainMenu");
+        }
+
+        public override void HideOutWindow(System.Action onHide = null)
+        {
+            base.HideOutWindow(onHide);
+            FrameCreator.RemoveNormal(InputUpdate);
         }
 
         private void UpdateVisual()

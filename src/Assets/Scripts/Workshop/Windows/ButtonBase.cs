@@ -6,7 +6,7 @@ using UnityEngine;
 namespace Assets.Scripts.Workshop.Windows
 {
     /// <summary>
-    /// Wraps an NGUI button of a window: a click runs the action and plays the sound; hover
+    /// Wraps an NGUI button of a window and replaces its click handler: a click runs the action and plays the sound; hover
     /// enter/exit run their callbacks; gives access to the button's label, icon, border and
     /// background sprite (children "Label", "Icon", "Border", "Shadow" of the button object).
     /// </summary>
@@ -48,7 +48,7 @@ namespace Assets.Scripts.Workshop.Windows
             _sound = sound;
             if (_button == null) return;
 
-            _clickDelegate = EventDelegate.Add(_button.onClick, OnClick);
+            _clickDelegate = EventDelegate.Set(_button.onClick, OnClick);
             GameObject go = _button.gameObject;
             _label = FindPart<UILabel>(go, "Label");
             _icon = FindPart<UISprite>(go, "Icon");
