@@ -231,9 +231,10 @@ namespace Game.Tests
             Assert.Equal(25000, GameOptionsController.Instance.StartMoneyCount);
         }
 
-        // Language: a choice asks first, then the main menu reloads in it and keeps it.
+        // Language: a choice asks first, then the main menu reloads in it and keeps it; a language
+        // beyond the localisation's four (ES) then starts a new game on its own content tables.
         [Fact]
-        public void ChangingTheLanguageReloadsTheMainMenuInIt()
+        public void ChangingTheLanguageReloadsTheMainMenuInItAndANewGameLoadsItsTables()
         {
             StartMainMenu();
             Click(Child(W.MainMenu, "SettingsButton"));
@@ -249,6 +250,17 @@ namespace Game.Tests
             Assert.Equal(Localisator.LocalisationE.Russian, Localisator.Localisation);
             Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
             Assert.Equal("НОВАЯ ИГРА", Label(Child(W.MainMenu, "NewGameButton")));
+
+            Click(Child(W.MainMenu, "SettingsButton"));
+            Click(Child(W.OptionsWindow, "Language/MainButton"));
+            Click(Child(W.OptionsWindow, "OptionsLanguage/ES/MainButton"));
+            Click(Child(W.ExitWarningWindow, "YesButton"), 120);
+            Assert.Equal("es", GameOptionsController.Instance.Language);
+            Click(Child(W.MainMenu, "NewGameButton"));
+            Click(Child(W.SavegameSlotsMenu, "Button0"), 60);
+            Assert.Equal("WorldMapRes", SceneManager.GetActiveScene().name);
+            Assert.Equal(6, PartyData.GetThemesDataDic().Count);
+            Assert.Equal("Fiesta gamer", PartyData.GetThemeData(2).name);
         }
 
         [Fact]
