@@ -297,13 +297,7 @@ internal class PartyPopUpItem  {
 
     #region Метод ресайза на основе содержимого
 
-    // The prefab's icon groups may hold no icons (a blank prefab): then nothing of them is laid out.
-    private static float LastWidth(List<GameObject> list) {
-        return list.Count == 0 ? 0f : list[list.Count - 1].GetComponent<UISprite>().width;
-    }
-
     private void ResizeTextBg() {
-        if (_decor.Count == 0) { _lastImage = null; _p = 0; return; }
         // With no food, equipment or decor, the last decor icon goes to a fixed y of 236 and the
         // equipment header and divider are hidden.
         if (!CheckList(_countFood) && !CheckList(_countEquip) && !CheckList(_countDecor)) {
@@ -332,9 +326,9 @@ internal class PartyPopUpItem  {
         CreatePicture(_countFood, _foods, _foodColor, -1, 0f, MAXHP);
         GoNextTypeLine(_countFood, _countEquip);
 
-        CreatePicture(_countEquip, _speaker, _speakerColor, 0, LastWidth(_speaker) + 3, 5);
-        CreatePicture(_countEquip, _light, _lightColor, 1, LastWidth(_light) + 3, 6);
-        CreatePicture(_countEquip, _dj, _djColor, 2, LastWidth(_dj) + 3, 6);
+        CreatePicture(_countEquip, _speaker, _speakerColor, 0, _speaker[_speaker.Count - 1].GetComponent<UISprite>().width + 3, 5);
+        CreatePicture(_countEquip, _light, _lightColor, 1, _light[_light.Count - 1].GetComponent<UISprite>().width + 3, 6);
+        CreatePicture(_countEquip, _dj, _djColor, 2, _dj[_dj.Count - 1].GetComponent<UISprite>().width + 3, 6);
         CreatePicture(_countEquip, _airHockey, _airHockeyColor, 3, 0f, MAXHP);
         GoNextTypeLine(_countEquip, _countDecor, _countFood);
 

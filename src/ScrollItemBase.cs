@@ -411,10 +411,10 @@ public class ScrollItemBase
 
     private void ConvertClipToItem(GameObject obj, ref List<WorkshopEditItem> list, bool setOffset = false)
     {
-        var spawnerTarget = obj.GetComponents<SpawnerTarget>().FirstOrDefault();
-        var spawnerObject = obj.GetComponents<SpawnerObject>().FirstOrDefault();
-        var spawnerNpc = obj.GetComponents<SpawnerNpc>().FirstOrDefault();
-        var spawnerWall = obj.GetComponents<WallItemConstructor>().FirstOrDefault();
+        var spawnerTarget = obj.GetComponent<SpawnerTarget>();
+        var spawnerObject = obj.GetComponent<SpawnerObject>();
+        var spawnerNpc = obj.GetComponent<SpawnerNpc>();
+        var spawnerWall = obj.GetComponent<WallItemConstructor>();
 
         var subList = new List<WorkshopEditItem>();
         // Walls and floors are never dragged after creation, whatever dragOnComplete was.

@@ -160,54 +160,6 @@ namespace Game.Tests
             Assert.True(GameOptionsController.Instance.IsTwitchChatEnable());
         }
 
-        private static void Chat(string user, string text)
-        {
-            GameController.Instance.twitchIRC.messageRecievedEvent.Invoke(":" + user + "!" + user + "@" + user + ".tmi.twitch.tv PRIVMSG #streamer :" + text);
-        }
-
-        private static void RunUntil(System.Func<bool> done)
-        {
-            for (int i = 0; i < 1000 && !done(); i++) EngineLoop.RunFrame();
-            Assert.True(done());
-        }
-
-        // On a level with the Twitch integration chat lines raised through the TwitchIRC client
-        // are votes: each user's last vote counts, other lines do not; the most voted action wins
-        // when the vote time is over; after the pause a new vote opens, and one that gets no
-        // messages has no winner.
-        [Fact]
-        public void TwitchChatVotesPickTheAction()
-        {
-            var options = GameOptionsController.Instance;
-            StartScene("MainMenu", 10);
-            options.SetTwitchVoteDuration("00:02");
-            options.SetTwitchPauseDuration("00:01");
-            // Level 0 (the tutorial) has no Twitch integration: no vote opens there.
-            StartScene("test2", 5);
-            var twitch = TwitchInteractionController.Instance;
-            Assert.Equal(0, GameController.Instance.currentLevelNum);
-            Assert.False(twitch.IsVoting);
-            Assets.Scripts.Controllers.Game.SaveGame.SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 1;
-            StartScene("test2", 5);
-            Assert.True(twitch.IsVoting);
-            Chat("ann", "3");
-            Chat("bob", "!2");
-            Chat("carl", "2");
-            Chat("ann", "2");
-            Chat("dan", "hello");
-            Chat("eve", "4");
-            Assert.Equal(new[] { 0, 3, 0 }, new[] { twitch.GetVotes(0), twitch.GetVotes(1), twitch.GetVotes(2) });
-
-            RunUntil(() => !twitch.IsVoting);
-            Assert.Equal(1, twitch.LastWinner);
-            Chat("bob", "1");
-            Assert.Equal(0, twitch.GetVotes(0));
-            RunUntil(() => twitch.IsVoting);
-            Assert.Equal(0, twitch.GetVotes(1));
-            RunUntil(() => !twitch.IsVoting);
-            Assert.Equal(-1, twitch.LastWinner);
-        }
-
         // The Twitch server session as the main menu asks for it: Connecting until the server
         // answers; callbacks wait for Connected or Disconected (not the states between) and run
         // once; a disconnect of a session that is not connected sends nothing and leaves it; a

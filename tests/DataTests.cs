@@ -1,5 +1,7 @@
+using System.Linq;
 using Assets.Scripts.AppData;
 using Assets.Scripts.Npc;
+using Assets.Scripts.Windows.MobileTabletWindow;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using UnityEngine;
 using Xunit;
@@ -8,8 +10,9 @@ namespace Game.Tests
 {
     public class DataTests : EngineTest
     {
-        // The main menu's start loads the content tables: the Exp levels and a theme's positive and
-        // negative mods reach their readers.
+        // The main menu's start loads the content tables: the Exp levels, a theme's positive and
+        // negative mods and the month-top table (enums by name, the value ranges as arrays, one row
+        // per behaviour and grade) reach their readers.
         [Fact]
         public void TheMainMenuStartLoadsTheTablesIntoTheirReaders()
         {
@@ -21,6 +24,12 @@ namespace Game.Tests
                 PartyData.GetModsTheme(1, false));
             Assert.Equal(new[] { NpcStatusDataController.StatusModE.NoMusic, NpcStatusDataController.StatusModE.NoLight },
                 PartyData.GetModsTheme(1, true));
+            var rows = PartyData.GetTopPersonList();
+            Assert.Equal(12, rows.Count);
+            TopPersonData likes = rows.Single(r => r.PersonTopBeh == MobileTabletLeader.PersonTopBehE.Alpha
+                                                  && r.TopGradeType == MobileTabletLeader.TopGradeTypeE.Likes);
+            Assert.Equal(new[] { 3, 6 }, likes.Common);
+            Assert.Equal(new[] { 15, 18 }, likes.Velvet);
         }
 
         // A table that is not there reaches its error path, not its reader, and the loads still

@@ -28,6 +28,9 @@ namespace Game.Tests
             // A fixed seed, so the random draws of a test are the same on every run.
             UnityEngine.Random.seed = 1;
             EngineLoop.SceneBuilder = Program.BuildScene;
+            // The objects' progress bar prefab holds its ten boxes under "Bar", as ProgressBarController counts on.
+            Transform bar = Resources.Load<GameObject>("Stuff/ProgressBarSquare").transform.Find("Bar");
+            for (int i = 0; i < 10; i++) bar.Find("Box" + i);
         }
 
         // Starts a scene the way the host does.

@@ -114,6 +114,13 @@ namespace Game.Tests
             EngineLoop.RunFrames(30);
             Assert.False(door.Clip.GetComponent<BoxCollider>().enabled);
             Assert.True(farDoor.Clip.GetComponent<BoxCollider>().enabled);
+
+            // Once he has walked away it shuts again.
+            Input.SetKey(KeyCode.LeftArrow, true);
+            EngineLoop.RunFrames(90);
+            Input.SetKey(KeyCode.LeftArrow, false);
+            EngineLoop.RunFrames(30);
+            Assert.True(door.Clip.GetComponent<BoxCollider>().enabled);
         }
 
         [Fact]
@@ -248,13 +255,15 @@ namespace Game.Tests
         }
 
         // E beside a trap the level put down (its item data set up as the game does for objects
-        // it places) arms it; the visitor standing in it dies and is hidden, the player is spared.
+        // it places) arms it; the visitor standing in it dies and is hidden, the player and a
+        // visitor out of its radius are spared.
         [Fact]
         public void PlayerArmsATrapWithEAndItKillsTheVisitorInIt()
         {
             StartScene("test2");
             NpcBase player = Spawn("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player);
             NpcBase victim = Spawn("Visitor", new Vector3(22f, 0f, 0f));
+            NpcBase other = Spawn("Visitor", new Vector3(76f, 0f, 0f));
             UObjectBase trap = CreateObject("Trap", UObjectBase.ObjectAiTypeE.Trap, new Vector3(16f, 0f, 0f));
             trap.IsEquipment = true;
             trap.UpdatePlayerItemData();
@@ -267,6 +276,7 @@ namespace Game.Tests
             Assert.True(victim.StatusData.IsDead);
             Assert.True(victim.StatusData.IsCovered);
             Assert.False(player.StatusData.IsDead);
+            Assert.False(other.StatusData.IsDead);
         }
     }
 }

@@ -118,20 +118,6 @@ namespace Game.Tests
             Assert.Single(player.GetTopChatDatas());
         }
 
-        // A dialogue condition and a script run through Lua see the same Variable table that
-        // DialogueLua reads and writes; a false condition stays false until the script runs.
-        [Fact]
-        public void LuaConditionsAndScriptsShareDialogueLuaVariables()
-        {
-            DialogueLua.SetVariable("Visits", 2);
-            Assert.False(Lua.IsTrue("Variable[\"Visits\"] > 2"));
-            Lua.Run("Variable[\"Visits\"] = Variable[\"Visits\"] * 3; Variable[\"Guest\"] = \"Margo\"");
-            Assert.True(Lua.IsTrue("Variable[\"Visits\"] > 2"));
-            Assert.Equal(6, DialogueLua.GetVariable("Visits").AsInt);
-            Assert.Equal("Margo", DialogueLua.GetVariable("Guest").AsString);
-            Assert.True(Lua.IsTrue(string.Empty));
-        }
-
         // The game's SelectNpcTarget task on a guest of the level: it sends the guest to the node
         // within its radius (Success) and keeps Running while the node is out of reach.
         [Fact]

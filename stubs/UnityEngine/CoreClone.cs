@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Instantiate's deep copy of a hierarchy, and the blank placeholders
-// that stand for unwritten prefab and scene content (see DESIGN.md).
+// that stand for unwritten prefab and scene content (see the README).
 using System;
 using System.Collections;
 using System.Collections.Generic;

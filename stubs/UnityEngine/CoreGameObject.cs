@@ -9,7 +9,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> comps = new List<Component>();
         internal bool activeSelfF = true, ddol;
-        // A placeholder stands for a prefab's or a scene's content that is not written (see DESIGN.md);
+        // A placeholder stands for a prefab's or a scene's content that is not written (see the README);
         // an asset is a prefab loaded from Resources: outside the scene, no lifecycle.
         internal bool placeholder, asset;
         readonly Transform _transform;

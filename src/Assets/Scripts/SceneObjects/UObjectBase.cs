@@ -1878,27 +1878,8 @@ namespace Assets.Scripts.SceneObjects
 			SetUseActiveSound(component.useActiveSound);
 		}
 
-		/// <summary>
-		/// Kills, as an accident, every killable NPC within 10 units, hands each to
-		/// RoadKillListener, and checks again 2 ticks later until the timers are deleted.
-		/// </summary>
 		protected void RoadKill()
 		{
-			Collider[] colliders = Physics.OverlapSphere(GetRaycastPosition(), 10f, 512);
-			for (int i = 0; i < colliders.Length; i++)
-			{
-				NpcBase npc = NpcController.GetNpcFromObject(colliders[i].gameObject);
-				if (npc != null && !npc.StatusData.IsDead && npc.StatusData.IsKillable)
-				{
-					npc.StatusData.KilledWithAccident = true;
-					npc.StatusData.IsReportedToCops = true;
-					npc.StatusData.IsCovered = true;
-					NpcController.KillNpc(npc);
-					totalRoadKills++;
-					RoadKillListener(npc);
-				}
-			}
-			AddTimer(2, RoadKill);
 		}
 		protected virtual void RoadKillListener(Npc.NpcBase npcObj)
 		{

@@ -74,7 +74,6 @@ namespace Assets.Scripts.Controllers.Objects
 
             var box = GOManager.GetChildByName(_clip, "Bar");
             var list = box.GetAllChilds();
-            _size = Mathf.Min(_size, list.Count);
 
             for (int i = 0; i < _size; i++)
             {

@@ -148,7 +148,7 @@ namespace Assets.Scripts.Windows.PartyPopUp
         public void AddShow(int id)
         {
             var data = PartyData.GetPopUpDataID(id);
-            // While the window is showing or in the No phase the card is only queued; in any other
+            // While the window is showing or shown the card is only queued; in any other
             // phase it is shown at once.
             if (GetViewPhase() == ShowPhaseE.Showed || GetViewPhase() == ShowPhaseE.ShowIn)
             {
