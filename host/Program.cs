@@ -29,6 +29,14 @@ public static class Program
         { "MainMenu", new[] { "AchievementController", "Assets.Scripts.Controllers.Game.AchievementController.AchievementController" } },
     };
 
+    // What a scene does not hold that a placeholder would grow when asked: scene name -> paths. The editor's
+    // launcher has no "Starting party" banner (the party room's has): WorkshopLevelLauncher.ExitPlayMode
+    // hides the launcher where it has one.
+    public static readonly Dictionary<string, string[]> SceneAbsent = new Dictionary<string, string[]>
+    {
+        { "Workshop", new[] { "AssetRoot/Gui/NguiRoot/Launcher/DragContent/StartingParty" } },
+    };
+
     static readonly Assembly Game = typeof(Localisator).Assembly;
 
     public static Type EnterPointType(string scene)
@@ -53,6 +61,7 @@ public static class Program
         string[] other;
         if (SceneObjects.TryGetValue(scene, out other))
             new GameObject(other[0]).AddComponent(Game.GetType(other[1]));
+        if (SceneAbsent.TryGetValue(scene, out other)) EngineLoop.Absent.UnionWith(other);
         new GameObject("EnterPoint").AddComponent(t);
     }
 

@@ -47,6 +47,7 @@ public class WarningWindow : WindowBase
     /// </summary>
     public bool CheckCountItemsFromStart()
     {
+        ClearAllMessages();
         if (WorkshopController.GetItemsList().Count == 0)
             AddNewMessage(WarningItem.MessageTidE.NoItemsOnLevel);
         return MessageCount() > 0;

@@ -164,6 +164,12 @@ namespace Game.Tests
         {
             Active("Play").SendMessage("OnClick");
             EngineLoop.RunFrames(frames);
+            ToTheWinScreen();
+        }
+
+        // The party runs to its end: the win screen.
+        static void ToTheWinScreen()
+        {
             for (int k = 0; k < 40 && EngineLoop.LoadedScene == "Workshop1"; k++) EngineLoop.RunFrames(100);
             Assert.Equal("WinTest", EngineLoop.LoadedScene);
             EngineLoop.RunFrames(200);
@@ -260,7 +266,7 @@ namespace Game.Tests
             List<NpcBase> visitors = NpcController.GetNpcList().Where(n => n.StatusData.IsVisitor).ToList();
             Assert.True(visitors.Count >= 20);
             visitors.ForEach(n => StatusEffectController.AddUnique(n, StatusEffectData.EffectTidE.FeeEvent));
-            PlayToTheWinScreen(0);
+            ToTheWinScreen();
 
             Assert.Equal(visitors.Count, PartyData.WinScreenData.Comes);
             Assert.True(quest.IsComplete);

@@ -127,6 +127,8 @@ namespace Game.Tests
             string folder = Path.Combine(WorkshopFileController.Instance.workshopFilesDataPath, WorkshopController.Instance.workshopUGCData.path);
             Assert.True(File.Exists(Path.Combine(folder, "level")));
             Assert.True(File.Exists(Path.Combine(folder, "preview.png")));
+            // The browser's image loader takes the preview path that the level's record keeps.
+            Assert.Null(new WWW(WorkshopFileController.GetLocalFileLevelData(WorkshopController.Instance.workshopUGCData.path).itemPreviewPath).error);
 
             // The editor left and opened again on the saved level (as Edit does) brings back the same item.
             WorkshopController.QuitWorkshop(false);
@@ -246,7 +248,7 @@ namespace Game.Tests
         }
 
         // Play on a level not installed yet subscribes to it, waits for the download, then starts
-        // the game screen on that level.
+        // the game screen on that level with its objects; the browser's Back menu goes with the browser.
         [Fact]
         public void PlayDownloadsThenLoadsTheChosenLevel()
         {
@@ -262,6 +264,10 @@ namespace Game.Tests
             Assert.Equal((int)(ulong)theirs, SaveGameController.Instance.GetSaveGameData().CurrentLevelNum);
             UObjectSpawnerData speaker = Assert.Single(LevelManager.LastLoadedData.UobjSpawnerList);
             Assert.Equal("Speaker", speaker.Pathes[0]);
+            UObjectBase placed = Assert.Single(UObjectsController.GetList());
+            Assert.Equal("Speaker", placed.name);
+            Assert.Equal(new Vector2(1f, 2f), (Vector2)placed.transform.position);
+            Assert.DoesNotContain(EngineLoop.AllObjects, o => o.activeInHierarchy && o.name == "WorkshopScreenMenu(Clone)");
         }
 
         // Edit opens the level in the editor; only its owner keeps the workshop entry (saving then
@@ -277,6 +283,7 @@ namespace Game.Tests
             Click("0_Top10HeaderItem1");
             Click("EditButton", 120);
             Assert.Equal("Workshop", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.Equal(0f, Assets.Scripts.View.Interface.ShadowNgui.ShadowNguiController.GetRoot().GetComponent<UIPanel>().alpha);
             Assert.Equal(0UL, (ulong)WorkshopController.Instance.workshopUGCData.publishedFileId);
             Assert.True(WorkshopController.Instance.workshopUGCData.isNew);
             Assert.Equal("Speaker", Assert.Single(WorkshopController.GetItemsList()).Clip.name);
@@ -339,8 +346,8 @@ namespace Game.Tests
         }
 
         // Escape opens the exit menu of a level never published (and closes it again); publishing
-        // a level with no items shows the warning instead of the publish dialog; Quit goes back to
-        // the browser.
+        // a level with no items shows the warning instead of the publish dialog, and once an item is
+        // placed the publish dialog; Quit goes back to the browser.
         [Fact]
         public void ExitMenuWarnsOfALevelWithNoItemsThenQuitsToTheBrowser()
         {
@@ -360,6 +367,16 @@ namespace Game.Tests
             Assert.True(Shown(w.WarningWindow));
             Assert.Equal(1, w.WarningWindow.MessageCount());
             Assert.False(Shown(w.SavePublishWindow));
+
+            Key(KeyCode.Escape);
+            EngineLoop.RunFrames(30);
+            ObjectTool("Speaker", UObjectBase.ObjectAiTypeE.Speaker, WorkshopSelectorObject.TypeGroupE.Equipment);
+            Place("Speaker", 640f, 360f);
+            Key(KeyCode.Escape);
+            EngineLoop.RunFrames(30);
+            Click("PublishButton");
+            Assert.Equal(0, w.WarningWindow.MessageCount());
+            Assert.True(Shown(w.SavePublishWindow));
 
             Click("QuitButton", 150);
             Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
@@ -388,7 +405,8 @@ namespace Game.Tests
 
         // Play on the launcher runs the level as a party in the editor itself (the editor has no
         // party windows), then the launcher's Menu goes back: the level comes back as it was saved
-        // at the start, with the layer shown as it was left.
+        // at the start, with the layer shown as it was left. The launcher stays for a second play
+        // test, from which its Play button (then EDITOR) goes back.
         [Fact]
         public void PlayTestRunsTheLevelThenMenuGoesBackToTheEditor()
         {
@@ -418,6 +436,15 @@ namespace Game.Tests
             Assert.Equal((Vector2)at, (Vector2)speaker.Clip.transform.position);
             Assert.True(speaker.Clip.activeSelf);
             Assert.False(WorkshopController.GetItemsList().Single(e => e.Clip.name == "Sofa").Clip.activeSelf);
+
+            Click("ExitWindowLocal(Clone)/DragContent/BackButton");
+            Click("Launcher/DragContent/Play", 120);
+            Assert.True(WorkshopLevelLauncher.Instance.isPlayMode);
+            Assert.True(GameController.Instance.IsWorkshopPlayMode);
+            Click("Launcher/DragContent/Play", 120);
+            Assert.False(WorkshopLevelLauncher.Instance.isPlayMode);
+            Assert.True(GameController.Instance.IsWorkshop);
+            Assert.Equal(1f, Find("Launcher").GetComponent<UIPanel>().alpha);
         }
 
         // A drag in construct mode: pressed at one screen point, released at another.

@@ -22,6 +22,9 @@ namespace UnityEngine
         public static Action<string> SceneBuilder;
         // Build index -> scene name, for SceneManager.LoadScene(int).
         public static readonly List<string> SceneNames = new List<string>();
+        // Paths ("Root/Child/...") that the loaded scene does not hold, so a placeholder does not grow them;
+        // the host's part, set by SceneBuilder; a scene load empties it.
+        public static readonly HashSet<string> Absent = new HashSet<string>();
         public static string LoadedScene { get; set; }
         public static bool QuitRequested { get; internal set; }
         public static IList<GameObject> AllObjects { get { return objects.FindAll(o => !o.destroyed); } }
@@ -104,6 +107,7 @@ namespace UnityEngine
             Compact();
             LoadedScene = name;
             Time.timeSinceLevelLoad = 0f;
+            Absent.Clear();
             if (SceneBuilder == null) return;
             try { SceneBuilder(name); }
             catch (Exception e) { Debug.LogException(e); }

@@ -84,6 +84,8 @@ namespace UnityEngine
         public Transform GetChild(int index) { return kids[index]; }
         public IEnumerator GetEnumerator() { return kids.ToArray().GetEnumerator(); }
 
+        string PathName() { return p == null ? go.name : p.PathName() + "/" + go.name; }
+
         internal Transform Child(string name, bool activeOnly)
         {
             foreach (Transform k in kids)
@@ -91,7 +93,8 @@ namespace UnityEngine
             return null;
         }
 
-        // A child by name or "a/b" path; on a placeholder the missing ones grow as blank placeholders.
+        // A child by name or "a/b" path; on a placeholder the missing ones grow as blank placeholders,
+        // but for those that the scene does not hold (EngineLoop.Absent).
         public Transform Find(string name)
         {
             Transform t = this;
@@ -100,7 +103,7 @@ namespace UnityEngine
                 Transform c = t.Child(part, false);
                 if (c == null)
                 {
-                    if (!t.go.placeholder) return null;
+                    if (!t.go.placeholder || EngineLoop.Absent.Contains(t.PathName() + "/" + part)) return null;
                     c = t.go.Grow(part).transform;
                 }
                 t = c;

@@ -571,6 +571,7 @@ namespace App.View.Interface
 		protected override void OnHide ()
 		{
 			CancelTasks ();
+			menu.Hide ();
             
 			if (_itemTopArray != null && _itemTopArray.Length > 0) {
 				Array.Clear (_itemTopArray, 0, _itemTopArray.Length);

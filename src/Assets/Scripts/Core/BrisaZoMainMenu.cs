@@ -197,6 +197,7 @@ namespace Assets.Scripts.Core
             GameController.Instance.IsWorkshop = false;
             // IsWorkshop must be cleared before GameController.Init.
             GameController.Init();
+            LevelManager.GeneretaWsItems();
             // Auto spawners start only after all controllers are initialised.
             SpawnerController.Instance.LaunchAllAutoSpawn();
             EnterPoint.appIsInit = true;

@@ -1,3 +1,4 @@
+using Assets.Scripts.View.Interface.ShadowNgui;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
 using UnityEngine;
 
@@ -19,6 +20,7 @@ namespace Assets.Scripts.Workshop
 			BrisazoWorkshop.enterPointGO = gameObject;
 			// As its siblings: the party data loads first (at once when the menu loaded it already).
 			PartyData.Load(() => BrisazoWorkshop.Init(), true);
+			ShadowNguiController.FadeOut(0.5f);
 		}
 	}
 }

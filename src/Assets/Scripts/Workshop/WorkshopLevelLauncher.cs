@@ -360,8 +360,7 @@ namespace Assets.Scripts.Workshop
 		}
 
 		/// <summary>
-		/// Only the first call does anything; _clickPlay is never reset here, so later clicks are
-		/// ignored.
+		/// Switches between play and edit; a click while a switch is pending is ignored.
 		/// </summary>
 		public void PlayClick()
 		{
@@ -369,15 +368,14 @@ namespace Assets.Scripts.Workshop
 			{
 				return;
 			}
-			_clickPlay = true;
 			UpdatePlayButton();
 
-			// A pending drag cancels the start, but _clickPlay is already set, so the click is
-			// still used up.
+			// A pending drag cancels the click.
 			if (WorkshopSceneItemController.IsAnyDragObject())
 			{
 				return;
 			}
+			_clickPlay = true;
 			ShowStartingParty();
 			// Waits 30 steps of the task executor before switching modes, giving the Starting
 			// party panel time to fade in.
@@ -411,6 +409,7 @@ namespace Assets.Scripts.Workshop
 				{
 					ExitPlayMode();
 				}
+				_clickPlay = false;
 			});
 		}
 		

@@ -82,7 +82,7 @@ namespace Assets.Scripts.Workshop.LevelManagement
 			record.title = title;
 			record.description = description;
 			record.publishedFileId = WorkshopController.Instance.workshopUGCData.publishedFileId.ToString();
-			record.itemPreviewPath = Path.Combine(GetFolderPath(folder), "preview.png");
+			record.itemPreviewPath = new Uri(Path.Combine(GetFolderPath(folder), "preview.png")).AbsoluteUri;
 			SaveLocalFileLevelDataList();
 		}
 
