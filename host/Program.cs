@@ -30,11 +30,12 @@ public static class Program
     };
 
     // What a scene does not hold that a placeholder would grow when asked: scene name -> paths. The editor's
-    // launcher has no "Starting party" banner (the party room's has): WorkshopLevelLauncher.ExitPlayMode
-    // hides the launcher where it has one.
+    // launcher has no "Starting party" banner and no party summary (the party room's has both):
+    // WorkshopLevelLauncher.ExitPlayMode hides the launcher where it has the banner, and the summary
+    // shows the chosen party's theme, which the editor has not.
     public static readonly Dictionary<string, string[]> SceneAbsent = new Dictionary<string, string[]>
     {
-        { "Workshop", new[] { "AssetRoot/Gui/NguiRoot/Launcher/DragContent/StartingParty" } },
+        { "Workshop", new[] { "AssetRoot/Gui/NguiRoot/Launcher/DragContent/StartingParty", "AssetRoot/Gui/NguiRoot/Launcher/DragContent/PartyData" } },
     };
 
     static readonly Assembly Game = typeof(Localisator).Assembly;

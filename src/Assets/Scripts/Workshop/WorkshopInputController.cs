@@ -137,23 +137,23 @@ namespace Assets.Scripts.Workshop
             //переключение слотов оружия
             if(_inputData.Key1Hit)
             {
-                WindowsController.Instance.ToolWindow?.SelectSlot(0);
+                WindowsController.Instance.ToolWindow.SelectSlot(0);
             }
             else if(_inputData.Key2Hit)
             {
-                WindowsController.Instance.ToolWindow?.SelectSlot(1);
+                WindowsController.Instance.ToolWindow.SelectSlot(1);
             }
             else if (_inputData.Key3Hit)
             {
-                WindowsController.Instance.ToolWindow?.SelectSlot(2);
+                WindowsController.Instance.ToolWindow.SelectSlot(2);
             }
             else if (_inputData.Key4Hit)
             {
-                WindowsController.Instance.ToolWindow?.SelectSlot(3);
+                WindowsController.Instance.ToolWindow.SelectSlot(3);
             }
             else if (_inputData.Key5Hit)
             {
-                WindowsController.Instance.ToolWindow?.SelectSlot(4);
+                WindowsController.Instance.ToolWindow.SelectSlot(4);
             }
 
             // With Shift held and nothing being dragged, this runs on every frame Shift is down,

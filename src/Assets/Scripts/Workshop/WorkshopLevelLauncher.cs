@@ -135,8 +135,7 @@ namespace Assets.Scripts.Workshop
 		{
 			_partyDataInited = false;
 			_partyDataGO = GOManager.GetChildByName(_dragcontent.gameObject, "PartyData");
-			// The editor has no party (no theme chosen), so no summary either.
-			if (_partyDataGO == null || PartyData.GetThemeData(PartyData.WinScreenData.ThemeType) == null)
+			if (_partyDataGO == null)
 			{
 				return;
 			}
