@@ -29,6 +29,15 @@ public static class Program
         { "MainMenu", new[] { "AchievementController", "Assets.Scripts.Controllers.Game.AchievementController.AchievementController" } },
     };
 
+    // What a scene does not hold that a placeholder would grow when asked: scene name -> paths. The editor's
+    // launcher has no "Starting party" banner and no party summary (the party room's has both):
+    // WorkshopLevelLauncher.ExitPlayMode hides the launcher where it has the banner, and the summary
+    // shows the chosen party's theme, which the editor has not.
+    public static readonly Dictionary<string, string[]> SceneAbsent = new Dictionary<string, string[]>
+    {
+        { "Workshop", new[] { "AssetRoot/Gui/NguiRoot/Launcher/DragContent/StartingParty", "AssetRoot/Gui/NguiRoot/Launcher/DragContent/PartyData" } },
+    };
+
     static readonly Assembly Game = typeof(Localisator).Assembly;
 
     public static Type EnterPointType(string scene)
@@ -53,6 +62,7 @@ public static class Program
         string[] other;
         if (SceneObjects.TryGetValue(scene, out other))
             new GameObject(other[0]).AddComponent(Game.GetType(other[1]));
+        if (SceneAbsent.TryGetValue(scene, out other)) EngineLoop.Absent.UnionWith(other);
         new GameObject("EnterPoint").AddComponent(t);
     }
 
