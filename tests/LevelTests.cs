@@ -189,17 +189,20 @@ namespace Game.Tests
             Assert.NotNull(NpcController.GetCop());
         }
 
+        // The level runs on the main menu's game screen; Escape there pauses, Escape again resumes.
         [Fact]
-        public void PauseScreenStopsTimeAndEscapeResumes()
+        public void EscapeInTheRunningLevelPausesAndEscapeResumes()
         {
-            StartScene("test2");
-            Gui.Init();
-            Gui.ShowScreen(Gui.ScreenType.GamePauseScreen);
-            EngineLoop.RunFrames(30);
+            Assets.Scripts.Core.BrisaZoMainMenu.brisaZoAction = Assets.Scripts.Core.BrisaZoMainMenu.BrisaZoAction.OpenGame;
+            StartScene("MainMenu", 200);
+            Press(KeyCode.Escape);
+            Assert.True(GameController.Instance.Paused);
+            Assert.True(Gui.GamePauseScrn.IsShow());
             Assert.Equal(0f, Time.timeScale);
             Press(KeyCode.Escape);
             Assert.Equal(1f, Time.timeScale);
             Assert.False(GameController.Instance.Paused);
+            Assert.False(Gui.GamePauseScrn.IsShow());
         }
 
         // R beside a body: the player's pick-up clip runs to its end (the body's own clip starts on

@@ -401,6 +401,13 @@ namespace Assets.Scripts.Controllers.Game {
                 _instance.IgnorePauseCheck = false;
                 return;
             }
+
+            // Escape or the pad's menu button pauses; the same keys on the pause screen continue,
+            // and MenuInputManager's IgnorePauseCheck keeps that press from pausing again here.
+            if (Input.GetKeyDown(KeyCode.Escape) || InputManager.ActiveDevice.MenuWasPressed) {
+                _instance.Paused = true;
+                App.View.Gui.GamePauseScrn.Show();
+            }
         }
 
         public bool isAbortParty;

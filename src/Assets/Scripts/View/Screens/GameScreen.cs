@@ -1,5 +1,7 @@
 using App.View.Screens;
+using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Core;
+using Assets.Scripts.Core.FrameManager;
 
 namespace Assets.Scripts.View.Screens
 {
@@ -24,6 +26,13 @@ namespace Assets.Scripts.View.Screens
         {
             _levelIsInit = false;
             BrisaZoMainMenu.StartGame();
+            // While the level runs, Escape or the pad's menu button opens the pause screen.
+            FrameCreator.AddNormal(GameController.CheckPause);
+        }
+
+        protected override void OnHide()
+        {
+            FrameCreator.RemoveNormal(GameController.CheckPause);
         }
 
         /// <summary>
