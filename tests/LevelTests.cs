@@ -73,12 +73,13 @@ namespace Game.Tests
             Assert.Contains(visitor, NpcController.GetNpcList());
 
             // With the pause screen set up, a restart goes through the main menu, which opens the
-            // game again; the level's characters are gone.
+            // game again: the level's characters and spawners are gone, the new level runs.
             GameController.Instance.ReloadLevel(false);
-            EngineLoop.RunFrames(60);
+            EngineLoop.RunFrames(200);
             Assert.Equal("MainMenu", EngineLoop.LoadedScene);
             Assert.Empty(NpcController.GetNpcList());
             Assert.Null(visitor.GetNpcCompsData().Clip);
+            Assert.True(Gui.GameScrn.IsCompleteLoadContent());
         }
 
         [Fact]

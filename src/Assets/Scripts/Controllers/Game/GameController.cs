@@ -571,6 +571,7 @@ namespace Assets.Scripts.Controllers.Game {
 
             AudioController.Instance.ResetController();
             AreaManager.Destruct();
+            SpawnerController.Destruct();
 
             // Unused assets are unloaded last, after every controller has released its instances.
             Resources.UnloadUnusedAssets();
