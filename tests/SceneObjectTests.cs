@@ -53,6 +53,18 @@ namespace Game.Tests
             Assert.False(other.StatusData.IsDead);
         }
 
+        // A stunning bomb arms itself when it is placed; when its timer ends it stuns the visitor
+        // beside it and plays its particles.
+        [Fact]
+        public void StunningBombStunsTheVisitorBesideItWhenItsTimerEnds()
+        {
+            StartScene("test2");
+            NpcBase visitor = LevelTests.Spawn("Visitor", new Vector3(100f, 50f, 0f));
+            CreateObject("Bomb", UObjectBase.ObjectAiTypeE.StrunningBomb, new Vector3(100f, 50f, 0f));
+            EngineLoop.RunFrames(440);
+            Assert.True(visitor.StatusData.IsStuned);
+        }
+
         // A door opens while a visitor walking past is near it and shuts again once it has gone.
         [Fact]
         public void DoorOpensWhileAVisitorIsNear()

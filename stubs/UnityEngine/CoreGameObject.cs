@@ -12,6 +12,10 @@ namespace UnityEngine
         // A placeholder stands for a prefab's or a scene's content that is not written (see DESIGN.md);
         // an asset is a prefab loaded from Resources: outside the scene, no lifecycle.
         internal bool placeholder, asset;
+        // Growing never runs without end: a child grown while a grown component's Awake and OnEnable
+        // run (growing: that component's kind) does not grow another of that kind.
+        static Type growing;
+        Type grownBy;
         readonly Transform _transform;
 
         public GameObject() : this("New Game Object") { }
@@ -89,7 +93,7 @@ namespace UnityEngine
         {
             Transform c = _transform.Child(childName, false);
             if (c != null) return c.go;
-            var g = new GameObject(childName, asset, true);
+            var g = new GameObject(childName, asset, true) { grownBy = growing };
             g._transform.Attach(_transform);
             return g;
         }
@@ -126,8 +130,11 @@ namespace UnityEngine
         {
             foreach (Component c in comps)
                 if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-            return placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.ContainsGenericParameters
-                ? AddComponent(type) : null;
+            if (!placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.ContainsGenericParameters || type == grownBy) return null;
+            Type was = growing;
+            growing = type;
+            try { return AddComponent(type); }
+            finally { growing = was; }
         }
         public Component GetComponent(string type)
         {
