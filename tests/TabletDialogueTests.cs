@@ -44,10 +44,11 @@ namespace Game.Tests
                 .Select(l => l.text).Where(t => !string.IsNullOrEmpty(t)).ToArray();
         }
 
-        // The HUD's mail button opens the tablet on the Intro chat (its condition is empty, so it
-        // holds; Keyf's needs MargoMet and is no chat yet). Margo's line comes in, the answer runs
+        // The HUD's mail button opens the tablet on the Intro chat (it holds until Margo is met;
+        // Keyf's needs MargoMet and is no chat yet). Margo's line comes in, the answer runs
         // its Lua script and the sync moves the cash it adds into the save, which makes Keyf's
-        // condition hold; the reward answer shows the reward cards and the chat leaves.
+        // condition hold; the reward answer shows the reward cards and the chat leaves, and the
+        // next day's check does not bring it back.
         [Fact]
         public void TabletChatRunsItsAnswersScriptsAndRewards()
         {
@@ -75,6 +76,9 @@ namespace Game.Tests
             var reward = PlayerDataController.GetRewardsList().Single();
             Assert.Equal(100, reward.Value);
             Assert.True(EngineLoop.AllObjects.First(o => o.name == "CardsPanel").activeSelf);
+            Assert.DoesNotContain("Intro", Texts("MessageGroup"));
+            tablet.TryAddChat();
+            EngineLoop.RunFrames(30);
             Assert.DoesNotContain("Intro", Texts("MessageGroup"));
         }
     
