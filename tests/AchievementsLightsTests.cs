@@ -65,6 +65,21 @@ namespace Game.Tests
             Assert.Equal(0u, Shown());
         }
 
+        // Raising the level from 0 by 30 reaches level 30: the level-25 achievement unlocks, the
+        // level-50 one does not.
+        [Fact]
+        public void RaisingTheLevelUnlocksTheAchievementOfTheLevelReached()
+        {
+            StartScene("MainMenu", 10);
+            PlayerDataController.ChangeLevel(30);
+            EngineLoop.RunFrames(2);
+            bool achieved;
+            SteamUserStats.GetAchievement("ACH_REACH_25_LEVEL", out achieved);
+            Assert.True(achieved);
+            SteamUserStats.GetAchievement("ACH_REACH_50_LEVEL", out achieved);
+            Assert.False(achieved);
+        }
+
         // The game-over sequence sets its colours in order, each held for its pause (Pause(n)
         // holds the queue n ticks, one tick a frame); another sequence is refused while it plays.
         [Fact]

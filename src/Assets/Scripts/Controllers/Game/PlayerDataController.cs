@@ -307,7 +307,7 @@ namespace Assets.Scripts.Controllers.Game
             AchievementController.AchievementController.Instance.ResetAchievement(
                 StatsAndAchievements.EClientGameState.ReachLevel);
             AchievementController.AchievementController.Instance.ProcessAchievement(
-                StatsAndAchievements.EClientGameState.ReachLevel, _instance._data.GetLevel() + val);
+                StatsAndAchievements.EClientGameState.ReachLevel, _instance._data.GetLevel());
         }
 
         public static void ChangeXP(int val)
