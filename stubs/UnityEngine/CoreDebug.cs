@@ -29,9 +29,11 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Emit(Str(message), "", LogType.Error); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception exception)
+        public static void LogException(Exception exception) { LogException(exception, exception.StackTrace ?? ""); }
+        // With the stack to hand on (the frame loop hands on the script's own frames).
+        internal static void LogException(Exception exception, string stackTrace)
         {
-            Emit(exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "", LogType.Exception);
+            Emit(exception.GetType().Name + ": " + exception.Message, stackTrace, LogType.Exception);
         }
         public static void LogException(Exception exception, Object context) { LogException(exception); }
     }

@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -150,9 +151,19 @@ namespace UnityEngine
         static object Run(MethodInfo m, MonoBehaviour mb, object[] args)
         {
             try { return m.Invoke(mb, args); }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException, OwnStack(e.InnerException)); }
             catch (Exception e) { Debug.LogException(e); }
             return null;
+        }
+
+        // The script's own frames, as the engine hands them on: the frames of the reflection call below
+        // them are left out (they differ between the first call of a method and the later ones).
+        static string OwnStack(Exception e)
+        {
+            string[] lines = (e.StackTrace ?? "").Split('\n');
+            int n = lines.Length;
+            while (n > 0 && Regex.IsMatch(lines[n - 1], @"^\s*at (System\.Reflection\.|System\.RuntimeMethodHandle\.|InvokeStub_)")) n--;
+            return string.Join("\n", lines, 0, n);
         }
 
         internal static void Call(MonoBehaviour mb, string name)
