@@ -491,13 +491,16 @@ namespace Assets.Scripts.Controllers.Game
             if (_fansDataDic.ContainsKey(fanGrade))
             {
                 // The argument is added, so callers pass a negative number to remove fans; the
-                // result is floored at zero. A grade with no entry is left unchanged, and nothing
-                // is sent to the Lua variables.
+                // result is floored at zero. A grade with no entry is left unchanged. The counts
+                // are mirrored to the Lua variables as AddFans does.
                 _fansDataDic[fanGrade] = _fansDataDic[fanGrade] + i;
                 if (_fansDataDic[fanGrade] < 0)
                 {
                     _fansDataDic[fanGrade] = 0;
                 }
+
+                DialogueLua.SetVariable("Fans" + fanGrade, _fansDataDic[fanGrade]);
+                DialogueLua.SetVariable("AllFansCnt", GetAllFansCnt());
             }
         }
 
