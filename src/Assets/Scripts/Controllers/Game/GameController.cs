@@ -595,9 +595,7 @@ namespace Assets.Scripts.Controllers.Game {
             SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = _instance.currentLevelNum;
             SaveGameController.Instance.GetSaveGameData().PlayedLevelNum = _instance.currentLevelNum;
             
-            // Started straight in the test2 scene there is no main menu enter point.
-            if (BrisaZoMainMenu.enterPoint != null)
-                BrisaZoMainMenu.enterPoint.Level = SaveGameController.Instance.GetSaveGameData().GetLevel();
+            BrisaZoMainMenu.enterPoint.Level = SaveGameController.Instance.GetSaveGameData().GetLevel();
 
             SaveGameController.Instance.Save();
 
