@@ -18,5 +18,17 @@ namespace Game.Tests
             obj.Clip.GetComponent<BoxCollider>().size = new Vector3(8f, 8f, 400f);
             return obj;
         }
+
+        // A stunning bomb arms itself when it is placed; when its timer ends it stuns the visitor
+        // beside it and plays its particles.
+        [Fact]
+        public void StunningBombStunsTheVisitorBesideItWhenItsTimerEnds()
+        {
+            StartScene("test2");
+            NpcBase visitor = LevelTests.Spawn("Visitor", new Vector3(100f, 50f, 0f));
+            CreateObject("Bomb", UObjectBase.ObjectAiTypeE.StrunningBomb, new Vector3(100f, 50f, 0f));
+            EngineLoop.RunFrames(440);
+            Assert.True(visitor.StatusData.IsStuned);
+        }
     }
 }

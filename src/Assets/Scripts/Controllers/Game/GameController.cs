@@ -401,6 +401,13 @@ namespace Assets.Scripts.Controllers.Game {
                 _instance.IgnorePauseCheck = false;
                 return;
             }
+
+            // Escape or the pad's menu button pauses; the same keys on the pause screen continue,
+            // and MenuInputManager's IgnorePauseCheck keeps that press from pausing again here.
+            if (Input.GetKeyDown(KeyCode.Escape) || InputManager.ActiveDevice.MenuWasPressed) {
+                _instance.Paused = true;
+                App.View.Gui.GamePauseScrn.Show();
+            }
         }
 
         public bool isAbortParty;
@@ -564,6 +571,7 @@ namespace Assets.Scripts.Controllers.Game {
 
             AudioController.Instance.ResetController();
             AreaManager.Destruct();
+            SpawnerController.Destruct();
 
             // Unused assets are unloaded last, after every controller has released its instances.
             Resources.UnloadUnusedAssets();
@@ -587,9 +595,7 @@ namespace Assets.Scripts.Controllers.Game {
             SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = _instance.currentLevelNum;
             SaveGameController.Instance.GetSaveGameData().PlayedLevelNum = _instance.currentLevelNum;
             
-            // Started straight in the test2 scene there is no main menu enter point.
-            if (BrisaZoMainMenu.enterPoint != null)
-                BrisaZoMainMenu.enterPoint.Level = SaveGameController.Instance.GetSaveGameData().GetLevel();
+            BrisaZoMainMenu.enterPoint.Level = SaveGameController.Instance.GetSaveGameData().GetLevel();
 
             SaveGameController.Instance.Save();
 
