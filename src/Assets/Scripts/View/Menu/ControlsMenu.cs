@@ -9,7 +9,9 @@ using static App.View.Gui;
 namespace Assets.Scripts.View.Menu
 {
 	/// <summary>
-	/// Controls screen of the title options; its one button goes back to the options menu.
+	/// Controls screen of the title options; its one button goes back to the options menu. The
+	/// other pages of the options (credits, achievements, cutscenes, languages) show and go back
+	/// the same way.
 	/// </summary>
 	public class ControlsMenu : MenuContext
 	{
@@ -20,12 +22,19 @@ namespace Assets.Scripts.View.Menu
 
 		protected override void CreateButtons()
 		{
-			_backButton = new GestureButton(_menuButtonsGO[0], OnClickBack);
+			AddBackButton(0);
+			buttonsCreated = true;
+		}
+
+		/// <summary>
+		/// The Back button of an options page, at that index of the page's buttons.
+		/// </summary>
+		protected void AddBackButton(int index)
+		{
+			_backButton = new GestureButton(_menuButtonsGO[index], OnClickBack);
 			_backButton.SetLabel(Lang.Transl("Back").ToUpper());
 			_backButton.SetLabelColors(GuiTextOptionsMain, GuiTextOptionsShadow);
 			_menuButtons.Add(_backButton);
-
-			buttonsCreated = true;
 		}
 
 		protected override void OnShow()

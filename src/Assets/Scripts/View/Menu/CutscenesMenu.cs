@@ -12,7 +12,7 @@ namespace Assets.Scripts.View.Menu
 	/// Cutscenes of the title options: Play runs the cutscene scene (which comes back to this menu),
 	/// Back returns to the options menu.
 	/// </summary>
-	public class CutscenesMenu : MenuContext
+	public class CutscenesMenu : ControlsMenu
 	{
 		public override void PreInit()
 		{
@@ -26,31 +26,9 @@ namespace Assets.Scripts.View.Menu
 			button.SetLabelColors(GuiTextOptionsMain, GuiTextOptionsShadow);
 			_menuButtons.Add(button);
 
-			_backButton = new GestureButton(_menuButtonsGO[1], OnClickBack);
-			_backButton.SetLabel(Lang.Transl("Back").ToUpper());
-			_backButton.SetLabelColors(GuiTextOptionsMain, GuiTextOptionsShadow);
-			_menuButtons.Add(_backButton);
+			AddBackButton(1);
 
 			buttonsCreated = true;
-		}
-
-		protected override void OnShow()
-		{
-			if (!buttonsCreated)
-			{
-				CreateButtons();
-			}
-
-			MenuInputManager.Instance.SetMenuContext(this);
-			UpdateMenu();
-			SelectFirstActive();
-		}
-
-		private void OnClickBack()
-		{
-			Hide();
-			TitleScrn.optionsMenu.Show();
-			TitleScrn.optionsMenu.SelectFirstActive();
 		}
 	}
 }

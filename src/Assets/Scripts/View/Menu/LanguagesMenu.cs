@@ -13,7 +13,7 @@ namespace Assets.Scripts.View.Menu
 	/// Language choice of the title options. A chosen language waits for the confirmation popup:
 	/// SaveAction applies it, ResetSaveAction drops it.
 	/// </summary>
-	public class LanguagesMenu : MenuContext
+	public class LanguagesMenu : ControlsMenu
 	{
 		/// <summary>
 		/// The codes the enter point knows, with the names shown on the buttons.
@@ -39,24 +39,9 @@ namespace Assets.Scripts.View.Menu
 				_menuButtons.Add(button);
 			}
 
-			_backButton = new GestureButton(_menuButtonsGO[Codes.Length], OnClickBack);
-			_backButton.SetLabel(Lang.Transl("Back").ToUpper());
-			_backButton.SetLabelColors(GuiTextOptionsMain, GuiTextOptionsShadow);
-			_menuButtons.Add(_backButton);
+			AddBackButton(Codes.Length);
 
 			buttonsCreated = true;
-		}
-
-		protected override void OnShow()
-		{
-			if (!buttonsCreated)
-			{
-				CreateButtons();
-			}
-
-			MenuInputManager.Instance.SetMenuContext(this);
-			UpdateMenu();
-			SelectFirstActive();
 		}
 
 		public void SaveAction()
@@ -78,13 +63,6 @@ namespace Assets.Scripts.View.Menu
 			_chosenLanguage = code;
 			Hide();
 			TitleScrn.changeLanguagePopUp.Show();
-		}
-
-		private void OnClickBack()
-		{
-			Hide();
-			TitleScrn.optionsMenu.Show();
-			TitleScrn.optionsMenu.SelectFirstActive();
 		}
 	}
 }
