@@ -3,6 +3,7 @@ using System.Linq;
 using Assets.Scripts.Controllers.Engine;
 using Assets.Scripts.Controllers.Game;
 using Assets.Scripts.Windows.MobileTabletWindow;
+using Assets.Scripts.Windows.QuestDialog;
 using Assets.Scripts.Windows.ThemeSelectionWindow;
 using Assets.Scripts.Windows.WinScreenWindow;
 using Assets.Scripts.Workshop;
@@ -80,6 +81,19 @@ namespace Game.Tests
             tablet.TryAddChat();
             EngineLoop.RunFrames(30);
             Assert.DoesNotContain("Intro", Texts("MessageGroup"));
+
+            // Keyf's chat runs to its end once; closed, it leaves, and later days do not bring it back.
+            EngineLoop.RunFrames(400);
+            chat = Texts("MessageGroup");
+            Assert.Contains("[166BA1]Keyf:[-] [081D47]Margo says your parties are fun. See you there![-]", chat);
+            Assert.Single(chat, "left chat");
+            Click("CloseButton", 60);
+            tablet.TryAddChat();
+            Click("MailButton", 300);
+            Assert.DoesNotContain("Keyf", Texts("MessageGroup"));
+            // Its "left chat" takes the last line's DialogId, so the save keeps it out (a rebuilt chat posts it again).
+            Assert.DoesNotContain(PlayerDataController.GetPlayerData().GetConversationHistoryList(2),
+                m => m.SystemMessageType == DialogMessageData.SystemMessageE.LeftTheGroup);
         }
     
         // A party played before the map loads is in the tablet's reports: the report tab shows its

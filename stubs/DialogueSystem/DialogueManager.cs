@@ -41,14 +41,15 @@ namespace PixelCrushers.DialogueSystem
 
     public static class BaseDialogManager
     {
-        /// <summary>A system message kind, compared with the game's own message enum by name.</summary>
+        /// <summary>A system message kind, compared with the game's own message enum by number:
+        /// DISCONNECT is the one a chat's end posts (the game's LeftTheGroup, 1).</summary>
         public sealed class SystemMessageType
         {
-            public static readonly SystemMessageType DISCONNECT = new SystemMessageType("DISCONNECT");
-            private readonly string _name;
-            private SystemMessageType(string name) { _name = name; }
+            public static readonly SystemMessageType DISCONNECT = new SystemMessageType(1);
+            private readonly int _value;
+            private SystemMessageType(int value) { _value = value; }
 
-            public static bool operator ==(Enum kind, SystemMessageType t) { return !ReferenceEquals(kind, null) && !ReferenceEquals(t, null) && kind.ToString() == t._name; }
+            public static bool operator ==(Enum kind, SystemMessageType t) { return !ReferenceEquals(kind, null) && !ReferenceEquals(t, null) && Convert.ToInt32(kind) == t._value; }
             public static bool operator !=(Enum kind, SystemMessageType t) { return !(kind == t); }
         }
     }
