@@ -27,8 +27,14 @@ namespace Game.Tests
             StartScene("test2");
             NpcBase visitor = LevelTests.Spawn("Visitor", new Vector3(100f, 50f, 0f));
             CreateObject("Bomb", UObjectBase.ObjectAiTypeE.StrunningBomb, new Vector3(100f, 50f, 0f));
-            EngineLoop.RunFrames(440);
-            Assert.True(visitor.StatusData.IsStuned);
+            // Its stun is as long as the weapon's StunTime (none here): look for it frame by frame.
+            bool stunned = false;
+            for (int i = 0; i < 440 && !stunned; i++)
+            {
+                EngineLoop.RunFrames(1);
+                stunned = visitor.StatusData.IsStuned;
+            }
+            Assert.True(stunned);
         }
     }
 }
