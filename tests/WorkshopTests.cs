@@ -74,12 +74,7 @@ namespace Game.Tests
         static WorkshopEditItem Place(string name, float x, float y)
         {
             Tool(name).Clip.SendMessage("OnClick");
-            Input.mousePosition = new Vector3(x, y, 0f);
-            EngineLoop.RunFrames(2);
-            Input.SetMouseButton(0, true);
-            EngineLoop.RunFrame();
-            Input.SetMouseButton(0, false);
-            EngineLoop.RunFrames(2);
+            ClickAt(x, y);
             return WorkshopController.GetItemsList().Last();
         }
 
