@@ -121,8 +121,8 @@ namespace App.Core.ButtonsManager
 
         public void SetVisible(bool value)
         {
-            // The face is reset before hiding so the button does not reappear stuck on Down or
-            // Disable.
+            // The face is reset before hiding so the button does not reappear stuck on Down;
+            // showing restores the face that matches the enabled state.
             if (!value)
             {
                 SetFace(TypeBg.Normal);
@@ -130,6 +130,11 @@ namespace App.Core.ButtonsManager
 
             GOManager.SetActive(_clip, value);
             _isVisible = value;
+
+            if (value)
+            {
+                SetFace(!_isEnable ? TypeBg.Disable : TypeBg.Normal);
+            }
         }
 
         public bool IsVisible()
