@@ -5,8 +5,8 @@ using UnityEngine;
 namespace App.Server
 {
     /// <summary>
-    /// Each Send overwrites both fields, so a request still pending when Send is called again
-    /// reports to the newer callback.
+    /// Each Send overwrites both fields, but a request still pending when Send is called again
+    /// still reports to the callback it was sent with.
     /// </summary>
     public class SenderRequest : MonoBehaviour
     {
@@ -23,12 +23,14 @@ namespace App.Server
 
         private IEnumerator WaitForRequest(WWW www)
         {
+            Action<WWW> result = _result;
+
             // Resumes once the request finishes, whether or not it failed.
             yield return www;
 
-            if (_result != null)
+            if (result != null)
             {
-                _result.Invoke(www);
+                result.Invoke(www);
             }
         }
     }
