@@ -316,9 +316,8 @@ public static  class Gui
          
             if (backScreen != null)
             {
-                // Remove takes the first matching entry, not the top one; with duplicates in the
-                // stack, an older entry is removed and the top remains.
-                _prevScrens.Remove(back);
+                // The top entry is removed; duplicates deeper in the stack stay in place.
+                _prevScrens.RemoveAt(_prevScrens.Count - 1);
 
                 _screenType = back;
                 currentScreen.Hide();  
