@@ -121,12 +121,12 @@ namespace App.View.Interface
             Debug.Log("PlayNextEvent itemIsSubscribed=" + itemIsSubscribed + " title=" + _currentItem.title + " id=" + _currentItem.publishedFileId);
             if (itemIsSubscribed)
             {
-                // The LOADING console is queued from inside this task, so it runs after the shadow
+                // The LOADING console is shown inside this task, right after the shadow
                 // is shown.
                 taskManager.AddInstantTask(new TaskAction(() =>
                 {
-                    taskManager.AddInstantTask(new TaskAction(() => { Gui.ConsoleScreen.ShowConsole("LOADING");}));
                     Gui.Shadow.ShowServerShadow();
+                    Gui.ConsoleScreen.ShowConsole("LOADING");
                 }));
                 // Pause(15) holds the queue before loading; its unit is defined by TaskExecutor.
                 taskManager.Pause(15);
