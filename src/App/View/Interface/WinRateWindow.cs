@@ -149,6 +149,11 @@ namespace App.View.Interface
         public void ShowWindow()
         {
             _currentItem = GetCurrentLevel();
+            if (_currentItem == null)
+            {
+                Gui.WinPlayNextWindow.ShowWindow();
+                return;
+            }
             _levelName.text = _currentItem.title.ToUpper();
 
             // Order matters. The image load is started before the clip is shown. SetWebImage reads
