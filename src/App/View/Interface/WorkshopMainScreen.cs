@@ -960,7 +960,7 @@ namespace App.View.Interface
         
 		private void DeleteFromSubscribeItem (ButtonItem item)
 		{
-			foreach (ButtonItem button in _itemsTop) {
+			foreach (ButtonItem button in _itemsTop ?? new List<ButtonItem> ()) {
 				if (button.publishedFileId == item.publishedFileId) {
 					button.subscribeToggle.value = false;
 				}
