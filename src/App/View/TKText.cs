@@ -74,7 +74,8 @@ namespace App.View
            
             _textMesh.maxChars = maxChars;
             _textMesh.text = text;
-            SetColor(new Color(50, 50, 50, 255));
+            if (color != default(Color))
+                SetColor(color);
             // Commit applies the new limit and text to the mesh. Rounding only runs afterwards,
             // and only when the caller asks for it.
             _textMesh.Commit();
