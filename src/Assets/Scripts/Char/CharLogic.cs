@@ -64,7 +64,8 @@ namespace Assets.Scripts.Char
             // registered, so the character never takes input.
             if (Npc.GetNpcCompsData().Clip == null) return;
             Npc.ParamsData.IsCharController = true;
-            _pers = Npc.GetNpcCompsData().Clip.GetComponent<CharacterController>() ?? Npc.GetNpcCompsData().Clip.AddComponent<CharacterController>();
+            _pers = Npc.GetNpcCompsData().Clip.GetComponent<CharacterController>();
+            if (_pers == null) _pers = Npc.GetNpcCompsData().Clip.AddComponent<CharacterController>();
             Npc.SetHighLight(true);
             _isInit = true;
             Npc = npc;
