@@ -26,6 +26,7 @@ namespace Assets.Scripts.Controllers.Engine
         /// Steam UGC page numbers start at 1.
         /// </summary>
         private int _subPage = 1;
+        private uint _subFetched = 0;
         private UGCQueryHandle_t m_UGCQueryHandle;
 
         private CallResult<SteamUGCQueryCompleted_t>
@@ -356,7 +357,8 @@ namespace Assets.Scripts.Controllers.Engine
             // The subscription query returns one page per call. While the total match count is
             // above the number of items collected, the next page is queued. _subPage goes back to
             // 1 once every item is in.
-            if ((long) pCallback.m_unTotalMatchingResults > gameSubscribedItems.Count)
+            _subFetched += pCallback.m_unNumResultsReturned;
+            if (pCallback.m_unNumResultsReturned > 0 && pCallback.m_unTotalMatchingResults > _subFetched)
             {
                 _subPage++;
                 // This runs inside the callback, before currentState is reset to defaultState. The
@@ -367,6 +369,7 @@ namespace Assets.Scripts.Controllers.Engine
             else
             {
                 _subPage = 1;
+                _subFetched = 0;
             }
 
 
