@@ -62,7 +62,7 @@ namespace Steamworks
         {
             if (!SteamAPI.IsInitialized) return false;
             s_received = true;
-            CallbackQueue.Post(new UserStatsReceived_t { m_nGameID = SteamAPI.AppId.m_AppId, m_eResult = EResult.k_EResultOK });
+            CallbackQueue.Post(new UserStatsReceived_t { m_nGameID = SteamAPI.AppId.m_AppId, m_eResult = EResult.k_EResultOK, m_steamIDUser = SteamAPI.LocalUser });
             return true;
         }
 

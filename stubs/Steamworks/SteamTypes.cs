@@ -249,6 +249,7 @@ namespace Steamworks
     {
         public ulong m_nGameID;
         public EResult m_eResult;
+        public CSteamID m_steamIDUser;
     }
 
     public struct UserStatsStored_t

@@ -123,9 +123,8 @@ public class SteamStatsAndAchievements : StatsAndAchievements
 
         foreach (var achievement in m_Achievements)
         {
-            // Clears by display name, which is filled only after a successful stats receive;
-            // before that the name may not match a Steam key.
-            SteamStats.Instance.ClearAchievement(achievement.name);
+            // Clears by the achievement API key taken from the id, as SetAchievement does.
+            SteamStats.Instance.ClearAchievement(achievement.id.ToString());
         }
     }
 	
@@ -194,6 +193,9 @@ public class SteamStatsAndAchievements : StatsAndAchievements
 	
 	public void OnUserStatsReceived(UserStatsReceived_t pCallback)
 	{
+		if ((ulong)m_GameID != pCallback.m_nGameID || EResult.k_EResultOK != pCallback.m_eResult
+			|| pCallback.m_steamIDUser != SteamUser.GetSteamID())
+			return;
 		OnUserStatsReceivedMain ();
 	}
 
@@ -206,6 +208,7 @@ public class SteamStatsAndAchievements : StatsAndAchievements
 		Debug.Log ("OnUserStatsReceivedMain");
 
         // load achievements
+        totalAchievements = 0;
         foreach (var ach in m_Achievements)
         {
             // The out argument writes completed directly, so it changes even when ret is false.
@@ -282,6 +285,7 @@ public class SteamStatsAndAchievements : StatsAndAchievements
 
                 userStatsReceived.m_eResult = EResult.k_EResultOK;
                 userStatsReceived.m_nGameID = (ulong)m_GameID;
+                userStatsReceived.m_steamIDUser = SteamUser.GetSteamID();
                 OnUserStatsReceived(userStatsReceived);
             }
         }
