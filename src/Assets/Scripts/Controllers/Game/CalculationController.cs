@@ -513,12 +513,14 @@ namespace Assets.Scripts.Controllers.Game
             if (oldCount < currentCount)
             {
                 _instance.maxGrade = PeopleGradeE.Common;
+                oldCount = currentCount;
             }
             currentCount = (int)GetPeopleToSpawnByType(PeopleGradeE.Blue) + 5;
             _instance.visitorsList.AddRange(PartyData.GetRandomPeopleFaceByGrade(PeopleGradeE.Blue, currentCount, themeType));
             if (oldCount < currentCount)
             {
                 _instance.maxGrade = PeopleGradeE.Blue;
+                oldCount = currentCount;
             }
 
             currentCount = (int)GetPeopleToSpawnByType(PeopleGradeE.Yellow) + 5;
@@ -526,6 +528,7 @@ namespace Assets.Scripts.Controllers.Game
             if (oldCount < currentCount)
             {
                 _instance.maxGrade = PeopleGradeE.Yellow;
+                oldCount = currentCount;
             }
 
             currentCount = (int)GetPeopleToSpawnByType(PeopleGradeE.Red) + 5;
@@ -533,6 +536,7 @@ namespace Assets.Scripts.Controllers.Game
             if (oldCount < currentCount)
             {
                 _instance.maxGrade = PeopleGradeE.Red;
+                oldCount = currentCount;
             }
 
             currentCount = (int)GetPeopleToSpawnByType(PeopleGradeE.Velvet) + 5;
@@ -540,6 +544,7 @@ namespace Assets.Scripts.Controllers.Game
             if (oldCount < currentCount)
             {
                 _instance.maxGrade = PeopleGradeE.Velvet;
+                oldCount = currentCount;
             }
 
             // Decor adds a percentage of the non-extra visitors. If each call returns what it is
@@ -607,6 +612,7 @@ namespace Assets.Scripts.Controllers.Game
             _instance.visitorsList.Clear();
             PlayerDataController.ChangeLikesCnt(0);
             PlayerDataController.ChangeLikesCnt(PlayerDataController.GetTestData().LikesCnt);
+            _instance.DisReasonList.Clear();
             ResetDisappointmentList();
         }
 
