@@ -28,8 +28,8 @@ namespace Assets.Scripts.Controllers.Game
             dialogDictionary.Add("IMissYou", "I miss you!");
             dialogDictionary.Add("WaitForMe", "Wait for me!");
             dialogDictionary.Add("Why", "Why...");
-            // This key ends with a space, so a lookup by the enum name "OhNo" does not find it.
-            dialogDictionary.Add("OhNo ", "Oh no...");
+            // This key matches the enum name "OhNo", so a lookup by that name finds it.
+            dialogDictionary.Add("OhNo", "Oh no...");
 
             dialogDictionary.Add("IGotYou", "I got you!");
             dialogDictionary.Add("YouAreFast", "You Are Fast");
