@@ -54,9 +54,6 @@ namespace Assets.Scripts.Controllers.Game
             GOManager.SetZ(_clip, 0f, true);
 
             transform.localScale = Vector3.one;
-            // Fades the overlay out straight after setup, and that also clears the flag that ends
-            // the text pulse loop.
-            Hide();
         }
 
         /// <summary>
