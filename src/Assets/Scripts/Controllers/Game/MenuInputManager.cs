@@ -226,15 +226,15 @@ namespace Assets.Scripts.Controllers.Game
 
 			// An open submenu takes left and right first, for value changes. The order of the
 			// checks sets the priority.
-			bool submenuRightButton =  (subMenu != null && (Input.GetKeyDown(KeyCode.RightArrow)|| (CheckGamepad()&&_gamepad.DPad.Right) || lvertright));
+			bool submenuRightButton =  (subMenu != null && (Input.GetKeyDown(KeyCode.RightArrow)|| (CheckGamepad()&&_gamepad.DPad.Right.WasPressed) || lvertright));
             if (submenuRightButton)
             {
                 menuActions.Add(MenuActionE.submenuNext);
                 return;
             }
 
-            bool rightButton1 = (Input.GetKeyDown(KeyCode.DownArrow) || Input.GetKeyDown(KeyCode.S)|| lhordown ||( CheckGamepad()&&_gamepad.DPad.Down));
-            bool rightButton2 = (Input.GetKeyDown(KeyCode.RightArrow) || Input.GetKeyDown(KeyCode.D)|| lvertright || (CheckGamepad()&&_gamepad.DPad.Right));
+            bool rightButton1 = (Input.GetKeyDown(KeyCode.DownArrow) || Input.GetKeyDown(KeyCode.S)|| lhordown ||( CheckGamepad()&&_gamepad.DPad.Down.WasPressed));
+            bool rightButton2 = (Input.GetKeyDown(KeyCode.RightArrow) || Input.GetKeyDown(KeyCode.D)|| lvertright || (CheckGamepad()&&_gamepad.DPad.Right.WasPressed));
 			bool rightButton=rightButton1||rightButton2;
 
             // In horizontal menus, up and down are ignored and only left and right move the
@@ -248,15 +248,15 @@ namespace Assets.Scripts.Controllers.Game
                 return;
             }
 
-            bool submenuLeftButton = (subMenu != null && (Input.GetKeyDown(KeyCode.LeftArrow)|| ( CheckGamepad()&&_gamepad.DPad.Left) ||lvertleft));
+            bool submenuLeftButton = (subMenu != null && (Input.GetKeyDown(KeyCode.LeftArrow)|| ( CheckGamepad()&&_gamepad.DPad.Left.WasPressed) ||lvertleft));
             if (submenuLeftButton)
             {
                 menuActions.Add(MenuActionE.submenuPrevious);
                 return;
             }
 
-            bool leftButton1 = (Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.W)|| lhorup || (CheckGamepad()&&_gamepad.DPad.Up));
-            bool leftButton2 = (Input.GetKeyDown(KeyCode.LeftArrow) || Input.GetKeyDown(KeyCode.A) || lvertleft|| (CheckGamepad()&&_gamepad.DPad.Left));
+            bool leftButton1 = (Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.W)|| lhorup || (CheckGamepad()&&_gamepad.DPad.Up.WasPressed));
+            bool leftButton2 = (Input.GetKeyDown(KeyCode.LeftArrow) || Input.GetKeyDown(KeyCode.A) || lvertleft|| (CheckGamepad()&&_gamepad.DPad.Left.WasPressed));
 			bool leftButton=leftButton1||leftButton2;
 
             if (menu.IsHorisontalMenu())
