@@ -234,6 +234,7 @@ namespace Assets.Scripts.Controllers.Game.SaveGame
             // would not end; each new version needs a case.
             switch (currentVersion)
             {
+                case SaveVersionList.def:
                 case SaveVersionList.v1:
                     UpdateToVersion2();
 			        break;
