@@ -76,18 +76,16 @@ namespace Assets.Scripts.Controllers.Game
 
 			if (all > 0)
 			{
-				// The max slots are filled from count, not from all; only SetMax receives the
-				// value of all.
-				string txt = count.ToString();
+				// The max slots are filled from all, which SetMax also receives.
+				string txt = all.ToString();
 				switch (all.ToString().Length)
 				{
 					case 1:
-						countDigits[4].SetSprite((int)count.ToString()[0]);
+						countDigits[4].SetSprite((int)txt[0]);
 						break;
 					case 2:
 						countDigits[3].SetSprite((int)txt[0]);
-						// With a two-digit max and a one-digit count, only slot 3 is set and slot
-						// 4 keeps its old sprite.
+						// A two-digit max sets both slot 3 and slot 4.
 						if (txt.Length < 2)
 						{
 							break;
