@@ -16,6 +16,7 @@ namespace Assets.Scripts.Controllers.Game
 
         private GameObject screenInventory;
         private Dictionary<ItemTemplate.ItemTidE, GameObject> myDictionary = new Dictionary<ItemTemplate.ItemTidE, GameObject>();
+        private HashSet<GameObject> shiftedReloadBars = new HashSet<GameObject>();
         private int curCount = 0;
 
         public void Init()
@@ -121,10 +122,12 @@ namespace Assets.Scripts.Controllers.Game
                 {
                     tk2dBaseSprite reloadbarSprite = reloadbar.GetComponent<tk2dBaseSprite>();
                     reloadbarSprite.scale = new Vector3(1f, 1f, 1f);
-                    // Moves the reload bar 8 units right of its current position, and this adds up
-                    // on every rearrange, so calling it repeatedly keeps pushing the bar further
-                    // right.
-                    GOManager.SetX(reloadbarSprite.gameObject, reloadbarSprite.transform.localPosition.x + 8f, true);
+                    // Moves the reload bar 8 units right of its prefab position, only once per bar,
+                    // so repeated rearranges leave it in place.
+                    if (shiftedReloadBars.Add(reloadbar))
+                    {
+                        GOManager.SetX(reloadbarSprite.gameObject, reloadbarSprite.transform.localPosition.x + 8f, true);
+                    }
                 }
                 currentItem += 1;
             }
