@@ -203,10 +203,14 @@ namespace Assets.Scripts.Controllers.Game
                 _count++;
                 CameraShake(10, 5);
             }
+            else if (_playScore && _score != null)
+            {
+                ScoreAnimation(_score);
+            }
             else
             {
-                // Runs once all letters are shown: a short timer then calls Oncomplete and allows
-                // the continue input.
+                // Runs once all letters (and any score) are shown: a short timer then calls
+                // Oncomplete and allows the continue input.
                 AddTimer(1, Oncomplete);
             }
         }
