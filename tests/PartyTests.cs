@@ -110,10 +110,9 @@ namespace Game.Tests
             bool good = BallanceData.currentPlaceCompatibilityFunMult == BallanceData.goodPlaceFunMod;
             int invited = (int)(CalculationController.InvitedPeopleCountMod * (good ? 1f : 0.7f));
             Assert.True(invited > 0);
-            // SpawnPeople's loop runs while the spawned count is <= the asked count: one more.
-            Assert.Equal(invited + 1, CalculationController.VisitorsCountOnParty);
+            Assert.Equal(invited, CalculationController.VisitorsCountOnParty);
             List<NpcBase> visitors = NpcController.GetNpcList();
-            Assert.Equal(invited + 1, visitors.Count);
+            Assert.Equal(invited, visitors.Count);
             var faces = new[] { PeopleGradeE.Common, PeopleGradeE.Blue, PeopleGradeE.Yellow, PeopleGradeE.Red, PeopleGradeE.Velvet }
                 .SelectMany(g => PartyData.GetPeopleTmplList(g)).Select(t => t.face + "(Clone)0").ToList();
             Assert.All(visitors, v => Assert.Contains(v.GetNpcCompsData().Clip.name, faces));

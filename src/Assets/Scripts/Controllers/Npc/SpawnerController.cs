@@ -386,7 +386,7 @@ namespace Assets.Scripts.Controllers.Npc
 			int visitorIteratior = 0;
 			int i = 0;
 			// Capped at 501 passes, so the loop ends even when spawns keep failing.
-			while (visitorIteratior <= _count && i <= 500)
+			while (visitorIteratior < _count && i <= 500)
 			{
 				SpawnerNpc npc = dataSpawnerList[spawnerIterator++];
 				i++;
