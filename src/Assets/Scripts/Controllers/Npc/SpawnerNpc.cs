@@ -366,6 +366,11 @@ namespace Assets.Scripts.Controllers.Npc
 
             // Z keeps the spawner's own z; only x and y are randomised.
             var npc = NpcController.CreateNpc(new Vector3(transform.position.x + UnityEngine.Random.Range(-SpawnArea.x, SpawnArea.x), transform.position.y + UnityEngine.Random.Range(-SpawnArea.y, SpawnArea.y), transform.position.z), face, NpcAiType, StartBehaviour, DefaultBehaviour);
+            if (npc == null)
+            {
+                grade = PeopleGradeE.Common;
+                return null;
+            }
             npc.TrackIdList = TrackIdList;
             npc.OnCompleteTracks = OnCompleteTracks;
             npc.CurrTrack = 0;
@@ -373,10 +378,6 @@ namespace Assets.Scripts.Controllers.Npc
             npc.UpdateCurrentGrade(grade);
             // Grade is reset even when creation fails, so a custom grade never carries over.
             grade = PeopleGradeE.Common; //We need to reset param to not affect spawners after current
-            if (npc == null)
-            {
-                return null;
-            }
             npc.SpawnedSource = this.gameObject;
             npc.SetNpcFixedAngle(ObjFixedAngleVal, ObjFixedAngle);
             npc.StatusData.IsSpecial = IsSpecial;
