@@ -111,7 +111,7 @@ namespace Assets.Scripts.Controllers.Npc
             {
                 for (int i = 0; i < SpawnCycles; i++)
                 {
-                    // _spawnTypeCount is never advanced, so every iteration creates Pathes[0].
+                    // _spawnTypeCount follows j, so each iteration creates Pathes[j].
                     for (int j = 0; j < Pathes.Length; j++)
                     {
                         if (SpawnLimit > 0
@@ -120,6 +120,7 @@ namespace Assets.Scripts.Controllers.Npc
                             break;
                         }
 
+                        _spawnTypeCount = j;
                         list.Add(CreateGameObject(tag));
                         curSpawnCount++;
                     }
