@@ -58,12 +58,8 @@ namespace Assets.Scripts.Controllers.Npc
             // Rebuilds the list from the container's children, dropping any targets added before
             // Init.
             RefreshTargets();
-            // The handler is registered only when no rescan is pending at this moment; a pending
-            // flag skips registration.
-            if (!needRescanAstar)
-            {
-                FrameManager.FrameCreator.AddNormal(RescanAstarHandler, 0f, false);
-            }
+            // The handler is registered whether or not a rescan is pending at this moment.
+            FrameManager.FrameCreator.AddNormal(RescanAstarHandler, 0f, false);
         }
 
         public static void RescanAstar()
@@ -214,9 +210,9 @@ namespace Assets.Scripts.Controllers.Npc
             {
                 _instance._targetsList.Remove(target);
                 target.Destruct();
-                // Assigns rather than ORs, so a removal with needRescan false clears a rescan that
+                // ORs rather than assigns, so a removal with needRescan false keeps a rescan that
                 // was already pending.
-                needRescanAstar = needRescan;
+                needRescanAstar |= needRescan;
             }
         }
 
@@ -442,10 +438,8 @@ namespace Assets.Scripts.Controllers.Npc
         {
             TargetSpawnerData data = new TargetSpawnerData();
             data.Position = pos;
+            // CreateTarget already lists the target.
             TargetMono target = CreateTarget(data, false);
-            // CreateTarget already listed the target, so this call adds it to the list a second
-            // time.
-            AddTarget(target);
 
             return target;
         }
