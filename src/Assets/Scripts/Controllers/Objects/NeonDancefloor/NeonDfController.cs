@@ -58,8 +58,8 @@ namespace Assets.Scripts.Controllers.Objects.NeonDancefloor
             if (clear)
                 NeonDfBox.Clear();
 
-            // Pausing does not cancel the pending frame timer; when it fires during the pause
-            // RunAnimation does nothing, so FinishPause is what restarts the frame chain.
+            // Pausing drops the pending timers, so FinishPause is what restarts the frame chain.
+            _timerList.Clear();
             AddTimer(frame, delegate { FinishPause(); });
         }
         private static void FinishPause()
@@ -72,9 +72,14 @@ namespace Assets.Scripts.Controllers.Objects.NeonDancefloor
         public static void TurnOff(bool act)
         {
             NeonDfBox.TurnOff();
-            // TurnOff(false) lights nothing by itself; the next frame appears only if a frame
-            // timer is still pending.
+            // TurnOff(false) drops the pending timers and restarts the frame chain from the
+            // current frame.
             _pauseAnim = act;
+            if (!act && _currAnim != null)
+            {
+                _timerList.Clear();
+                RunAnimation();
+            }
         }
 
         // Step 2
