@@ -61,6 +61,7 @@ namespace Assets.Scripts.Controllers.UObjects
             // on whatever clip is active.
             if (signAnimatior.GetClipByName(animation) != null)
             {
+                signAnimatior.Play(animation);
                 signAnimatior.Stop();
             }
             signAnimatior.SetFrame(frame);
