@@ -106,9 +106,9 @@ namespace Assets.Scripts.Core.AlignManager
             }
             if (Relative == RelativeToScreen.ToY || Relative == RelativeToScreen.ToXY)
             {
-                // Subtracted, so a scaled Y offset moves down while the unscaled OffsetY in the
-                // other modes moves up.
-                offsetY -= (int)(OffsetY - (OffsetY - OffsetY * (DisplayManager.DisplayController.Height / ScreenResolution.y)));
+                // Assigned like the X offset, so a scaled Y offset moves up just as the unscaled
+                // OffsetY in the other modes does.
+                offsetY = (int)(OffsetY - (OffsetY - OffsetY * (DisplayManager.DisplayController.Height / ScreenResolution.y)));
             }
 
             if (Relative == RelativeToScreen.ToX)
