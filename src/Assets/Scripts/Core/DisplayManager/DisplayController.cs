@@ -42,8 +42,8 @@ namespace Assets.Scripts.Core.DisplayManager
         static bool _isRetina = false;
 
         /// <summary>
-        /// Without overrideDisplay, camera is never assigned here, so the _minX calculation needs a
-        /// camera set by an earlier override call.
+        /// Without overrideDisplay, the camera from an earlier call is reused, or looked up when none
+        /// is set yet.
         /// </summary>
         public static void Init(bool overrideDisplay = false, int width = 2048, int height = 1536, float zoom = 1)
         {
@@ -69,6 +69,16 @@ namespace Assets.Scripts.Core.DisplayManager
             {
                 _currentHeight = Screen.height;
                 _currentWidth = Screen.width;
+
+                if (camera == null && UnityEngine.Camera.main != null)
+                {
+                    camera = UnityEngine.Camera.main.GetComponent<tk2dCamera>();
+                }
+
+                if (camera == null)
+                {
+                    camera = GameObject.FindGameObjectWithTag("tk2dCamera").GetComponent<tk2dCamera>();
+                }
             }
 
             _isRetina = _currentWidth > 1600;
@@ -98,16 +108,15 @@ namespace Assets.Scripts.Core.DisplayManager
                 xOffset = Mathf.CeilToInt((Screen.width - 1280) / 2f);
             }
 
-            // These read _minX and _minY from the previous Init, before they are recalculated
-            // below.
-            _maxX = _currentWidth - _minX;
-            _maxY = _currentHeight - _minY;
-
             _centerX = _currentWidth / 2;
             _centerY = _currentHeight / 2;
 
             _minX = xOffset + Mathf.CeilToInt(camera.transform.position.x - (Screen.width / (2 * camera.CameraSettings.orthographicPixelsPerMeter)));
             _minY = Mathf.CeilToInt(camera.transform.position.y - (Screen.height / (2 * camera.CameraSettings.orthographicPixelsPerMeter)));
+
+            // These read _minX and _minY as recalculated above.
+            _maxX = _currentWidth - _minX;
+            _maxY = _currentHeight - _minY;
 
             // This value is overwritten below, so IsOverride is always false after Init.
             _isOverride = _minX != 0 || _minY != 0;
