@@ -260,9 +260,9 @@ namespace Assets.Scripts.Core.Effects
         {
             if (frames > 0)
             {
-                // Each step starts from 1, not from the current alpha, so this only matches dx
-                // when the fade starts at full opacity.
-                double alf = 1 + (dx * i);
+                // Counts back from the target by the frames still to run, so each step moves
+                // by dx from the alpha the fade started at.
+                double alf = alpha - (dx * (frames - 1));
                 SetAlpha(alf);
             }
             else
