@@ -115,6 +115,9 @@ namespace Assets.Scripts.Core.ParticlesSystem
             PlayOnAwake = data.PlayOnAwake;
             DestroyOnStop = data.DestroyOnStop;
             DestroyOnBorder = data.DestroyOnBorder;
+            UseTweenParticle = data.UseTweenParticle;
+            InitTweenParamsByEmmiter = data.InitTweenParamsByEmmiter;
+            LockRootSize = data.LockRootSize;
             simulate_editor = data.simulate_editor;
 
             customName = data.customName;
