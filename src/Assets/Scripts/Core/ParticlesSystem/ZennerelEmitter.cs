@@ -99,7 +99,6 @@ namespace Assets.Scripts.Core.ParticlesSystem
             if (Application.isPlaying) EmmData.ShowGizmos = false;
             _particlesContainerObj = null;
             _globContainerObj = null;
-            CurrentParticleCount = 0;
             if (transform.parent != null)
             {
                 parentEmitter = transform.parent.gameObject.GetComponent<ZennerelEmitter>();
