@@ -428,10 +428,9 @@ namespace Assets.Scripts.Npc
 			if (_npcCompsData.CharController != null)
 			{
 				_npcCompsData.CharController.center = _defaultCharControllPos;
-				// Only x and y of the current quaternion are kept and z and w are zeroed, so this
-				// is not a plain z-rotation reset.
-				_npcCompsData.Clip.transform.rotation = new Quaternion(_npcCompsData.Clip.transform.rotation.x,
-					_npcCompsData.Clip.transform.rotation.y, 0, 0);
+				// Only the x and y euler angles are kept and the z rotation is zeroed.
+				_npcCompsData.Clip.transform.rotation = Quaternion.Euler(_npcCompsData.Clip.transform.eulerAngles.x,
+					_npcCompsData.Clip.transform.eulerAngles.y, 0);
 			}
 			return true;
 		}
@@ -746,7 +745,7 @@ namespace Assets.Scripts.Npc
 
 		public void ShowVisionRayToTarget(GameObject targetVector)
 		{
-			if (targetVector == null)
+			if (targetVector == null || _npcCompsData.RayToDeadBody == null)
 				return;
 
 			_rayVisionCnt = 0;
@@ -824,10 +823,10 @@ namespace Assets.Scripts.Npc
 			if (_npcCompsData.AnimatorComp.GetClipByName(AnimationTypeE.GetUp.ToString()) != null && !NpcStatusDataController.CompareToStatus(this, NpcStatusDataController.StatusE.IsCarriedByPlayer))
 			{
 				LaunchAnimation(AnimationTypeE.GetUp);
-				// This callback is not cleared after it runs, so it stays attached until Kill or
-				// another wake-up replaces it.
+				// This callback clears itself when it runs, so it fires only once.
 				_npcCompsData.AnimatorComp.AnimationCompleted = (a, b) =>
 				{
+					_npcCompsData.AnimatorComp.AnimationCompleted = null;
 					WakeUpAction();
 					LaunchAnimation(AnimationTypeE.Stand);
 				};
