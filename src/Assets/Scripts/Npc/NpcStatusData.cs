@@ -388,10 +388,10 @@ public class NpcStatusData {
     }
 
     /// <summary>
-    /// Only creates a zero entry when the mod has no want yet. An existing want is left as it is.
+    /// Sets any accumulated want for the mod back to zero. A mod with no want is left as it is.
     /// </summary>
     public void ResetModWant (StatusModE status, int value = 0) {
-        if (!_statusModWant.ContainsKey (status)) {
+        if (getModWant (status) != 0) {
             _statusModWant [status] = 0;
         }
 
@@ -779,9 +779,8 @@ public class NpcStatusData {
         get { return _playerInRange; }
         set { 
             if (_playerInRange != value) {
-                // Clears NeedUpdate instead of raising it. A range change therefore also cancels
-                // any pending refresh requested earlier.
-                _playerInRange = value; NeedUpdate = false; 
+                // Raises NeedUpdate like the other setters, so a pending refresh is kept.
+                _playerInRange = value; NeedUpdate = true; 
             }
         }
     }
