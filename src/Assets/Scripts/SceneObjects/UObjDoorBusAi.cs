@@ -74,6 +74,12 @@ namespace Assets.Scripts.SceneObjects
                         {
                             _isOpen = true;
                             _isOpening = false;
+                            // A door locked while still opening closes as soon as it is open.
+                            if (_isLocked)
+                            {
+                                BoxcolliderComp.enabled = true;
+                                if (!_isClosing) CloseProcess();
+                            }
                         }));
                 }));
         }
