@@ -41,6 +41,7 @@ namespace Assets.Scripts.SceneObjects
             // Excludes the player from the damage, in the same way as the fall variant.
             _weapon.MaskId.Add(NpcController.GetPlayerId());
             InflictDamage();
+            AddTimer(RELOAD_TIME, Reload);
         }
 
         public void LaunchSearchVictimProcess()
