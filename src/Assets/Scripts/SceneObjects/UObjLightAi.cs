@@ -126,10 +126,13 @@ namespace Assets.Scripts.SceneObjects
             float accept_val = PartyData.GetAcceptItemValue(
                 PartyData.WinScreenData.ThemeType, playerItemData.id_item);
             
-            funPower = CalculationController.CalcPower(
-                playerItemData.power,
-                accept_val,
-                Efficiency);
+            if (npcs.Count > 0)
+            {
+                funPower = CalculationController.CalcPower(
+                    playerItemData.power,
+                    accept_val,
+                    Efficiency);
+            }
             
             // While guests stand in the zone, every mod is applied to each of them and power is
             // kept. When the zone is empty, power drains by one per tick down to zero.
@@ -401,9 +404,10 @@ namespace Assets.Scripts.SceneObjects
             }
 
             _enableLight = false;
-            // Existing timers are cleared first so the fun-power tick stops. Only the fade and the
-            // cooldown reset are scheduled after this.
+            // Existing timers are cleared first so the fun-power tick stops. The polygon update,
+            // the fade and the cooldown reset are scheduled after this.
             DeleteTimers();
+            AddTimer(1, UpdatePolygon, false);
             FadePower(60);
             if (buv != null)
             {
