@@ -63,18 +63,23 @@ namespace Assets.Scripts.SceneObjects {
             DamageController.PlayDamageInPosition(GetRaycastPosition(), _weapon);
         }
         /// <summary>
-        /// Disarm assumes Activate has already built redLightAlpha; a room with no RedLight child
+        /// Disarm uses redLightAlpha when Activate has built it; a room with no RedLight child
         /// leaves it null here.
         /// </summary>
         private void Disarm() {
             // Clearing OnFadeIn ends the pulse loop, and the last fade-out hides the fire and
             // shows the burnt state.
-            redLightAlpha.OnFadeIn = null;
-            redLightAlpha.OnFadeOut = () => {
+            if (redLightAlpha != null) {
+                redLightAlpha.OnFadeIn = null;
+                redLightAlpha.OnFadeOut = () => {
+                    InProgress.SetActive(false);
+                    Used.SetActive(true);
+                };  
+                redLightAlpha.FadeOut(0, 10);          
+            } else {
                 InProgress.SetActive(false);
                 Used.SetActive(true);
-            };  
-            redLightAlpha.FadeOut(0, 10);          
+            }
 
             Normal.SetActive(false);
             Active.SetActive(false);
