@@ -128,7 +128,7 @@ namespace Assets.Scripts.SceneObjects
             // instance id.
             List<NpcStatusDataController.StatusModE> modList = new List<NpcStatusDataController.StatusModE>();
             modList.AddRange(GetModTemplateList());
-            modList.AddRange(GetModTemplateList(true));
+            modList.AddRange(GetModActiveList(true));
 
             _currentTargetList.ForEach(e =>
             {
@@ -174,8 +174,16 @@ namespace Assets.Scripts.SceneObjects
             else
             {
                 _verticalContainer.SetActive(true);
-                _horizontalContainer.SetActive(false);
+                if (_horizontalContainer != null)
+                {
+                    _horizontalContainer.SetActive(false);
+                }
                 _currentTargetList.AddRange(_vertTargetsList);
+            }
+            if (playerItemData != null)
+            {
+                UpdateFoodNodes();
+                UpdateDurability();
             }
         }
 
