@@ -498,11 +498,11 @@ namespace Assets.Scripts.SceneObjects
 
 		public void AddModActive(NpcStatusDataController.StatusModE mod, bool isNegative = false)
 		{
-			// A negative mod that is already present falls through to the else branch and is added
-			// to the positive list.
-			if (isNegative && !this._modActiveNegative.Contains(mod))
+			// A mod is added at most once, and only to the list that matches isNegative.
+			if (isNegative)
 			{
-				this._modActiveNegative.Add(mod);
+				if (!this._modActiveNegative.Contains(mod))
+					this._modActiveNegative.Add(mod);
 			}
 			else if (!this._modActivePositive.Contains(mod))
 			{
