@@ -113,9 +113,8 @@ namespace Assets.Scripts.SceneObjects
 
 		public void SetItemData()
 		{
-			// Only selected items with an object reference are priced, while the second sell press
-			// sells every selected item, so the shown total can leave out items that still get
-			// sold.
+			// Only selected items with an object reference are priced, which matches the items
+			// that the second sell press sells.
 			var sellItems = WorkshopController.GetItemsList().Where(e => e.GetData().IsSelected && e.GetData().UobjRef != null).ToList().ConvertAll(e => e.GetData().UobjRef.GetPlayerItemData());
 			_summ = 0;
 			sellItems.ForEach(e => 
@@ -408,7 +407,7 @@ namespace Assets.Scripts.SceneObjects
 				_sellBtnSeq.Complete();
 				// The payout uses _summ from the first press; the price is not recomputed here.
 				UObjectsController.Instance.showMoneyContainer.ShowMoneyContainer(_summ, _uobj.transform.position);
-				var sellItems = WorkshopController.GetItemsList().Where(e => e.GetData().IsSelected).ToList();
+				var sellItems = WorkshopController.GetItemsList().Where(e => e.GetData().IsSelected && e.GetData().UobjRef != null).ToList();
 				sellItems.ForEach(e =>
 				{
 					e.GetData().UobjRef.SellItem(true);
