@@ -38,6 +38,7 @@ namespace Assets.Scripts.SceneObjects
 		private float _cashedEfficiency;
 
 		private bool _ignoreCast;
+		private bool _itemDataLoaded;
 
 		public override void Init (GameObject clip)
 		{
@@ -81,6 +82,7 @@ namespace Assets.Scripts.SceneObjects
 		{
 			Debug.Log ("OnCompleteFindPlayerItemData");
 			base.OnCompleteFindPlayerItemData ();
+			_itemDataLoaded = true;
 			UpdateFoodNodes ();
 		}
 
@@ -143,8 +145,18 @@ namespace Assets.Scripts.SceneObjects
 			} else
 			{
 				_verticalContainer.SetActive (true);
-				_horizontalContainer.SetActive (false);
+				if (_horizontalContainer != null)
+					_horizontalContainer.SetActive (false);
 				_currentTargetList.AddRange (_vertTargetsList);
+			}
+
+			// Once the item data is loaded, UpdateFoodNodes registers the nodes itself, so they
+			// are not added twice.
+			if (_itemDataLoaded)
+			{
+				UpdateFoodNodes ();
+				UpdateDurability ();
+				return;
 			}
 
 			_currentTargetList.ForEach (e => {
