@@ -317,6 +317,7 @@ namespace Assets.Scripts.View.Interface.ShadowNgui
         public void Destruct()
         {
 			Instance._actionList.Clear();
+            _currAction = null;
             _shadowParams = null;
             _shadowPanel = null;
             _isInit = false;
