@@ -144,9 +144,8 @@ namespace Assets.Scripts.Windows.FunBarWindow
             if (!GameController.Instance.IsWorkshopPlayMode)
                 return;
             isShowPeopleGrade = !isShowPeopleGrade;
-            // Enabled state is flipped, not derived from the flag, so it stays in step only while
-            // both change together here.
-            _peopleButton.GetButtonComp().isEnabled = !_peopleButton.GetButtonComp().isEnabled;
+            // The button stays enabled so the overlay can be toggled again.
+            _peopleButton.GetButtonComp().isEnabled = true;
             var c = !isShowPeopleGrade ? new Color(0.4f, 0.67f, 0.94f) : Color.white;
             _peopleButton.SetIconColor(c);
         }
@@ -155,7 +154,7 @@ namespace Assets.Scripts.Windows.FunBarWindow
             if (!GameController.Instance.IsWorkshopPlayMode)
                 return;
             isShowSpeakerZone = !isShowSpeakerZone;
-            _speakersButton.GetButtonComp().isEnabled = !_speakersButton.GetButtonComp().isEnabled;
+            _speakersButton.GetButtonComp().isEnabled = true;
             var c = !isShowSpeakerZone ? new Color(0.4f, 0.67f, 0.94f) : Color.white;
             _speakersButton.SetIconColor(c);
             UObjectsController.GetList()
@@ -428,6 +427,7 @@ namespace Assets.Scripts.Windows.FunBarWindow
             _queueFunValue.Clear();
             _taskManagerFulness.Destruct();
             _taskManagerFun.Destruct();
+            _taskManagerFunValue.Destruct();
         }
     }
 }
