@@ -150,10 +150,10 @@ namespace Assets.Scripts.Windows.GameHUDWindow
                 DemoGO.SetActive(enable);
                 
             }
-            if (CommandsGO.activeInHierarchy)
+            if (CommandsGO.activeInHierarchy || !CommandsGO.activeSelf)
             {
                 // The commands are only toggled after January, and only while the panel is shown
-                // in the hierarchy.
+                // in the hierarchy or the commands object itself is hidden.
                 if (PlayerDataController.GetPlayerData().GetPLayerDateTime().Month > 1)
                     CommandsGO.SetActive(!enable);
             }
