@@ -337,6 +337,7 @@ namespace Assets.Scripts.Windows.GameHUDWindow
         /// </summary>
         private void InitPeopleTween()
         {
+            if (_peopleTween != null) _peopleTween.Kill();
             _peopleTween = new Sequence() { autoKillOnComplete = false, id = "PeoleVal" };
 			
             _peopleTween.Insert(0, HOTween.To(_peopleLabel.gameObject.transform, _peopleDuration, new TweenParms().Prop("localScale", new Vector3(1.2f, 1.2f, 1f)).Ease(EaseType.EaseInSine)));
@@ -353,6 +354,7 @@ namespace Assets.Scripts.Windows.GameHUDWindow
         {
             const float duration = 0.2f;
 
+            if (_messageTween != null) _messageTween.Kill();
             _messageTween = new Sequence() { autoKillOnComplete = false, id = "messageCnt" };
             _messageTween.Insert(0, HOTween.To(_mailIcon.gameObject.transform, duration, new TweenParms().Prop("rotation", new Vector3(0f, 0f, 45f)).Ease(EaseType.EaseOutBounce)));
             _messageTween.Insert(duration, HOTween.To(_mailIcon.gameObject.transform, duration, new TweenParms().Prop("rotation", new Vector3(1f, 1f, 1f)).Ease(EaseType.EaseOutBounce).OnComplete(() => { 
@@ -921,29 +923,29 @@ namespace Assets.Scripts.Windows.GameHUDWindow
 
         /// <summary>
         /// With more than _randomCount grades holding fans, grades are drawn at random, weighted by
-        /// fan count, and it recurses until _randomCount are listed. Otherwise every grade with
+        /// fan count, and it draws again until _randomCount are listed. Otherwise every grade with
         /// fans is listed.
         /// </summary>
         private void GetRandPeoples()
         {
             if (_currRandomCount > _randomCount)
             {
-                int rand = UnityEngine.Random.Range(0, _maxRandom + 1);
-                for (int i = 1; i < _listChance.Count; i++)
+                while (_listRandom.Count < _randomCount)
                 {
-                    if (rand > _listChance[i - 1] && rand <= _listChance[i])
+                    int rand = UnityEngine.Random.Range(0, _maxRandom);
+                    for (int i = 0; i < _listChance.Count; i++)
                     {
-                        i++;
-                        if (CheckRandomList(i) && PlayerDataController.GetPlayerData().GetFansCnt((PeopleGradeE)i) != 0)
-                            _listRandom.Add(i);
-                        else
-                            break;
+                        if (rand >= (i == 0 ? 0 : _listChance[i - 1]) && rand < _listChance[i])
+                        {
+                            // _listChance follows Enum.GetValues, whose first grade is 1.
+                            if (CheckRandomList(i + 1) && PlayerDataController.GetPlayerData().GetFansCnt((PeopleGradeE)(i + 1)) != 0)
+                                _listRandom.Add(i + 1);
+                            else
+                                break;
+                        }
                     }
                 }
-                if (_listRandom.Count < _randomCount)
-                    GetRandPeoples();
-                else
-                    SetRandomPeoples();
+                SetRandomPeoples();
             }
             else
             {
