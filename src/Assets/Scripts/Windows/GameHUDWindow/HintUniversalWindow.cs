@@ -103,7 +103,7 @@ namespace Assets.Scripts.Windows.GameHUDWindow
       if (hintText == string.Empty)
       {
         hintData = PartyData.GetHintData(key);
-        if (negative)
+        if (negative && hintData != null)
         {
           hintData.text = hintData.negative;
         }
