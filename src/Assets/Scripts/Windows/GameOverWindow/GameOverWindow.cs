@@ -357,8 +357,8 @@ namespace Assets.Scripts.Windows.GameOverWindow
 
     /// <summary>
     /// Adds the colon after the translated caption, keeps the widest caption for SepPosLabel, and
-    /// stores the count label. Each call adds to _labelList, so a label repeats in it after each
-    /// refill.
+    /// stores the count label. A label already in _labelList is not added again, so a refill keeps
+    /// one entry per label.
     /// </summary>
     private void SetLabelText(UILabel label1, UILabel label2, string text, string cnt)
     {
@@ -368,7 +368,10 @@ namespace Assets.Scripts.Windows.GameOverWindow
       {
         _maxWidth = label1.width;
       }
-      _labelList.Add(label2);
+      if (!_labelList.Contains(label2))
+      {
+        _labelList.Add(label2);
+      }
     }
 
     public override void Destruct()
