@@ -126,6 +126,7 @@ namespace Assets.Scripts.Windows.MainMenu
             _continueButton.SetActive(PlayerDataController.IsExistAnySave());
             
             List<ButtonRandText> activeButtons = _listButtons.Where(e => e.IsActive == true).ToList();
+            if (!_listButtons[_currentButtonIndex].IsActive) _currentButtonIndex = _listButtons.IndexOf(activeButtons[0]);
             
             for (int i = 0; i < activeButtons.Count; i++)
             {
@@ -162,8 +163,10 @@ namespace Assets.Scripts.Windows.MainMenu
         /// </summary>
         private void ChangeCurrentButton(ref int index)
         {
-            if (index < 0) index = 0;
-            else if (index > _listButtons.Count - 1) index = _listButtons.Count - 1;
+            int first = _listButtons.FindIndex(e => e.IsActive);
+            int last = _listButtons.FindLastIndex(e => e.IsActive);
+            if (index < first) index = first;
+            else if (index > last) index = last;
             else
             {
                 DeHoveredAll();
