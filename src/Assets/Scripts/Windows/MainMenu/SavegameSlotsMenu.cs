@@ -93,7 +93,7 @@ namespace Assets.Scripts.Windows.MainMenu
 
 			_listButtons.Clear();
 			// index counts save files, not buttons; a slot with an empty label hides its button
-			// without advancing index, so the next button retries the same file.
+			// and moves on to the next file.
 			int index = 0; // not all buttons may be used
 			foreach (var buttonTr in _goButtonList)
 			{
@@ -112,6 +112,7 @@ namespace Assets.Scripts.Windows.MainMenu
 				if (label == string.Empty)
 				{
 					buttonTr.SetActive(false);
+					++index;
 					continue;
 				}
 
@@ -297,6 +298,7 @@ namespace Assets.Scripts.Windows.MainMenu
 
 		private void UpdateVisual()
 		{
+			_currentButtonIndex = 0;
 			// Sorted by Priority so the keyboard index and the vertical layout follow the same
 			// order.
 			_listButtons = _listButtons.OrderBy(e => e.Priority).ToList();
