@@ -126,7 +126,7 @@ namespace Assets.Scripts.Windows.MobileTabletWindow
                 return;
             }
 
-            FrameCreator.AddDelayedTask(() => ResizeMessScrollView(false), 3, "AnswersHide");
+            FrameCreator.AddDelayedTask(() => { if (!IsAnswersShow) ResizeMessScrollView(false); }, 3, "AnswersHide");
             HOTween.Kill(_answerPanel);
             _answerOut.Restart();
             onComplete?.Invoke();
