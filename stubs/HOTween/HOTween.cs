@@ -44,6 +44,15 @@ namespace Holoville.HOTween
             return n;
         }
 
+        /// <summary>Kills the tweeners and sequences with this id; returns how many.</summary>
+        public static int Kill(string p_id)
+        {
+            int n = 0;
+            foreach (var c in live.ToArray())
+                if (c.id == p_id) { c.Kill(); n++; }
+            return n;
+        }
+
         internal static void Add(ABSTweenComponent c)
         {
             EnsureDriver();

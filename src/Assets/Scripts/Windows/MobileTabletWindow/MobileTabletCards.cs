@@ -194,6 +194,8 @@ namespace Assets.Scripts.Windows.MobileTabletWindow
 
         public void Destruct()
         {
+            HOTween.Kill("ShowIn");
+            HOTween.Kill("ShowOut");
             _clip = null;
             _camera = null;
             FrameCreator.RemoveNormal(UpdateControll);
