@@ -372,9 +372,9 @@ namespace Assets.Scripts.Windows.MobileTabletWindow
 			if (_isDestructed) return;
 			var pos = _clip.transform.localPosition;
 			pos.y = !relative ? y : pos.y + y;
-			// Moves are animated only once an earlier move has completed; the first move has no
-			// tween yet, so it is always applied directly.
-			if (tween && _moveTween != null && _moveTween.isComplete)
+			// Moves are animated only when no earlier move is still running; otherwise the
+			// position is applied directly.
+			if (tween && (_moveTween == null || _moveTween.isComplete))
 			{
 				HOTween.Kill(_clip.transform);
 				_moveTween = HOTween.To(_clip.transform, 0.15f, new TweenParms()
