@@ -121,8 +121,8 @@ namespace Assets.Scripts.Windows.MobileTabletWindow
                 bool isExit = false;
                 foreach (var j in shell.PlayerAnswersList)
                 {
-                    isReward = conv.GetDialogueEntry(j).Title.Equals("Reward");
-                    isExit = conv.GetDialogueEntry(j).Title.Equals("Exit");
+                    isReward |= conv.GetDialogueEntry(j).Title.Equals("Reward");
+                    isExit |= conv.GetDialogueEntry(j).Title.Equals("Exit");
 
                 }
                 if (isReward || isExit)
