@@ -106,9 +106,10 @@ namespace Assets.Scripts.Windows.MobileTabletWindow
 
             IsShow = show;
 
-            // Stops any tween on the widget before the opposite sequence starts, so the two do not
+            // Pauses both sequences before the opposite sequence starts, so the two do not
             // fight over alpha.
-            HOTween.Kill(_widget);
+            _show.Pause();
+            _hide.Pause();
 
             if (show)
                 _show.Restart();
