@@ -257,9 +257,13 @@ namespace Assets.Scripts.Windows.PartyPopUp
 
 		public override void HideOutWindow(Action onHide = null)
 		{
-			// The caller's callback is always replaced, so the hide only resets item alpha.
+			// The hide resets item alpha, then runs the caller's callback.
+			Action callerOnHide = onHide;
 			onHide = () => {
 				_items.SetAlpha();
+				if(callerOnHide != null) {
+					callerOnHide();
+				}
 			};
 			// Cancelling queued placement stops a delayed Show from re-showing the pop-up after it
 			// was hidden.
