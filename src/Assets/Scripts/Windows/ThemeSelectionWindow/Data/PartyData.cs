@@ -29,15 +29,12 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow.Data
         public static PartyData Instance { get { return _instance; } }
         /// <summary>
         /// Always reloads the two dialogue localisation tables. It does not check _isLoad, and it
-        /// also calls ClearAllData, which empties every gameplay table too. The closing handler
-        /// then marks the store as loaded, so a later Load takes the cached path with those tables
-        /// still empty.
+        /// leaves the gameplay tables and the loaded flag as they are.
         /// </summary>
         public static GameObject LoadDialogLocalisation(Action onComplete, bool alwaysLocal = false)
         {
             AddOnCompleteAction(onComplete);
             Debug.Log("_instance._isLoad: " + _instance._isLoad);
-            ClearAllData();
 
             var loaderRequestGameObject = new GameObject("loader");
             var xmlLoader = loaderRequestGameObject.AddComponent<XmlLoaderRequest>();
@@ -53,7 +50,6 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow.Data
             {
                 Debug.Log("___Oncomplete load DIALOG LOCALISATION DATA");
                 OnCompleteLoad();
-                _instance._isLoad = true;
             });
 
             return loaderRequestGameObject;
@@ -688,7 +684,7 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow.Data
         /// <summary>
         /// Builds count visitors of the given grade, each with a random template face. When themeId
         /// is above 0, that face is swapped for a random pick from the theme's name list. If that
-        /// list came back empty, index 0 is out of range and throws. A null template also uses up
+        /// list came back empty, the template face is kept. A null template also uses up
         /// one draw without adding a visitor.
         /// </summary>
         public static List<VisitorData> GetRandomPeopleFaceByGrade(PeopleGradeE grade, int count, int themeId = 0)
@@ -709,7 +705,7 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow.Data
                 {
                     VisitorData visitorData = new VisitorData(peoplesList[random].face, grade, 0);
 
-                    if (themeId > 0)
+                    if (themeId > 0 && personFaceListByTheme.Count > 0)
                     {
                         visitorData.face = personFaceListByTheme[faceNumer];
                     }
