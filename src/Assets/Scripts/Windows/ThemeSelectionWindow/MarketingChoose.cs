@@ -203,7 +203,7 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
             // Step 0 is never matched here, since the test needs value above _rangeStep[i - 1]; a
             // value in (step i-1, step i] snaps up to step i. Example: 5 steps give 0, 0.25, 0.5,
             // 0.75, 1, so 0.3 snaps to 0.5.
-            for (int i = 1; i < _rangeStep.Length; i++)
+            for (int i = 1; i < _rangeStep.Length && i < maxSteps; i++)
             {
                 if (value > _rangeStep[i - 1] && value <= _rangeStep[i])
                 {
