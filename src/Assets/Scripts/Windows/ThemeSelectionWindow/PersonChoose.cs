@@ -166,6 +166,7 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow {
             // poster list, not the requested order.
             _personActiveList.Clear();
             _personActiveList.AddRange(lp);
+            _currentPersonIndex = 0;
 
             _personsContainer.Reposition();
         }
