@@ -405,19 +405,20 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
 			{
 				return;
 			}
-			// Return is tested in both this branch and the next. A single Enter press can
-			// therefore press Start and also select the current theme or character in the same
-			// frame.
+			// Return is tested in both this branch and the next. When a press has already
+			// pressed Start, the selection branch is skipped for that frame.
+			bool startPressed = false;
 			if ((InputManager.ActiveDevice != null && InputManager.ActiveDevice.RightBumper.WasPressed) || Input.GetKeyDown(KeyCode.Return))
 			{
 				if (_groupBottom.GetStartButton().GetButtonComp().isEnabled)
 				{
 					// The button is only pressed when it is enabled, so Enter or the bumper cannot
 					// skip past a disabled next button.
+					startPressed = true;
 					_groupBottom.GetStartButton().GetButtonComp().SendMessage("OnClick", true);
 				}
 			}
-			if ((InputManager.ActiveDevice != null && InputManager.ActiveDevice.Action1.WasPressed) || Input.GetKeyDown(KeyCode.Return))
+			if (!startPressed && ((InputManager.ActiveDevice != null && InputManager.ActiveDevice.Action1.WasPressed) || Input.GetKeyDown(KeyCode.Return)))
 			{
 				if (_currentStep == StepTypeE.Theme)
 				{
@@ -892,6 +893,11 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
 			{
 				// The auto-party record is created on leaving the Theme step. It is added to the
 				// player's list and filled in later by AddAutoParty.
+				if (_currentStep == ThemeSelectionWindow.StepTypeE.Theme && AutoPartyData != null)
+				{
+					PlayerDataController.GetPlayerData().RemoveAutoParty(AutoPartyData);
+					AutoPartyData = null;
+				}
 				if (IsAutoParty && _currentStep == ThemeSelectionWindow.StepTypeE.Theme)
 				{
 					InitAutoPartyData();
