@@ -61,9 +61,16 @@ namespace Assets.Scripts.Workshop.Windows.ToolsSelectorPanels
 
             List<ScrollItemBase> items = new List<ScrollItemBase>( );
 
-            // Each branch asks the tool selector window for one TypeGroupE. Only Backyard,
-            // Furniture, Decor and Equipment add any items.
-            if ( _currentBookmark == CurrentbookmarksE.Backyard )
+            // Each branch asks the tool selector window for one TypeGroupE, and All asks for each of
+            // Backyard, Furniture, Decor and Equipment. Template adds no items.
+            if ( _currentBookmark == CurrentbookmarksE.All )
+            {
+                items.AddRange( WindowsController.Instance.ToolSelectorWindow.GetFilteredItems( WorkshopSelectorObject.TypeGroupE.Backyard ) );
+                items.AddRange( WindowsController.Instance.ToolSelectorWindow.GetFilteredItems( WorkshopSelectorObject.TypeGroupE.Furniture ) );
+                items.AddRange( WindowsController.Instance.ToolSelectorWindow.GetFilteredItems( WorkshopSelectorObject.TypeGroupE.Decor ) );
+                items.AddRange( WindowsController.Instance.ToolSelectorWindow.GetFilteredItems( WorkshopSelectorObject.TypeGroupE.Equipment ) );
+            }
+            else if ( _currentBookmark == CurrentbookmarksE.Backyard )
             {
                 items.AddRange( WindowsController.Instance.ToolSelectorWindow.GetFilteredItems( WorkshopSelectorObject.TypeGroupE.Backyard ) );
             }
