@@ -159,26 +159,25 @@ namespace Assets.Scripts.Workshop.Windows
         private void UpdatePhase()
         {
             if (Clip == null) return;
-            // If alpha is already 1 when a fade-in is asked for, no branch matches. The callback
-            // does not run and the phase stays ShowIn.
-            if (_currPhase == ShowPhaseE.ShowIn && Clip.alpha < 1f)
+            // If alpha is already at the limit, the fade step clamps and completes at once.
+            if (_currPhase == ShowPhaseE.ShowIn)
             {
                 Clip.alpha += _speedShow;
                 if (Clip.alpha >= 1f)
                 {
-                    InvokePhaseAction();
                     _currPhase = ShowPhaseE.Showed;
+                    InvokePhaseAction();
                 }
                 else
                     _taskExecutor.AddInstantTask(new TaskAction(UpdatePhase), false);
             }
-            else if(_currPhase == ShowPhaseE.HideOut && Clip.alpha > 0f)
+            else if(_currPhase == ShowPhaseE.HideOut)
             {
                 Clip.alpha -= _speedHide;
                 if (Clip.alpha <= 0f)
                 {
-                    InvokePhaseAction();
                     _currPhase = ShowPhaseE.Hided;
+                    InvokePhaseAction();
                 }
                 else
                     _taskExecutor.AddInstantTask(new TaskAction(UpdatePhase), false);
@@ -199,11 +198,12 @@ namespace Assets.Scripts.Workshop.Windows
         {
             if(_phaseAction != null)
             {
-                // The callback runs before the field is cleared. If it sets a new phase with an
-                // instant call, that callback fires inside this one, and the null assignment after
-                // it drops any callback that is still pending.
-                _phaseAction();
+                // The field is cleared before the callback runs. If it sets a new phase with an
+                // instant call, that callback fires inside this one, and any callback it leaves
+                // pending stays stored.
+                var act = _phaseAction;
                 _phaseAction = null;
+                act();
             }
         }
 
