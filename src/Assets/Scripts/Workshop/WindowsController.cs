@@ -709,7 +709,7 @@ namespace Assets.Scripts.Workshop
                     OpenMenu();
                 }
 
-                if (Instance.OptionsWindow.GetViewPhase() == WindowBase.ShowPhaseE.Showed)
+                if (Instance.OptionsWindow != null && Instance.OptionsWindow.GetViewPhase() == WindowBase.ShowPhaseE.Showed)
                 {
                     Instance.OptionsWindow.BackButtonClick();
                 }
