@@ -523,6 +523,10 @@ namespace Assets.Scripts.Workshop {
 			Alpha alpha = new Alpha(Instance.LogoBg);
 			alpha.SetAlpha(1);
 			Instance.LogoBg.SetActive(true);
+			if (onFadeIn != null)
+			{
+				onFadeIn();
+			}
 			alpha.FadeOut(0, 20, 0);
 		}
 			
