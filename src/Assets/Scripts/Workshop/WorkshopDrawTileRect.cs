@@ -54,13 +54,13 @@ namespace Assets.Scripts.Workshop
 				return;
 			}
 
-			var bound = new Bounds();
+			var bound = _itemsList[0].GetData().UobjRef.Face.GetComponent<Renderer>().bounds;
 			var startPos = new Vector2(float.PositiveInfinity, float.PositiveInfinity);
 
 			foreach (var item in _itemsList)
 			{
-				// The start point is the lowest min x and min y over all faces; a default Bounds
-				// starts at the origin, so bound.min is not used for it.
+				// The start point is the lowest min x and min y over all faces; bound.min is not
+				// used for it.
 				if (item.GetData().UobjRef.Face.GetComponent<Renderer>().bounds.min.x < startPos.x)
 				{
 					startPos.x = item.GetData().UobjRef.Face.GetComponent<Renderer>().bounds.min.x;
@@ -70,8 +70,8 @@ namespace Assets.Scripts.Workshop
 					startPos.y = item.GetData().UobjRef.Face.GetComponent<Renderer>().bounds.min.y;
 				}
 				
-				// Encapsulating into a default Bounds also takes in the origin, so only bound.max
-				// is read below.
+				// The bounds start from the first face, so the origin is not taken in; only
+				// bound.max is read below.
 				bound.Encapsulate(item.GetData().UobjRef.Face.GetComponent<Renderer>().bounds);
 			}
 
