@@ -81,9 +81,9 @@ namespace Assets.Scripts.Workshop
         /// </summary>
         public static void ProcessAllImpulses ()
         {
-            // List.ForEach throws if Process changes this list, since it iterates the live list
-            // rather than a copy.
-            Instance._impulseList.ForEach (e => e.Process ());
+            // Iterates a snapshot copy, so Process may add or remove impulses without breaking
+            // this loop.
+            Instance._impulseList.ToList ().ForEach (e => e.Process ());
             // Runs after every impulse has fired, so removals never skip an entry; persistent
             // impulses stay and fire again next call.
             Instance._impulseList.RemoveAll (e => e.DeleteAfterTrigger);
