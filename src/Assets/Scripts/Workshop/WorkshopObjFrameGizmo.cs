@@ -18,9 +18,10 @@ namespace Assets.Scripts.Workshop
 
 		public void UpdateSize(WorkshopEditItem item)
 		{
-			// A default Bounds starts at the origin, so Encapsulate always includes the origin;
-			// max comes out at least 0 on each axis.
+			// Bounds is taken from the first active renderer, so the origin is not included
+			// unless a renderer covers it.
 			Bounds bounds = new Bounds();
+			bool boundsSet = false;
 			// z starts at negative infinity because the loop keeps the greatest z, not the least.
 			Vector3 minPos = new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.NegativeInfinity);
 			var wsItemRenderers = item.Clip.GetComponentsInChildren<Renderer>().ToList();
@@ -47,6 +48,11 @@ namespace Assets.Scripts.Workshop
 				if (wsItemRenderer.gameObject.transform.position.z > minPos.z)
 				{
 					minPos.z = wsItemRenderer.gameObject.transform.position.z;
+				}
+				if (!boundsSet)
+				{
+					bounds = wsItemRenderer.bounds;
+					boundsSet = true;
 				}
 				bounds.Encapsulate(wsItemRenderer.bounds);
 			}
