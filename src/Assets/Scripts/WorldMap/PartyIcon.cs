@@ -366,8 +366,10 @@ namespace Assets.Scripts.WorldMap {
 
     private void HoverEnterAction() {
       CursorController.ChangeCursor(CursorController.CursorTypeE.Active);
-      // MapZone is dereferenced here before the null check below.
-      CalculationController.SetZoneFansDict(MapZone.GetAllCrowdPoints());
+      // The zone's crowd points are passed on before the pop-up is shown.
+      if (MapZone != null) {
+        CalculationController.SetZoneFansDict(MapZone.GetAllCrowdPoints());
+      }
       if (WindowsController.Instance.PartyPopUpWindow != null) {
         WindowsController.Instance.PartyPopUpWindow.Show(_roomData, ClipCachedTransf.localPosition);
       }
