@@ -101,6 +101,15 @@ public class ButtonReciever : MonoBehaviour
         }
     }
 
+    private void OnDisable()
+    {
+        if (_onHoverEnterDelay != null)
+        {
+            _timer = _delay;
+            Assets.Scripts.Core.FrameManager.FrameCreator.RemoveNormal(Timer);
+        }
+    }
+
     private void Timer()
     {
         _timer--;
