@@ -79,12 +79,9 @@ public class ModsController
         {
             rightCols[i].SetActive(true);
             rightCols[i].SetType(modsList[i]);
-            // Invert is only ever switched on here, never back off, so an icon inverted once stays
-            // inverted.
-            if (allInvert)
-            {
-                rightCols[i].SetInvert(true);
-            }
+            // Invert follows the current setting on every call, so reused icons do not keep an old
+            // state.
+            rightCols[i].SetInvert(allInvert);
             rightCols[i].ShowHint(true);
         }
 
