@@ -147,7 +147,7 @@ public class NpcBaseAi : MonoBehaviour
         {
             // The random 1–29 frame delay spreads out the moment pointing NPCs go back to their
             // default tree, so they don't all switch on the same frame.
-            FrameCreator.AddDelayedTask(() =>  { this.StopAllChains(); BehaviourController.LoadAndRunTree(this, BehaviourController.TreeBehE.DefaultForAllBeh); }, UnityEngine.Random.Range(1, 30), "DefaultForAllBeh");
+            FrameCreator.AddDelayedTask(() =>  { if (this.Npc == null) return; this.StopAllChains(); BehaviourController.LoadAndRunTree(this, BehaviourController.TreeBehE.DefaultForAllBeh); }, UnityEngine.Random.Range(1, 30), "DefaultForAllBeh");
         }
     }
 
@@ -642,10 +642,8 @@ public class NpcBaseAi : MonoBehaviour
 
 
         var minDist = Mathf.Infinity;
-        // The nearest visible killer-capable NPC within 35 units of the body wins. Note that dist
-        // measures body to this NPC, not body to candidate, so every candidate compares against
-        // the same value. After the first hit, later hits never beat minDist with strict <, so the
-        // first qualifying collider in array order is kept.
+        // The nearest visible killer-capable NPC within 35 units of the body wins. dist measures
+        // body to candidate, so each candidate is compared by its own distance to the body.
         for (int i = 0; i < colliders.Length; i++)
         {
             if (this.gameObject.GetInstanceID() != colliders[i].gameObject.GetInstanceID())
@@ -656,7 +654,7 @@ public class NpcBaseAi : MonoBehaviour
                 {
                     if (RaycastHelper.RaycastPingOneObject(this.Npc.GetReyCastPosition(), npc.GetReyCastPosition(), colliders[i].transform, 6656))
                     {
-                        var dist = Vector2.Distance(body.GetReyCastPosition(), this.Npc.GetReyCastPosition());
+                        var dist = Vector2.Distance(body.GetReyCastPosition(), npc.GetReyCastPosition());
                         var bodyDistToKiller = Vector2.Distance(body.GetReyCastPosition(), npc.GetReyCastPosition());
 
                         if (dist < minDist && bodyDistToKiller < 35 && !npc.StatusData.Invisible)  
@@ -1044,6 +1042,7 @@ public class NpcBaseAi : MonoBehaviour
             Debug.Log("______NpcBaseAI ");
             Debug.Log("______default " + _defaultBehavior.name);
             Debug.Log("______start " + _startBehavior.name);
+            return;
         }
         // The animation callbacks are cleared first so no pending lambda from an earlier chain
         // fires into the new one. Setting Speed to 0 stops movement on the path.
