@@ -23,6 +23,8 @@ public class NpcMoodData : MonoBehaviour
     // overall
     public float overall;
 
+    private static bool randomSeeded;
+
 	/// <summary>
 	/// Runs when the component is created, before Init, so overall is the average of the fields at
 	/// their zero defaults. It is not recomputed anywhere shown.
@@ -34,9 +36,13 @@ public class NpcMoodData : MonoBehaviour
 
     public void Init()
     {
-        // Reseeds Unity's global random generator, so every other use of UnityEngine.Random
-        // follows from this seed.
-        UnityEngine.Random.seed = DateTime.Now.Millisecond;
+        // Seeds Unity's global random generator on the first Init only, so every other use of
+        // UnityEngine.Random follows from this seed.
+        if (!randomSeeded)
+        {
+            randomSeeded = true;
+            UnityEngine.Random.seed = DateTime.Now.Millisecond;
+        }
 
         // The int overload of Range excludes the max: hunger gets 55..69 and weariness 40..99.
         hunger = UnityEngine.Random.Range(55, 70);
