@@ -51,8 +51,8 @@ public class PathMapController
     }
     public int GetPoint(GameObject posGO)
     {
-        // Returns -1 when the object is not one of the waypoints; callers pass that straight on as
-        // a route end.
+        // Returns -1 when the object is not one of the waypoints; callers map that to a waypoint
+        // before using it as a route end.
         return _pointsList.FindIndex(e => { return e.gameObject.transform.GetInstanceID() == posGO.transform.GetInstanceID(); });
     }
     public int GetPoint(Transform posTransf)
@@ -200,7 +200,12 @@ public class PathMapController
 
     public List<GameObject> GetWay(GameObject targetObj, GameObject end)
     {
-        return GetOptimalPointsWay(GetNearPoint(targetObj), GetPoint(end));
+        int endPoint = GetPoint(end);
+        if (endPoint < 0)
+        {
+            endPoint = GetNearPoint(end);
+        }
+        return GetOptimalPointsWay(GetNearPoint(targetObj), endPoint);
     }
 
     /// <summary>
