@@ -52,7 +52,7 @@ public class PosterBase
         _button.SetHoverExit(OnHoverExit);
         GameObject goFrame = GOManager.GetChildByName(clip, "Frame");
         // Frame and FrameActive are optional in the prefab; every later use checks them for null,
-        // except TypeColor and the active-frame tween.
+        // except TypeColor.
         if (goFrame!=null) _frame = goFrame.GetComponent<UISprite>();
         GameObject goFrameActive = GOManager.GetChildByName(clip, "FrameActive");
         if (goFrameActive != null) _frameActive = goFrameActive.GetComponent<UISprite>();
@@ -171,7 +171,7 @@ public class PosterBase
     /// <param name="state"></param>
     private void SelectedFrame(bool state)
     {
-        StopTweenActiveFrame();
+        if (_frameActive != null) StopTweenActiveFrame();
         if (_frame != null) _frame.gameObject.SetActive(!state);
         if (_frameActive != null) _frameActive.gameObject.SetActive(state);
 
