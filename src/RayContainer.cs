@@ -74,6 +74,7 @@ public class RayContainer
         // The RayObj constructor resets the clone to hidden, not busy and 1x1.
         RayObj ray = new RayObj(rayGameObject.GetComponent<tk2dTiledSprite>(), rayGameObject.GetComponent<tk2dSpriteAnimator>());
         _listRay.Add(ray);
+        ray.Get();
         return ray;
     }
 
