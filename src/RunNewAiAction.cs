@@ -220,6 +220,14 @@ public class RunNewAiAction : Conditional
         {
             _actIsCompleted = true;
         }
+        else if(act == ActionE.ChangeCopTargetToPlayer)
+        {
+            _actIsCompleted = true;
+        }
+        else if(act == ActionE.LaunchIteratedSuspSearch)
+        {
+            _actIsCompleted = true;
+        }
         else if (act == ActionE.DropCarriedBody)
         {
             npcAi.DropCarriedBody();
