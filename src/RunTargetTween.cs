@@ -57,7 +57,7 @@ public class RunTargetTween : Conditional
         if(!_isConditionSetted)
         {
             ProcessList(_aiCompList);
-            _isConditionSetted = true;
+            _isConditionSetted = _actIsCompleted;
         }
     }
 
