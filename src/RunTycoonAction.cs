@@ -87,7 +87,7 @@ public class RunTycoonAction : Conditional
     private List<NpcBaseAi> _aiCompList = new List<NpcBaseAi>();
     /// <summary>
     /// Only PayForFood, PayForFoodMax, PayForGame, AddVisitor, OverHipeLike and ShowTargetRaycast
-    /// write this. OnStart does not reset it.
+    /// write this. OnStart resets it to true.
     /// </summary>
     private bool _result = true;
     private bool _actIsCompleted;
@@ -654,6 +654,7 @@ public class RunTycoonAction : Conditional
     {
         // Resetting here lets the task run again each time the tree re-enters it.
         _actIsCompleted = false;
+        _result = true;
         ProcessList(_aiCompList);
     }
 
