@@ -194,7 +194,8 @@ public class SaveNpcCacheVar : Conditional
         else if (GetNpcFromCurrentTarget)
         {
             // This reads the shared list before it is cleared below, so it maps the NPCs cached by
-            // an earlier run to their current targets. _aiCompList is not cleared in this mode.
+            // an earlier run to their current targets. _aiCompList is cleared first in this mode.
+            _aiCompList.Clear();
             foreach (var execNpc in _sharedAiComp.Value)
             {
                 if (execNpc.Npc.GetCurrentTarget() != null)
@@ -228,9 +229,9 @@ public class SaveNpcCacheVar : Conditional
             _sharedAiComp.Value.RemoveAll(x => NpcController.IsPerson(x.Npc));
         }
 
-        // Success depends on _aiCompList before the filters above. The task can therefore succeed
-        // while the shared list ends up empty after IgnoreSelf or the person filters.
-        _actIsCompleted = _aiCompList.Count > 0;
+        // Success depends on the shared list after the filters above, so the task does not succeed
+        // when IgnoreSelf or the person filters leave it empty.
+        _actIsCompleted = _sharedAiComp.Value.Count > 0;
     }
 
     private bool AddToList(NpcBase npc)
