@@ -448,6 +448,8 @@ public class ScrollItemBase
 
         }
 
+        subList.RemoveAll(e => e == null);
+
         // Descendants get an offset equal to the negative of their local position, so an object at
         // local (3, 2) gets (-3, -2).
         if (setOffset)
@@ -466,7 +468,7 @@ public class ScrollItemBase
         var item = src.ActivateSpawnCycle(true).FirstOrDefault();
 
         src.Name = src.NameType;
-        // A failed spawn returns null, and that null is still added to the caller's list.
+        // A failed spawn returns null, and the caller leaves that null out of its list.
         if (item == null || item.gameObject == null)
         {
             return null;
