@@ -86,6 +86,12 @@ public class SelectNextInTrackTarget : Conditional
             }
 
             track = TrackController.GetTrack(npcAi.Npc.TrackIdList[npcAi.Npc.CurrTrack]);
+            isDialog.SetValue(track.TypeTrack == WorkshopTrackData.TypeTrackE.Dialog);
+            Owner.SetVariable("IsDialog", isDialog);
+            time.SetValue(track.TypeTrack == WorkshopTrackData.TypeTrackE.Pause1 ? 1f
+                : track.TypeTrack == WorkshopTrackData.TypeTrackE.Pause5 ? 5f
+                : track.TypeTrack == WorkshopTrackData.TypeTrackE.Pause10 ? 10f : 0f);
+            Owner.SetVariable("WaitGlobalTime", time);
         }
 
         if (track.TypeTrack == WorkshopTrackData.TypeTrackE.Tracks)
