@@ -156,7 +156,7 @@ public class ToolSelectorWindow : WindowBase
 
         HOTween.To(Clip.transform, 0.5f,
             new TweenParms()
-                .Prop("localPosition", new Vector3(-1280f, Clip.transform.position.y, Clip.transform.position.z))
+                .Prop("localPosition", new Vector3(-1280f, Clip.transform.localPosition.y, Clip.transform.localPosition.z))
                 .Ease(EaseType.EaseInOutSine));
     }
 
@@ -166,7 +166,7 @@ public class ToolSelectorWindow : WindowBase
 
         HOTween.To(Clip.transform, 0.5f,
             new TweenParms()
-                .Prop("localPosition", new Vector3(0f, Clip.transform.position.y, Clip.transform.position.z))
+                .Prop("localPosition", new Vector3(0f, Clip.transform.localPosition.y, Clip.transform.localPosition.z))
                 .Ease(EaseType.EaseInSine));
     }
 
