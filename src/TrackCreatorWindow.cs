@@ -330,8 +330,14 @@ public class TrackCreatorWindow : WindowBase
         var trackList = WindowsController.Instance.TrackSelectorWindow.GetScrollTrackList();
         var team1 = _scrollTracksList.Find(e => e.Id == track.Id);
         var team2 = trackList.Find(e => e.Id == track.Id);
-        team1.Destruct();
-        team2.Destruct();
+        if (team1 != null)
+        {
+            team1.Destruct();
+        }
+        if (team2 != null)
+        {
+            team2.Destruct();
+        }
         _scrollTracksList.Remove(team1);
         trackList.Remove(team2);
         TrackController.RemoveTrackWithId(id);
@@ -342,15 +348,18 @@ public class TrackCreatorWindow : WindowBase
         var team1 = ConvertToNodeStringList(_scrollNodesList);
         ScrollTrackBase track1 = CreateNewTrack(name, _scrollTracksList, _scrollGridTracks, _trackBaseGo, ScrollTrackBase.ScrollTrackE.Track, team1, ScrollTrackBase.StatusE.Normal, true);
         ScrollTrackBase track2 = WindowsController.Instance.TrackSelectorWindow.CreateTrack(name, team1);
-        // Storage and ids are assigned only when both windows accepted the name; when only this
-        // window accepted it, it still returns true without an id.
-        if (track1 != null && track2 != null)
+        // Storage and ids are assigned whenever this window accepted the name; the selector
+        // window's copy gets the id only when that window accepted the name too.
+        if (track1 != null)
         {
             int id = TrackController.AddNewTrack(TrackController.ConvertToWorkshopTrackData(track1));
             track1.Id = id;
-            track2.Id = id;
             track1.Clip.name = id.ToString();
-            track2.Clip.name = id.ToString();
+            if (track2 != null)
+            {
+                track2.Id = id;
+                track2.Clip.name = id.ToString();
+            }
         }
         // The result depends only on this window's copy, and false means a track with that name
         // already exists here.
@@ -583,8 +592,14 @@ public class TrackCreatorWindow : WindowBase
                     var scrollTrackList = WindowsController.Instance.TrackSelectorWindow.GetScrollTrackList();
                     var track1 = _scrollTracksList.Find(e => e.Id == moveble.Id);
                     var track2 = scrollTrackList.Find(e => e.Id == moveble.Id);
-                    MoveTrackItem(track1.Clip, _scrollTracksList, up);
-                    MoveTrackItem(track2.Clip, WindowsController.Instance.TrackSelectorWindow.GetScrollTrackList(), up);
+                    if (track1 != null)
+                    {
+                        MoveTrackItem(track1.Clip, _scrollTracksList, up);
+                    }
+                    if (track2 != null)
+                    {
+                        MoveTrackItem(track2.Clip, WindowsController.Instance.TrackSelectorWindow.GetScrollTrackList(), up);
+                    }
                 }
                 else
                 {
