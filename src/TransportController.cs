@@ -69,7 +69,7 @@ public class TransportController
         {
             // GetComponentsInChildren includes the container's own Transform, which must not be
             // driven as a vehicle.
-            if (tmpTransLst[i].GetInstanceID() != _transportContainer.transform.GetInstanceID())
+            if (tmpTransLst[i].GetInstanceID() != _transportContainer.transform.GetInstanceID() && tmpTransLst[i].parent == _transportContainer.transform)
             {
                 _transportList.Add(tmpTransLst[i]);
             }
