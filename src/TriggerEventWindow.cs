@@ -31,6 +31,7 @@ public class TriggerEventWindow : WindowBase
     private List<string> seenEvents = new List<string>();
     private NpcBaseAi _npc;
     private float time;
+    private bool paused;
 
     public WindowBase Init(WindowsController.WindowTidE windowtid)
     {
@@ -79,9 +80,15 @@ public class TriggerEventWindow : WindowBase
         }
 
         // An event with no message shows nothing and is not marked seen, so it can still show
-        // later if a message appears. The NPC's flags are left untouched in this case.
+        // later if a message appears. A waiting NPC is answered as a "yes" in this case.
         if (!SetInfoLabel(EventName))
         {
+            if (npc != null)
+            {
+                npc.TriggerActionResult = true;
+                npc.TriggerActionComplete = true;
+            }
+
             return;
         }
 
@@ -90,8 +97,18 @@ public class TriggerEventWindow : WindowBase
         SetInfoIcon(EventName);
 
         // The current scale is saved before pausing so HideOutWindow can restore it. Opening a
-        // second event while one is visible would save 0 and leave the game paused after closing.
-        time = Time.timeScale;
+        // second event while one is visible keeps the scale saved by the first one.
+        if (!paused)
+        {
+            time = Time.timeScale;
+        }
+        else if (_npc != null && _npc != npc)
+        {
+            _npc.TriggerActionResult = true;
+            _npc.TriggerActionComplete = true;
+        }
+
+        paused = true;
         _npc = npc;
         // The pause is set in the show callback, so it takes effect only once the window is shown.
         ShowInWindow(() => { Time.timeScale = 0f; });
@@ -125,6 +142,7 @@ public class TriggerEventWindow : WindowBase
         base.HideOutWindow(onHide);
         // Restored after the base hide is started, so play resumes while the window hides.
         Time.timeScale = time;
+        paused = false;
     }
 
     private void OkayButtonClick()
