@@ -152,7 +152,7 @@ public class UOjButtonsControll
     private void RotateClickAction()
     {
         // Rotation is ignored while any workshop object is being dragged.
-        if (!WorkshopSceneItemController.IsAnyDragObject())
+        if (!WorkshopSceneItemController.IsAnyDragObject() && OnRotate != null)
             OnRotate();
     }
 
