@@ -350,7 +350,7 @@ public class UtilityUpdateData : MonoBehaviour
         var count = data.Length - 1;
         if (data[count][data[count].Length-1] != ']')
         {
-            data[count] = data[count] + ']';
+            data[count] = data[count].TrimEnd(',') + ']';
         }
     }
 
