@@ -171,12 +171,12 @@ public class WinPeopleGroup
             QuestContoller.Instance.ProcessValueForQuest(QuestTrigger.TriggerType.YellowRedVelvetFans, yellow + red + velvet);
         }
 
-        if (red > 0 && velvet > 0)
+        if (red == 0 && velvet == 0)
         {
             QuestContoller.Instance.ProcessValueForQuest(QuestTrigger.TriggerType.WithoutRedVelvetFans, 1);
         }
 
-        if (common > 0 || blue > 0 || yellow > 0)
+        if (common == 0 && blue == 0 && yellow == 0)
         {
             QuestContoller.Instance.ProcessValueForQuest(QuestTrigger.TriggerType.WithoutGreenBlueYellowFans, 1);
         }
