@@ -218,7 +218,7 @@ public class WinScreenWindow : WindowBase
                 {
                     // A second decrement on a hit, on top of the one above, so the level being
                     // shown is consumed as well.
-                    PlayerDataController.ObjectsNeedOpen--;
+                    if (PlayerDataController.ObjectsNeedOpen > 0) PlayerDataController.ObjectsNeedOpen--;
                     PlayerDataController.GetPlayerData().NextPrevLevel();
                     HOTween.Kill();
                     SceneManager.LoadScene("DiscoBallTest");
