@@ -138,7 +138,8 @@ public class WorldIconController
         {
             // The index points into the list of active icons only, in the same order as
             // _partyIconsList.
-            _partyActiveIconsList[_currentIconIndex].Clip.SendMessage("OnClick", true);
+            if (_currentIconIndex < _partyActiveIconsList.Count)
+                _partyActiveIconsList[_currentIconIndex].Clip.SendMessage("OnClick", true);
         }
     }
 
@@ -152,6 +153,12 @@ public class WorldIconController
 
     void ChangeHoverButton(ref int index)
     {			
+
+        if (_partyActiveIconsList.Count == 0)
+        {
+            index = 0;
+            return;
+        }
 
         // Wraps around in both directions. With 5 active icons, -1 becomes 4 and 5 becomes 0.
         if (index < 0)
