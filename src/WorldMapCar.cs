@@ -61,11 +61,12 @@ public class WorldMapCar
 		
 
 	/// <summary>
-	/// Clearing the callback means a drive finishing after this no longer calls back into the
+	/// Stopping the drive means a drive still running at this point no longer calls back into the
 	/// owner.
 	/// </summary>
 	public void Destruct()
 	{
+		PathMapController.DriveInStop (posCachedTransf);
 		posCachedTransf = null;
 		clipCachedTransf = null;
 		OnDriveComplete = null;
