@@ -334,6 +334,34 @@ namespace Game.Tests
             Assert.True(File.Exists(Path.Combine(GameController.Instance.workshopLevelPath, "level")));
         }
 
+        // A won level that is no subscribed workshop item (level number 0) has nothing to rate: the
+        // next-play window opens in the rate window's place.
+        [Fact]
+        public void RateWindowForALevelNotSubscribedGoesOnToPlayNext()
+        {
+            OtherPlayersLevel(200003, "Next level");
+            OpenBrowser();
+            SaveGameController.Instance.GetSaveGameData().CurrentLevelNum = 0;
+            Gui.WinRateWindow.ShowWindow();
+            EngineLoop.RunFrames(30);
+            Assert.Equal("NEXT LEVEL", EngineLoop.AllObjects.First(o => o.activeInHierarchy && PathOf(o.transform).StartsWith("WinPlayNextWindow") && o.name == "TitleLabel").GetComponent<UILabel>().text);
+        }
+
+        // Unsubscribing from the subscribed list while the top list was never opened takes the
+        // level off the list.
+        [Fact]
+        public void UnsubscribingBeforeTheTopListWasOpenedTakesTheLevelOffTheList()
+        {
+            OtherPlayersLevel(200001, "Their level");
+            OpenBrowser();
+            Click("1_SubscribeItem2/SubscribeToggle", 60);
+            Click("SubscribedListButton");
+            Assert.Equal(new[] { " 1. THEIR LEVEL" }, Listed());
+            Click("1_SubscribeItem2/SubscribeToggle", 60);
+            Assert.Empty(WorkshopContentController.GetSubscribedWorkshopUGCList());
+            Assert.Empty(Listed());
+        }
+
         static bool Shown(Assets.Scripts.Workshop.Windows.WindowBase w)
         {
             var phase = w.GetViewPhase();
