@@ -319,5 +319,21 @@ namespace Game.Tests
             Assert.True(Gui.TitleScrn.optionsMenu.IsShow());
             Assert.True(Gui.TitleScrn.cutsceneMenu.IsShow());
         }
+
+        // Back goes to the screen left last even when that screen is in the history twice, and
+        // back again goes on to the one left before it.
+        [Fact]
+        public void BackWalksTheHistoryThroughAScreenInItTwice()
+        {
+            BrisaZoMainMenu.brisaZoAction = BrisaZoMainMenu.BrisaZoAction.OpenTitleMenu;
+            StartMainMenu();
+            Gui.ShowScreen(Gui.ScreenType.BlackScreen, null, false);
+            Gui.ShowScreen(Gui.ScreenType.TitleScreen, null, false);
+            Gui.ShowScreen(Gui.ScreenType.BlackScreen, null, false);
+            Gui.BackScreen(false);
+            Assert.True(Gui.IsCurrentScreen(Gui.TitleScrn));
+            Gui.BackScreen(false);
+            Assert.True(Gui.IsCurrentScreen(Gui.BlackScrn));
+        }
     }
 }
