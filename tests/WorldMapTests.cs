@@ -204,6 +204,43 @@ namespace Game.Tests
             Assert.True(PlayerDataController.GetPlayerData().GetPrevParties().Last().IsAutoParty);
         }
 
+        // Back from Marketing to the Theme step and Next again: the auto party is queued once.
+        [Fact]
+        public void AutoPartyLeftAndTakenAgainIsQueuedOnce()
+        {
+            NewGameToMap(1000);
+            foreach (int theme in PlayerDataController.GetPlayerData().GetAvailThemes())
+                PlayerDataController.GetPlayerData().GetPrevParties().Add(new WinScreenData
+                {
+                    RoomType = ThemeSelectionWindow.RoomTypeE.CountryHouse, ThemeType = (ThemeSelectionWindow.ThemeTypeE)theme,
+                    RoomId = 1, LocationType = ThemeSelectionWindow.BackgroundTypeE.Home, Profit = 500, Spent = 100,
+                });
+            Click("NguiRoot/WorldMapNGUI/room_countryhouse", 60);
+            Next();
+            Window.GetThemeChoose().ActivateOnClickTheme();
+            Find("NguiRoot/ThemeSelectionWindow(Clone)/DragContent/AutoParty/Toggle").GetComponent<UIToggle>().value = true;
+            Next();
+            Click(Bottom + "BackButton", 60);
+            Assert.Equal(ThemeSelectionWindow.StepTypeE.Theme, Window.GetCurrentStep());
+            Next();
+            Assert.Equal(ThemeSelectionWindow.StepTypeE.Marketing, Window.GetCurrentStep());
+            Next();
+            Assert.Single(PlayerDataController.GetPlayerData().GetAutoPartyList());
+        }
+
+        // Enter on the Room step goes on to the Theme step; that press chooses no theme.
+        [Fact]
+        public void EnterOnTheRoomStepOpensTheThemesWithoutChoosingOne()
+        {
+            NewGameToMap(1000);
+            Click("NguiRoot/WorldMapNGUI/room_countryhouse", 60);
+            Assert.True(NextEnabled());
+            Key(KeyCode.Return);
+            EngineLoop.RunFrames(60);
+            Assert.Equal(ThemeSelectionWindow.StepTypeE.Theme, Window.GetCurrentStep());
+            Assert.Equal(ThemeSelectionWindow.ThemeTypeE.None, Window.CurrentThemeType);
+        }
+
         [Fact]
         public void CalendarSpeedsPauseAndADayRolloverRechargesTheRooms()
         {
