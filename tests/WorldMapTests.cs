@@ -317,6 +317,16 @@ namespace Game.Tests
             Assert.True(int.Parse(Label(PopUp + "Peoples/Common/Label")) > 0);
         }
 
+        // The car sent to a venue's arrival point, which is no road point, drives to the road point
+        // nearest to it: P0 - P1 - P2 (200 long) for the point beside P2.
+        [Fact]
+        public void CarSentToAVenueDrivesToTheNearestRoadPoint()
+        {
+            NewGameToMap();
+            GameObject arrived = GOManager.GetChildByName(Find("WorldMap/Map"), "Arrived3");
+            Assert.Equal(200f, WorldIconController.Instance.DriveToPoint(arrived), 1);
+        }
+
         [Fact]
         public void ADayEventChangesTheRoomPriceOnItsDay()
         {
