@@ -29,5 +29,18 @@ namespace Game.Tests
             Assert.True(arrived);
             Assert.Equal(new Vector2(100f, 0f), (Vector2)visitor.GetNpcCompsData().Clip.transform.position);
         }
+
+        // A spot made for an event (as SetNpcRandomTarget makes one when every target is taken) is
+        // listed once among the targets, and is gone from them once removed.
+        [Fact]
+        public void TargetMadeForAnEventIsListedOnceAndRemoved()
+        {
+            StartScene("test2");
+            int count = TargetController.GetAllTargetsCount();
+            TargetMono target = TargetController.CreateNewTargetForEvent(new Vector3(100f, 0f, 0f));
+            Assert.Equal(count + 1, TargetController.GetAllTargetsCount());
+            TargetController.RemoveTarget(target);
+            Assert.Equal(count, TargetController.GetAllTargetsCount());
+        }
     }
 }
