@@ -124,6 +124,20 @@ namespace Game.Tests
             Assert.True(door.Clip.GetComponent<BoxCollider>().enabled);
         }
 
+        // A spawner of the level that holds several props (its Pathes) makes one of each.
+        [Fact]
+        public void SpawnerOfSeveralPropsMakesEachOfThem()
+        {
+            StartScene("test2");
+            var spawner = new GameObject("Props").AddComponent<SpawnerObject>();
+            spawner.Pathes = new[] { "Speaker", "Sofa" };
+            spawner.AiType = UObjectBase.ObjectAiTypeE.Decor;
+            spawner.SpawnArea = Vector2.zero;
+            var made = spawner.ActivateSpawnCycle();
+            Assert.Equal("Speaker", made[0].Clip.name);
+            Assert.Equal("Sofa", made[1].Clip.name);
+        }
+
         [Fact]
         public void PizzaItemPutsDownItsTrapOnceThenHasNoUsesLeft()
         {
