@@ -296,5 +296,24 @@ namespace Game.Tests
             Assert.False(player.StatusData.IsDead);
             Assert.False(other.StatusData.IsDead);
         }
+
+        // E beside a refrigerator uses it on whoever is in it; after its reload time
+        // (UObjKillAndHideBodyAi.RELOAD_TIME ticks) it can be used again.
+        [Fact]
+        public void RefrigeratorIsUsedWithEThenReloadsForTheNextUse()
+        {
+            StartScene("test2");
+            Spawn("Player", Vector3.zero, NpcAiController.NpcAiTypeE.Player);
+            UObjectBase fridge = CreateObject("Refrigerator", UObjectBase.ObjectAiTypeE.Refrigerator, new Vector3(16f, 0f, 0f));
+            fridge.IsEquipment = true;
+            fridge.UpdatePlayerItemData();
+            EngineLoop.RunFrames(30);
+            Assert.True(fridge.IsPlayerInRange);
+
+            Press(KeyCode.E);
+            Assert.True(fridge.IsUsed);
+            EngineLoop.RunFrames(200);
+            Assert.False(fridge.IsUsed);
+        }
     }
 }
