@@ -36,5 +36,20 @@ namespace Game.Tests
             }
             Assert.True(stunned);
         }
+
+        // A room fire set by the player burns out after its delay and 1900 ticks, also in a room
+        // whose fire has no red light to pulse.
+        [Fact]
+        public void RoomFireWithoutARedLightBurnsOut()
+        {
+            StartScene("test2");
+            UObjectBase fire = CreateObject("RoomFire", UObjectBase.ObjectAiTypeE.RoomFire, new Vector3(100f, 50f, 0f));
+            string path = "InProgress/RedLight";
+            for (Transform t = fire.Clip.transform; t != null; t = t.parent) path = t.name + "/" + path;
+            EngineLoop.Absent.Add(path);
+            fire.Use();
+            EngineLoop.RunFrames(2800);
+            Assert.False(fire.Clip.transform.Find("InProgress").gameObject.activeSelf);
+        }
     }
 }
