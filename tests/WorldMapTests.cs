@@ -278,6 +278,26 @@ namespace Game.Tests
             Assert.Equal(Assets.Scripts.Workshop.Windows.WindowBase.ShowPhaseE.Showed, Window.GetViewPhase());
         }
 
+        // The day's fan loss is drawn by fan count over the grades holding fans, blue ones too.
+        [Fact]
+        public void ADayRolloverTakesTheFanLossFromTheGradesByTheirCount()
+        {
+            NewGameToMap();
+            PlayerData player = PlayerDataController.GetPlayerData();
+            foreach (PeopleGradeE grade in System.Enum.GetValues(typeof(PeopleGradeE)))
+                player.RemoveFans(grade, -player.GetFansCnt(grade));
+            player.AddFans(PeopleGradeE.Blue, 10000);
+            player.AddFans(PeopleGradeE.Common, 20);
+            player.AddFans(PeopleGradeE.Yellow, 20);
+            player.AddFans(PeopleGradeE.Red, 20);
+            Click(Commands + "X3Button");
+            for (int i = 0; i < 200 && player.GetPLayerDateTime().Day == 1; i++) EngineLoop.RunFrame();
+            Assert.Equal(2, player.GetPLayerDateTime().Day);
+            // Three of the four grades are drawn, weighted by count, so blue is all but sure to be one:
+            // it loses 2% + 3.
+            Assert.Equal(10000 - 203, player.GetFansCnt(PeopleGradeE.Blue));
+        }
+
         // Plays the calendar at x3 up to the day, going on again when something (the tablet) pauses it.
         static void RunToDay(int day)
         {
