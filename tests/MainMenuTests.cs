@@ -122,19 +122,26 @@ namespace Game.Tests
             Assert.False(File.Exists(Path.Combine(DataPath, "playerdata_slot_2.gd")));
         }
 
-        // A save file whose slot has no label (its INI entry lost) is not offered by Continue, and
-        // New game shows that slot as a new one that it fills without asking.
+        // A save file whose slot has no label (its INI entry lost) is not offered by Continue, the
+        // saves after it are, and New game shows that slot as a new one that it fills without asking.
         [Fact]
         public void ASaveWithAnEmptySlotLabelIsNotListedAndIsTakenAsANewSlot()
         {
             StartMainMenu();
             Click(Child(W.MainMenu, "NewGameButton"));
             Click(Child(W.SavegameSlotsMenu, "Button0"), 60);
+            StartMainMenu();
+            Click(Child(W.MainMenu, "NewGameButton"));
+            Click(Child(W.SavegameSlotsMenu, "Button1"), 60);
+            string label = GameOptionsController.Instance.GetSaveSlotLabelById(2);
+            Assert.NotEqual("", label);
             GameOptionsController.Instance.SetSlotNameEmpty(1, string.Empty);
 
             StartMainMenu();
             Click(Child(W.MainMenu, "ContinueButton"));
             Assert.False(Child(W.SavegameSlotsMenu, "Button0").activeSelf);
+            Assert.True(Child(W.SavegameSlotsMenu, "Button1").activeSelf);
+            Assert.Equal(label, Label(Child(W.SavegameSlotsMenu, "Button1")));
             Assert.True(Child(W.SavegameSlotsMenu, "ButtonBack").activeSelf);
 
             Click(Child(W.SavegameSlotsMenu, "ButtonBack"));
