@@ -77,6 +77,21 @@ namespace Game.Tests
             Assert.Equal("WorldMapRes", SceneManager.GetActiveScene().name);
         }
 
+        // With no save, Continue is hidden: Return on the menu as it opens takes New game's slot menu.
+        [Fact]
+        public void ReturnOnAFreshStartPicksNewGameNotTheHiddenContinue()
+        {
+            StartMainMenu();
+            Assert.False(Child(W.MainMenu, "ContinueButton").activeSelf);
+            Input.SetKey(KeyCode.Return, true);
+            EngineLoop.RunFrame();
+            Input.SetKey(KeyCode.Return, false);
+            EngineLoop.RunFrames(30);
+            Assert.True(Shown(W.SavegameSlotsMenu));
+            Assert.True(Child(W.SavegameSlotsMenu, "Button0").activeSelf);
+            Assert.Equal("NEW SLOT", Label(Child(W.SavegameSlotsMenu, "Button0")));
+        }
+
         // A slot that holds a save: Continue lists it under its label and loads it; New game (also
         // after Continue and Back) asks before it overwrites it: No keeps it, Yes writes a new game
         // over it in the same slot.
