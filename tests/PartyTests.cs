@@ -296,6 +296,11 @@ namespace Game.Tests
             Assert.True(In("FunBarWindow(Clone)", "PeopleButton").activeInHierarchy);
             Assert.True(In("FunBarWindow(Clone)", "SpeakerButton").activeInHierarchy);
             Assert.Equal("", DialogueLua.GetVariable("TriggerAction").AsString);
+            // The people button turns its overlay on, and off again.
+            In("FunBarWindow(Clone)", "PeopleButton").SendMessage("OnClick");
+            Assert.True(fun.isShowPeopleGrade);
+            In("FunBarWindow(Clone)", "PeopleButton").SendMessage("OnClick");
+            Assert.False(fun.isShowPeopleGrade);
         }
 
         static GameObject Child(GameObject parent, string name)
