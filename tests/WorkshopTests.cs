@@ -657,6 +657,23 @@ namespace Game.Tests
             WorkshopController.QuitWorkshop(false);
         }
 
+        // The furniture tab's All lists the tools of each of its groups (here Decor and Equipment).
+        [Fact]
+        public void FurnitureAllTabListsTheToolsOfEveryGroup()
+        {
+            StartScene("Workshop", 5);
+            ScrollItemBase speakerTool = ObjectTool("Speaker", UObjectBase.ObjectAiTypeE.Speaker, WorkshopSelectorObject.TypeGroupE.Equipment);
+            ScrollItemBase sofaTool = ObjectTool("Sofa", UObjectBase.ObjectAiTypeE.Decor, WorkshopSelectorObject.TypeGroupE.Decor);
+            Click("ConstructionButton", 2);
+            Click("FurnitureButton", 2);
+            Assert.Equal("CacheContainer", speakerTool.Clip.transform.parent.name);
+            Click("FurnitureGroup/All", 2);
+            GameObject grid = sofaTool.Clip.transform.parent.gameObject;
+            Assert.Equal("Scroll View", grid.name);
+            Assert.Same(grid, speakerTool.Clip.transform.parent.gameObject);
+            WorkshopController.QuitWorkshop(false);
+        }
+
         // The palette's search box keeps only the tools whose name holds the text, its clear
         // button brings back the tab (the furniture tab opens on Decor); an item is dragged by
         // the mouse; Ctrl+C, Ctrl+V makes a copy (flipped as its original) that follows the mouse
