@@ -380,6 +380,23 @@ namespace Game.Tests
             Assert.Equal(1, rebuilt.GetPlayerItemData().id_item);
         }
 
+        // An event (Events table) pauses play while its window is shown; a second one shown over it
+        // and then closed with OK lets play run again.
+        [Fact]
+        public void ASecondEventOverTheFirstStillResumesPlayWhenClosed()
+        {
+            OpenPartyRoom();
+            TriggerEventWindow events = WindowsController.Instance.TriggerEventWindow;
+            events.StartEventWindow(TriggerEventWindow.EventType.Info, null, "Crowd From Limo");
+            EngineLoop.RunFrames(30);
+            Assert.Equal(0f, Time.timeScale);
+            events.StartEventWindow(TriggerEventWindow.EventType.Info, null, "Police");
+            EngineLoop.RunFrames(30);
+            In("TriggerEventWindow(Clone)", "OkButton").SendMessage("OnClick");
+            EngineLoop.RunFrames(30);
+            Assert.Equal(1f, Time.timeScale);
+        }
+
         static void Key(KeyCode key)
         {
             Input.SetKey(key, true);
