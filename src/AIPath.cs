@@ -39,7 +39,8 @@ public class AIPath : MonoBehaviour
         _target = target;
         if (target == null)
             return;
-        Seeker seeker = GetComponent<Seeker>() ?? gameObject.AddComponent<Seeker>();
+        Seeker seeker = GetComponent<Seeker>();
+        if (seeker == null) seeker = gameObject.AddComponent<Seeker>();
         seeker.StartPath(transform.position, target.position, OnPathFound);
     }
 
