@@ -28,9 +28,9 @@ public class EnterPointWinScreen : MonoBehaviour {
 		if (!Application.isEditor)
 			LogNpc = false;
 
-		var gsh = new App.View.Interface.GameShadow();
-		gsh.Init(0);
-		gsh.ShowIn();
+		var gameShadow = new App.View.Interface.GameShadow();
+		gameShadow.Init(0);
+		gameShadow.ShowIn();
 
         // The win window must exist before it can be singled out and shown below.
         WindowsController.InitWinWindow();

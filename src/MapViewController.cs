@@ -44,8 +44,8 @@ public class MapViewController
 
     public void Init()
     {
-        GameObject pindosGO = GameObject.FindGameObjectWithTag("WorldMap");
-        GameObject mapGO = GameObjectManager.GOManager.GetChildByName(pindosGO, "Map");
+        GameObject worldMapGO = GameObject.FindGameObjectWithTag("WorldMap");
+        GameObject mapGO = GameObjectManager.GOManager.GetChildByName(worldMapGO, "Map");
         _map = mapGO.GetComponent<Transform>();
         _cameraAnchor = GameObjectManager.GOManager.GetChildByName(_map.gameObject, "CameraAnchor").GetComponent<Transform>();
 

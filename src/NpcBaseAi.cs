@@ -479,14 +479,14 @@ public class NpcBaseAi : MonoBehaviour
             NpcController.Instance.ChangeCopCurrTarget(this.Npc.StatusData.SpotedKiller);
             GameController.Instance.ReSearchInvestigationList();
 
-            var vclAis = new List<NpcAiController.NpcAiTypeE>();
-            vclAis.AddRange(Enumerable.Repeat(NpcAiController.NpcAiTypeE.Cop, 1));
+            var passengerAiTypes = new List<NpcAiController.NpcAiTypeE>();
+            passengerAiTypes.AddRange(Enumerable.Repeat(NpcAiController.NpcAiTypeE.Cop, 1));
 
-            var policeVlc = Assets.Scripts.Controllers.UObjects.NpcVehicleController.Instance.DriveInNpcVehicleSub(NpcVehicleBaseAi.VehicleAiSubTypeE.Police, vclAis);
-            if (policeVlc != null)
+            var policeCar = Assets.Scripts.Controllers.UObjects.NpcVehicleController.Instance.DriveInNpcVehicleSub(NpcVehicleBaseAi.VehicleAiSubTypeE.Police, passengerAiTypes);
+            if (policeCar != null)
             {
                 // The police car drives off again once every NPC it spawned has become null.
-                policeVlc.SetDriveOutCondition(NpcVehicleBaseAi.DriveOutConditionE.OnAllSpawnedNpcNull, 0);
+                policeCar.SetDriveOutCondition(NpcVehicleBaseAi.DriveOutConditionE.OnAllSpawnedNpcNull, 0);
             }
 
            var countReported = NpcController.GetNpcList().Count(e => NpcStatusDataController.CompareToStatus(e, NpcStatusDataController.StatusE.ReportedButNotCovered));

@@ -36,12 +36,12 @@ public class UObjShowMoneyContainer : MonoBehaviour {
         // anim
         clip.transform.localScale = new Vector3(1.5f,1.5f,1.5f);
         int width = 30;
-        int absm = Mathf.Abs(money);
+        int absMoney = Mathf.Abs(money);
         // The background widens with the digit count: 998 gets 30, 5000 gets 40, 50000 gets 50,
         // and 999 or anything of 99999 and above falls back to 30.
-        if (absm < 999) width = 30;
-        else if (absm <  9999) width = 40;
-        else if (absm < 99999) width = 50;
+        if (absMoney < 999) width = 30;
+        else if (absMoney <  9999) width = 40;
+        else if (absMoney < 99999) width = 50;
 
         bg.SetWidth(width);
 

@@ -27,8 +27,8 @@ namespace Assets.Scripts.WorldMap
 
         public static void Init()
         {
-            GameObject pindosGO = GameObject.FindGameObjectWithTag("WorldMap");
-            GameObject mapGO = GameObjectManager.GOManager.GetChildByName(pindosGO, "Map");
+            GameObject worldMapGO = GameObject.FindGameObjectWithTag("WorldMap");
+            GameObject mapGO = GameObjectManager.GOManager.GetChildByName(worldMapGO, "Map");
             GameObject crowdContainer = GameObjectManager.GOManager.GetChildByName(mapGO, "CrowdContainer");
 
             for (var i = 0; i < POINTS_POOL_CNT; ++i)

@@ -44,8 +44,8 @@ namespace Assets.Scripts.WorldMap
 
         public static void Init()
         {
-            GameObject pindosGO = GameObject.FindGameObjectWithTag("WorldMap");
-            GameObject mapGO = GameObjectManager.GOManager.GetChildByName(pindosGO, "Map");
+            GameObject worldMapGO = GameObject.FindGameObjectWithTag("WorldMap");
+            GameObject mapGO = GameObjectManager.GOManager.GetChildByName(worldMapGO, "Map");
             _instance._inflContainer = GameObjectManager.GOManager.GetChildByName(mapGO, "InflectorContainer");
 
             // The <= makes this build INFL_POOL_CNT + 1 inflectors, so 51 with the value 50.

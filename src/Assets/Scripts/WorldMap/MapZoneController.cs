@@ -25,8 +25,8 @@ namespace Assets.Scripts.WorldMap
 
         public static void Init()
         {
-            var pindosGO = GameObject.FindGameObjectWithTag("WorldMap");
-            var mapGO = GameObjectManager.GOManager.GetChildByName(pindosGO, "Map");
+            var worldMapGO = GameObject.FindGameObjectWithTag("WorldMap");
+            var mapGO = GameObjectManager.GOManager.GetChildByName(worldMapGO, "Map");
             var mapZonesGO = GameObjectManager.GOManager.GetChildByName(mapGO, "MapZones");
 
             // Clearing first lets Init run again without duplicate-key errors from Add.

@@ -140,8 +140,8 @@ namespace Assets.Scripts.Controllers.Game
         /// </summary>
         public static CalendarData GetCurrentDayData()
         {
-            DateTime cdt = PlayerDataController.GetPlayerData().GetPLayerDateTime();
-            return PartyData.GetCalendarData(cdt.Day, cdt.Month, cdt.Year);
+            DateTime playerDate = PlayerDataController.GetPlayerData().GetPLayerDateTime();
+            return PartyData.GetCalendarData(playerDate.Day, playerDate.Month, playerDate.Year);
         }
     }
 }

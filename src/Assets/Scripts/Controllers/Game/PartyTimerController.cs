@@ -81,10 +81,10 @@ namespace Assets.Scripts.Controllers.Game
             if(_currentTime < _timeMaxAmmount && _currentTime >= _timeToStartLeaving && Random.Range(0, 100) >= 98)
             {
                 var npcList = NpcController.GetNpcList();
-                var halifer = npcList.FirstOrDefault(e =>!e.StatusData.IsLeavingParty && !e.StatusData.IsPlayer);
-                if (halifer != null)
+                var leavingGuest = npcList.FirstOrDefault(e =>!e.StatusData.IsLeavingParty && !e.StatusData.IsPlayer);
+                if (leavingGuest != null)
                 {
-                    StatusEffectController.AddUnique(halifer, StatusEffectData.EffectTidE.FinishPartying);
+                    StatusEffectController.AddUnique(leavingGuest, StatusEffectData.EffectTidE.FinishPartying);
                 }
             }
 

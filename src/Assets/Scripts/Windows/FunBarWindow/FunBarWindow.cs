@@ -229,16 +229,16 @@ namespace Assets.Scripts.Windows.FunBarWindow
         public int CalcAllFun()
         {
             var count = 1f;
-            var funSckers = UObjectsController.GetMaxFunPowerByType(UObjectBase.ObjectAiTypeE.Speaker, UObjectBase.ObjectAiTypeE.DjConsole);
+            var funSpeakers = UObjectsController.GetMaxFunPowerByType(UObjectBase.ObjectAiTypeE.Speaker, UObjectBase.ObjectAiTypeE.DjConsole);
             var funLight = UObjectsController.GetAllFunPowerByType(UObjectBase.ObjectAiTypeE.Light);
-            count = funSckers + funLight;
+            count = funSpeakers + funLight;
             var funDecorMax = UObjectsController.GetMaxFunPowerByType(UObjectBase.ObjectAiTypeE.Decor);
             var funDecorAll = UObjectsController.GetAllFunPowerByType(UObjectBase.ObjectAiTypeE.Decor);
             float perc = UObjectsController.GetAllPercentage();
             count = (count * (1 + perc));
             int hipeActionsCount = HipeController.GetAllHipeAction();
             count += hipeActionsCount;
-            int rez = (int)Mathf.RoundToInt(count);
+            int totalFun = (int)Mathf.RoundToInt(count);
             _dataFunDetailHintList.Clear();
             var label = Mathf.RoundToInt(KoefFunCurrent() * 100).ToString();
             // At the cap of 5 the label reads ">500", since the real ratio may be higher.
@@ -250,9 +250,9 @@ namespace Assets.Scripts.Windows.FunBarWindow
             _dataFunDetailHintList.Add(info);
             // Zero-valued sources are left out of the hint, so only contributing sources are
             // listed.
-            if (funSckers > 0)
+            if (funSpeakers > 0)
             {
-                info = new LineHintData(funSckers.ToString(), Lang.Transl("Speakers"), Color.green, Color.white);
+                info = new LineHintData(funSpeakers.ToString(), Lang.Transl("Speakers"), Color.green, Color.white);
                 _dataFunDetailHintList.Add(info);
             }
             if (perc > 0)
@@ -274,7 +274,7 @@ namespace Assets.Scripts.Windows.FunBarWindow
             }
             WindowsController.Instance.HintUniversalWindow.UpdateHintListData(2, Lang.Transl("Info"), _dataFunDetailHintList.ToArray());
 
-            return rez;
+            return totalFun;
         }
 
         /// <summary>

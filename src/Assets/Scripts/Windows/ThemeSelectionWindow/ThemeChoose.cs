@@ -242,7 +242,7 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
         /// </summary>
         private void LoadObjectsToMemory()
         {
-            GameObject gotm = Resources.Load("Windows/ThemeSelectionWindow/Themes/tmTemplate") as GameObject;
+            GameObject themeTemplate = Resources.Load("Windows/ThemeSelectionWindow/Themes/tmTemplate") as GameObject;
             GameObject gonext = Resources.Load("Windows/ThemeSelectionWindow/Themes/tmNext") as GameObject;
             GameObject goback = Resources.Load("Windows/ThemeSelectionWindow/Themes/tmBack") as GameObject;
             List<int> ids = PartyData.GetThemesDataDic().Select(e => e.Value.id).ToList();
@@ -250,7 +250,7 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
             {
                 ThemePoster poster
                  = new ThemePoster(
-                        NGUITools.AddChild(_grid.gameObject, gotm), (ThemeSelectionWindow.ThemeTypeE)ids[i], false);
+                        NGUITools.AddChild(_grid.gameObject, themeTemplate), (ThemeSelectionWindow.ThemeTypeE)ids[i], false);
                 // Theme posters start locked; the Next and Back posters are added after them, so
                 // theme posters always occupy the first indices.
                 poster.isLocked = true;
