@@ -41,7 +41,7 @@ public class ScrollTrackBase
 	/// Also the key used to find the matching scene node on hover, so it must equal that node
 	/// object's name.
 	/// </summary>
-	private string Name = ((string) null);
+	private string Name = null;
 	private List<WorkshopNodeData> _nodeList = new List<WorkshopNodeData>();
 	public ScrollTrackBase.ScrollTrackE scrollTrackType = ScrollTrackBase.ScrollTrackE.Track;
 	private ScrollTrackBase.StatusE _status = ScrollTrackBase.StatusE.Normal;

@@ -201,10 +201,10 @@ namespace Assets.Scripts.SceneObjects
 			// collider, matching the reset value of 25 for the 44-wide icon button.
 			_sellBtnSeq.Insert(0f, HOTween.To(_sellCollider, 0.1f, new TweenParms().Prop("size", new Vector3(_buttonWidth / 2, 15, 1))));
 
-			_sellBtnSeq.Insert(0f, HOTween.To(_sellNormal, 0.15f, new TweenParms().Prop("dimensions", (Vector2)new Vector2(_buttonWidth, 36)).Ease(EaseType.EaseInSine)));
-			_sellBtnSeq.Insert(0f, HOTween.To(_sellHighlight, 0.15f, new TweenParms().Prop("dimensions", (Vector2)new Vector2(_buttonWidth, 36)).Ease(EaseType.EaseInSine)));
-			_sellBtnSeq.Insert(0f, HOTween.To(_sellIcon, 0.3f, new TweenParms().Prop("color", (Color)new Color(1, 1, 1, 0)).Ease(EaseType.EaseInSine)));
-			_sellBtnSeq.Insert(0f, HOTween.To(_sellLabel, 0.3f, new TweenParms().Prop("color", (Color)Color.white).Ease(EaseType.EaseInSine)));
+			_sellBtnSeq.Insert(0f, HOTween.To(_sellNormal, 0.15f, new TweenParms().Prop("dimensions", new Vector2(_buttonWidth, 36)).Ease(EaseType.EaseInSine)));
+			_sellBtnSeq.Insert(0f, HOTween.To(_sellHighlight, 0.15f, new TweenParms().Prop("dimensions", new Vector2(_buttonWidth, 36)).Ease(EaseType.EaseInSine)));
+			_sellBtnSeq.Insert(0f, HOTween.To(_sellIcon, 0.3f, new TweenParms().Prop("color", new Color(1, 1, 1, 0)).Ease(EaseType.EaseInSine)));
+			_sellBtnSeq.Insert(0f, HOTween.To(_sellLabel, 0.3f, new TweenParms().Prop("color", Color.white).Ease(EaseType.EaseInSine)));
 			_sellBtnSeq.Insert(0f, HOTween.To(_sellLabel.gameObject.transform, 0.3f, new TweenParms().Prop("localScale", new Vector3(1, 1, 1)).Ease(EaseType.EaseInSine)));
 
 
@@ -213,14 +213,14 @@ namespace Assets.Scripts.SceneObjects
 			_sellBtnSmallSeq.autoKillOnComplete = false;
 			_sellBtnSmallSeq.id = "UObjectEditUiController _sellBtnSmallSeq";
 
-			_sellBtnSmallSeq.Insert(0f, HOTween.To(_sellNormal, 0.15f, new TweenParms().Prop("dimensions", (Vector2)new Vector2(44, 36)).Ease(EaseType.EaseInSine)));
-			_sellBtnSmallSeq.Insert(0f, HOTween.To(_sellHighlight, 0.15f, new TweenParms().Prop("dimensions", (Vector2)new Vector2(44, 36)).Ease(EaseType.EaseInSine)));
-			_sellBtnSmallSeq.Insert(0f, HOTween.To(_sellLabel, 0.15f, new TweenParms().Prop("color", (Color)new Color(1, 1, 1, 0)).Ease(EaseType.EaseInSine)));
+			_sellBtnSmallSeq.Insert(0f, HOTween.To(_sellNormal, 0.15f, new TweenParms().Prop("dimensions", new Vector2(44, 36)).Ease(EaseType.EaseInSine)));
+			_sellBtnSmallSeq.Insert(0f, HOTween.To(_sellHighlight, 0.15f, new TweenParms().Prop("dimensions", new Vector2(44, 36)).Ease(EaseType.EaseInSine)));
+			_sellBtnSmallSeq.Insert(0f, HOTween.To(_sellLabel, 0.15f, new TweenParms().Prop("color", new Color(1, 1, 1, 0)).Ease(EaseType.EaseInSine)));
 			_sellBtnSmallSeq.Insert(0f, HOTween.To(_sellLabel.gameObject.transform, 0.15f, new TweenParms().Prop("localScale", new Vector3(0, 1, 1)).Ease(EaseType.EaseInSine)));
 			// After shrinking, the label's scale goes back to 1 while it is transparent, so it is
 			// not left squashed the next time it is shown.
 			_sellBtnSmallSeq.Insert(0.2f, HOTween.To(_sellLabel.gameObject.transform, 0.01f, new TweenParms().Prop("localScale", new Vector3(1, 1, 1)).Ease(EaseType.EaseInSine)));
-			_sellBtnSmallSeq.Insert(0f, HOTween.To(_sellIcon, 0.3f, new TweenParms().Prop("color", (Color)Color.white).Ease(EaseType.EaseInSine)));
+			_sellBtnSmallSeq.Insert(0f, HOTween.To(_sellIcon, 0.3f, new TweenParms().Prop("color", Color.white).Ease(EaseType.EaseInSine)));
 		}
 
 		/// <summary>

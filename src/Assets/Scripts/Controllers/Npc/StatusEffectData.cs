@@ -554,7 +554,7 @@ namespace Assets.Scripts.Controllers.Npc
 				{
 					AudioController.Instance.PlayAudio("coin");
 					// The fee is truncated toward zero, so 12.9 becomes 12.
-					var val = (int)(float)CalculationController.EntryFeeModed;
+					var val = (int)CalculationController.EntryFeeModed;
 					PlayerDataController.ChangeCashCnt(val);
 					CalculationController.UpdateProfit(val);
 					_npc.StatusData.CashEvent = true;
@@ -575,7 +575,7 @@ namespace Assets.Scripts.Controllers.Npc
 		private void CacheEventAction()
 		{
 			var joy = _npc.GetNpcMoodDataController().GetJoyfulness();
-			var val = (int)(float)_npc.ParamsData.PriceToPay;
+			var val = _npc.ParamsData.PriceToPay;
 			_npc.StatusData.CashProgress += val;
 			PlayerDataController.ChangeCashCnt(val);
 			CalculationController.UpdateProfit(val);

@@ -238,7 +238,7 @@ namespace Assets.Scripts.Windows.FunBarWindow
             count = (count * (1 + perc));
             int hipeActionsCount = HipeController.GetAllHipeAction();
             count += hipeActionsCount;
-            int totalFun = (int)Mathf.RoundToInt(count);
+            int totalFun = Mathf.RoundToInt(count);
             _dataFunDetailHintList.Clear();
             var label = Mathf.RoundToInt(KoefFunCurrent() * 100).ToString();
             // At the cap of 5 the label reads ">500", since the real ratio may be higher.

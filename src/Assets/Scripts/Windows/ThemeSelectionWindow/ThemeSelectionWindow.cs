@@ -720,7 +720,7 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
 				// auto-party for a theme that cannot be repeated.
 				_autoPartyToggle.value = false;
 			}
-			CalculationController.PaymentPerPerson = (int)((float)theme.GetData().payments * 1f);
+			CalculationController.PaymentPerPerson = theme.GetData().payments;
 			CalculationController.MaxPopularity = theme.GetData().popularity * 10;
 			SetCrowd();
 			AnalyticsController.SendAnalyticsEvent(GameAnalyticsSDK.GAProgressionStatus.Complete, "PartyFlow", "PartyWizard", "AcceptTheme", theme.GetData().id);
@@ -728,7 +728,7 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
 
 		public void UpdateCheckValue()
 		{
-			CalculationController.PaymentPerPerson = ((_currentThemeType == ThemeSelectionWindow.ThemeTypeE.None) ? 0 : ((int)((float)PartyData.GetThemeData(_currentThemeType).payments * 1f)));
+			CalculationController.PaymentPerPerson = ((_currentThemeType == ThemeSelectionWindow.ThemeTypeE.None) ? 0 : PartyData.GetThemeData(_currentThemeType).payments);
 		}
 
 		public void UpdateHypeValue()
