@@ -37,7 +37,7 @@ public class EnterPointWinScreen : MonoBehaviour {
 		WindowsController.HideAllExceptWindow(WindowsController.WindowTidE.WinScreenWindow);
 		AudioController.Instance.StopAllAudio(AudioController.ChannelTypeE.Music);
         AudioController.Instance.PlayAudio("TycoonMap2", true, false, true, true);
-        ShadowNguiController.FadeOut(0.5f, null);
+        ShadowNguiController.FadeOut(ShadowNguiController.FADE_OUT_SPEED, null);
         WindowsController.Instance.WinScreenWindow.PlayDelay(32, delegate { });
 
 		ResolutionController.sceneType = ResolutionController.SceneTypeE.WinScreen;

@@ -94,9 +94,9 @@ public class MapViewController
 
         float angleX = (_angle_X) * mousePos.y + START_ANGLE;
         // This yields 2..-2 degrees across the width, and it is applied to the Y rotation, not Z.
-        float angleZ = -((_angle_Z) * mousePos.x - 2);
-        float shiftX = (_shift_X) * mousePos.x - 7;
-        float shiftZ = (_shift_Y) * mousePos.y - 5;
+        float angleZ = -((_angle_Z) * mousePos.x - ANGLE_Z);
+        float shiftX = (_shift_X) * mousePos.x - SHIFT_X;
+        float shiftZ = (_shift_Y) * mousePos.y - SHIFT_Y;
 
         _endRot.x = angleX;
         _endRot.y = angleZ;

@@ -179,7 +179,7 @@ public static  class Gui
   public static void CompleteLoad()
     {
         Debug.Log("CompleteLoad");
-        float time = 1f;
+        float time = ShadowNguiController.FADE_INOUT_SPEED;
 
         // Both callbacks are empty, so this call only plays the fade.
         ShadowNguiController.FadeInOut (time, new System.Action(CompleteLoadFunction), new System.Action(CompleteLoadFunction2));

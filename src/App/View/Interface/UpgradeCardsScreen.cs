@@ -84,7 +84,7 @@ namespace App.View.Interface
 	    {
 	        if (Gui.Shadow.IsShow()) 
 	        {
-	            ShadowNguiController.FadeOut(0.5f);
+	            ShadowNguiController.FadeOut(ShadowNguiController.FADE_OUT_SPEED);
 	            Gui.Shadow.HideServerShadow();
             }
             if (Gui.ConsoleScreen.IsShow())

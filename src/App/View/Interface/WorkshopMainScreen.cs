@@ -553,7 +553,7 @@ namespace App.View.Interface
 				}));
 			taskManager.AddInstantTask (
                 new TaskAction (() => {
-					ShadowNguiController.FadeOut (0.5f);
+					ShadowNguiController.FadeOut (ShadowNguiController.FADE_OUT_SPEED);
 				}));           
             taskManager.AddInstantTask(new TaskAction(OnCompleteShow));
         }
@@ -1049,7 +1049,7 @@ namespace App.View.Interface
 			GameController.Instance.playWorkshopLevel = true;
 			GameController.Instance.workshopLevelPath = workshopItemLvl.itemPath;
 			Gui.ShowScreen (Gui.ScreenType.GameScreen);
-			ShadowNguiController.FadeOut (0.5f);
+			ShadowNguiController.FadeOut (ShadowNguiController.FADE_OUT_SPEED);
 		}
         
 		/// <summary>

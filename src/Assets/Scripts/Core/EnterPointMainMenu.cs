@@ -88,7 +88,7 @@ namespace Assets.Scripts.Core
             ResolutionController.Init();
 
             // Fade
-            View.Interface.ShadowNgui.ShadowNguiController.FadeOut(0.5f);
+            View.Interface.ShadowNgui.ShadowNguiController.FadeOut(View.Interface.ShadowNgui.ShadowNguiController.FADE_OUT_SPEED);
         }
     }
 }

@@ -72,7 +72,7 @@ namespace Assets.Scripts.Core
                     DayEventsController.RefreshDayEvents(false);
                     // The tutorial check runs only when the fade finishes, so it sees the fully
                     // set up map.
-                    ShadowNguiController.FadeOut(0.5f, WindowsController.CheckTutorialPlay);
+                    ShadowNguiController.FadeOut(ShadowNguiController.FADE_OUT_SPEED, WindowsController.CheckTutorialPlay);
                 }, true);
         }
 

@@ -46,8 +46,8 @@ namespace Assets.Scripts.SceneObjects
             Active.SetActive(true);
             Used.SetActive(false);
 
-            // Arms after 2 ticks; DELAY is not used here.
-            AddTimer(2, LaunchSearchVictimProcess, true);
+            // Arms after DELAY ticks.
+            AddTimer(DELAY, LaunchSearchVictimProcess, true);
 
             ShowForcedUObjTypeAnimation(UObjTypeAnimationE.UObjTimerSign.ToString());
         }

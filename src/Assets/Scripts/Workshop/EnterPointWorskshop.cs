@@ -20,7 +20,7 @@ namespace Assets.Scripts.Workshop
 			BrisazoWorkshop.enterPointGO = gameObject;
 			// As its siblings: the party data loads first (at once when the menu loaded it already).
 			PartyData.Load(() => BrisazoWorkshop.Init(), true);
-			ShadowNguiController.FadeOut(0.5f);
+			ShadowNguiController.FadeOut(ShadowNguiController.FADE_OUT_SPEED);
 		}
 	}
 }

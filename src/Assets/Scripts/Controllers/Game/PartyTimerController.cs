@@ -78,7 +78,7 @@ namespace Assets.Scripts.Controllers.Game
             }
 
             // In the last sixth of the party, a small chance each tick that one guest starts leaving
-            if(_currentTime < _timeMaxAmmount && _currentTime >= _timeToStartLeaving && Random.Range(0, 100) >= 98)
+            if(_currentTime < _timeMaxAmmount && _currentTime >= _timeToStartLeaving && Random.Range(0, 100) >= 100 - CHANCE_TO_LEAVE_BEFORE_END)
             {
                 var npcList = NpcController.GetNpcList();
                 var leavingGuest = npcList.FirstOrDefault(e =>!e.StatusData.IsLeavingParty && !e.StatusData.IsPlayer);

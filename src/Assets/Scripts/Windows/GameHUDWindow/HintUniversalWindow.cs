@@ -264,7 +264,7 @@ namespace Assets.Scripts.Windows.GameHUDWindow
     {
       _taskDelay.Clean();
 
-      if (GetViewPhase() == ShowPhaseE.Showed || (int)GetViewPhase() == 0)
+      if (GetViewPhase() == ShowPhaseE.Showed || GetViewPhase() == ShowPhaseE.ShowIn)
       {
         HideOutWindow();
         _taskDelay.Pause(frameWait1);

@@ -204,7 +204,7 @@ namespace Assets.Scripts.Controllers.Objects.NeonDancefloor
         /// </summary>
         public static LightEn[,] SwitchColors(LightEn[,] frame, int shiftStep)
         {
-            var newFrame = new LightEn[7, 7];
+            var newFrame = new LightEn[FloorWidth, FloorHeigth];
 
             for (var i = 0; i < FloorWidth; i++)
             {
