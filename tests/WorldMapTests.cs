@@ -310,7 +310,7 @@ namespace Game.Tests
             Assert.Equal(day, player.GetPLayerDateTime().Day);
         }
 
-        // Issue 18: the map's own classes find a route between two road points, and the crowd
+        // The map's own classes find a route between two road points, and the crowd
         // that the calendar spawns on 7 January advances a step a day.
         [Fact]
         public void RouteFoundBetweenTwoMapPointsAndACrowdInflectorAdvancesAStep()
