@@ -181,9 +181,9 @@ namespace Assets.Scripts.Windows.GameHUDWindow
             }
         }
 
-        public void SetButton(bool z = true)
+        public void SetPlayButton(bool isPlay = true)
         {
-            WindowsController.Instance.GameHUDWindow._isPlayButton = z;
+            WindowsController.Instance.GameHUDWindow._isPlayButton = isPlay;
         }
 
         public void ShowTop()
@@ -206,13 +206,13 @@ namespace Assets.Scripts.Windows.GameHUDWindow
         private void X3ButtonAction()
         {
             ButtonsActionCommon(CalendarDataController.TimerStatusE.Playingx3);
-            SetButton();
+            SetPlayButton();
         }
 
         private void X2ButtonAction()
         {
             ButtonsActionCommon(CalendarDataController.TimerStatusE.Playingx2);
-            SetButton();
+            SetPlayButton();
         }
 
         private void PlayerLocatorButtonAction()
@@ -223,13 +223,13 @@ namespace Assets.Scripts.Windows.GameHUDWindow
         private void PlayButtonAction()
         {
             ButtonsActionCommon(CalendarDataController.TimerStatusE.Playing);
-            SetButton();
+            SetPlayButton();
         }
 
         private void PauseButtonAction()
         {
             ButtonsActionCommon(CalendarDataController.TimerStatusE.Paused);
-            SetButton(false);
+            SetPlayButton(false);
         }
 
         private void ButtonsActionCommon(CalendarDataController.TimerStatusE id)

@@ -227,9 +227,9 @@ namespace Assets.Scripts.Windows.GameOverWindow
 
       // The rank table has three blocks of _lengthGroup entries in a fixed order: fans 0–9, days
       // 10–19, money 20–29. Each block must be sorted by count in ascending order.
-      GetRanks(_allFans, 0, _lengthGroup, 1);
-      GetRanks(Math.Abs(_daysCount.Days), _lengthGroup, 2 * _lengthGroup, 2);
-      GetRanks(_cash, 2 * _lengthGroup, 3 * _lengthGroup, 3);
+      SetRankName(_allFans, 0, _lengthGroup, 1);
+      SetRankName(Math.Abs(_daysCount.Days), _lengthGroup, 2 * _lengthGroup, 2);
+      SetRankName(_cash, 2 * _lengthGroup, 3 * _lengthGroup, 3);
     }
 
     private void SetLabel(UILabel label, string text)
@@ -238,26 +238,26 @@ namespace Assets.Scripts.Windows.GameOverWindow
     }
 
     /// <summary>
-    /// Picks the entry in [a, b) whose count is at or below param and whose next count is above it;
-    /// the last entry matches any param at or above its count. Example with counts 0, 10, 50: a
-    /// param of 20 gives the second entry. A param below the first count matches nothing and leaves
+    /// Picks the entry in [from, to) whose count is at or below value and whose next count is above it;
+    /// the last entry matches any value at or above its count. Example with counts 0, 10, 50: a
+    /// value of 20 gives the second entry. A value below the first count matches nothing and leaves
     /// the earlier rank name as it was.
     /// </summary>
-    private void GetRanks(int param, int a, int b, int num)
+    private void SetRankName(int value, int from, int to, int rankKind)
     {
-      for (int i = a; i < b; i++)
+      for (int i = from; i < to; i++)
       {
-        if (((i + 1 < b) && (param >= _gameRankList[i].count) && (param < _gameRankList[i + 1].count)) | ((i == b - 1) && (param >= _gameRankList[i].count)))
+        if (((i + 1 < to) && (value >= _gameRankList[i].count) && (value < _gameRankList[i + 1].count)) | ((i == to - 1) && (value >= _gameRankList[i].count)))
         {
-          if (num == 1)
+          if (rankKind == 1)
           {
             _fansRankName = _gameRankList[i].name;
           }
-          if (num == 2)
+          if (rankKind == 2)
           {
             _daysRankName = _gameRankList[i].name;
           }
-          if (num == 3)
+          if (rankKind == 3)
           {
             _moneyRankName = _gameRankList[i].name;
           }

@@ -10,12 +10,12 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow.Data
         public PeopleGradeE grade = 0;
         public int themeId = 0;
 
-        public VisitorData(string f, PeopleGradeE g, int c=0)
+        public VisitorData(string face, PeopleGradeE grade, int themeId=0)
         {
-            face = f;
+            this.face = face;
 
-            grade = g;
-            themeId = c;
+            this.grade = grade;
+            this.themeId = themeId;
         }
 
         /// <summary>
