@@ -681,10 +681,10 @@ namespace Assets.Scripts.SceneObjects
 
 			// The price is read before the supply check. When supply is full the method does
 			// nothing beyond the click sound.
-			int num = PlayerItemDataController.GetResupplyPrice(playerItemId);
+			int resupplyPrice = PlayerItemDataController.GetResupplyPrice(playerItemId);
 			if (!PlayerItemDataController.IsSupplyFull(playerItemId))
 			{
-				if (PlayerDataController.GetPlayerData().GetCash() < num)
+				if (PlayerDataController.GetPlayerData().GetCash() < resupplyPrice)
 				{
 					UObjectsController.Instance.showMoneyContainer.ShowWarningText(Lang.Transl("Not enough money"), this.GetSignAnchor().transform.position);
 				}
@@ -778,12 +778,12 @@ namespace Assets.Scripts.SceneObjects
 				Workshop.WindowsController.Instance.ElectricityBarWindow.ChangeBarVal(-playerItemData.useElectricity);
 			}
 
-			int num = CheckItemEventPrice();
-			PlayerDataController.ChangeCashCnt(-num);
+			int price = CheckItemEventPrice();
+			PlayerDataController.ChangeCashCnt(-price);
 
 			Workshop.WindowsController.Instance.ToolSelectorGameWindow.UpdateList();
-			CalculationController.UpdateEquipmentCost(num);
-			UObjectsController.Instance.showMoneyContainer.ShowMoneyContainer(-num,this.GetSignAnchor().transform.position);
+			CalculationController.UpdateEquipmentCost(price);
+			UObjectsController.Instance.showMoneyContainer.ShowMoneyContainer(-price,this.GetSignAnchor().transform.position);
 			WorkshopLevelLauncher.UpdatePlayButton();
 
 			if(playerItemData.fnc == "Equipment")
@@ -799,7 +799,7 @@ namespace Assets.Scripts.SceneObjects
 				AnalyticsController.AddCategoryEvent("PartyFlow","PartyBuilder", "BuyDecor");
 			}
 			
-			AnalyticsController.SendAnalyticsEvent(GameAnalyticsSDK.GAResourceFlowType.Source, "Item", (float)num, playerItemData.aiType, playerItemData.id.ToString());
+			AnalyticsController.SendAnalyticsEvent(GameAnalyticsSDK.GAResourceFlowType.Source, "Item", price, playerItemData.aiType, playerItemData.id.ToString());
 		}
 
 		public void SellItem(bool tween = true)
@@ -817,10 +817,10 @@ namespace Assets.Scripts.SceneObjects
 				{
 					throw new ZennerelExeption("playerItemData.fnc = " + playerItemData.fnc + "   item " + editItem.GetData().UobjRef.name);
 				}
-				int num = CheckItemEventPrice();
+				int refund = CheckItemEventPrice();
 
 				AudioController.Instance.PlayAudio("coin", false);
-				PlayerDataController.ChangeCashCnt(num);
+				PlayerDataController.ChangeCashCnt(refund);
 				if (playerItemData.supplyCount == playerItemData.maxSupplyCount)
 				{
 					// Bonus refund when fully stocked: 30% of the supply price per unit, truncated
@@ -836,9 +836,9 @@ namespace Assets.Scripts.SceneObjects
 				{
 					Workshop.WindowsController.Instance.ElectricityBarWindow.ChangeBarVal(playerItemData.useElectricity);
 				}
-				CalculationController.UpdateEquipmentCost(-num);
+				CalculationController.UpdateEquipmentCost(-refund);
 				WorkshopLevelLauncher.UpdatePlayButton();
-				AnalyticsController.SendAnalyticsEvent(GameAnalyticsSDK.GAResourceFlowType.Sink, "Item", (float)num, playerItemData.aiType, playerItemData.id.ToString());
+				AnalyticsController.SendAnalyticsEvent(GameAnalyticsSDK.GAResourceFlowType.Sink, "Item", refund, playerItemData.aiType, playerItemData.id.ToString());
 			}
 
 			// With tween, removal waits until the sell animation has finished. Without it, the
@@ -867,16 +867,16 @@ namespace Assets.Scripts.SceneObjects
 		/// </summary>
 		private int CheckItemEventPrice()
 		{
-			int num = playerItemData.price;
+			int price = playerItemData.price;
 			try
 			{
-				num = DayEventsController.ProcessValueByDay(playerItemData.price, (DayEventsController.DayEventType)Enum.Parse(typeof(DayEventsController.DayEventType), playerItemData.fnc + "Cost"));
+				price = DayEventsController.ProcessValueByDay(playerItemData.price, (DayEventsController.DayEventType)Enum.Parse(typeof(DayEventsController.DayEventType), playerItemData.fnc + "Cost"));
 			}
 			catch
 			{
 				Debug.Log("CAN'T PARSE ITEM FNC. ID : " + playerItemId);
 			}
-			return num;
+			return price;
 		}
 
 		public void ChangeAnimation(bool isDragged)
@@ -1301,14 +1301,13 @@ namespace Assets.Scripts.SceneObjects
 
 		public void SearchAnyDeadInRange()
 		{
-			Collider[] array = Physics.OverlapSphere(GetRaycastPosition(), ActivationRadius, SearchMask);
+			Collider[] colliders = Physics.OverlapSphere(GetRaycastPosition(), ActivationRadius, SearchMask);
 			Npc.NpcBase npc = null;
-			if (array.Length > 0)
+			if (colliders.Length > 0)
 			{
-				Collider[] array2 = array;
-				for (int i = 0; i < array2.Length; i++)
+				for (int i = 0; i < colliders.Length; i++)
 				{
-					npc = NpcController.GetNpcFromObject(array2[i].gameObject);
+					npc = NpcController.GetNpcFromObject(colliders[i].gameObject);
 					// Calls the "dead nearby" actions once, for the first dead guest that is not
 					// excluded by the mask, and stops there.
 					if (npc != null && npc.StatusData.IsDead && !IsInMask(npc.GetNpcCompsData().Clip.GetInstanceID(), ObjectIdMask))
@@ -1334,14 +1333,13 @@ namespace Assets.Scripts.SceneObjects
 
 		public void SearchAnyLiveInRange()
 		{
-			Collider[] array = Physics.OverlapSphere(GetRaycastPosition(), ActivationRadius, SearchMask);
+			Collider[] colliders = Physics.OverlapSphere(GetRaycastPosition(), ActivationRadius, SearchMask);
 			Npc.NpcBase npc = null;
-			if (array.Length > 0)
+			if (colliders.Length > 0)
 			{
-				Collider[] array2 = array;
-				for (int i = 0; i < array2.Length; i++)
+				for (int i = 0; i < colliders.Length; i++)
 				{
-					npc = NpcController.GetNpcFromObject(array2[i].gameObject);
+					npc = NpcController.GetNpcFromObject(colliders[i].gameObject);
 					if (npc != null && !npc.StatusData.IsDead && !IsInMask(npc.GetNpcCompsData().Clip.GetInstanceID(), ObjectIdMask))
 					{
 						OnLiveNearbyList.ForEach(delegate(Action e)
@@ -1363,14 +1361,13 @@ namespace Assets.Scripts.SceneObjects
 
 		public void SearchAnyZombieInRange()
 		{
-			Collider[] array = Physics.OverlapSphere(GetRaycastPosition(), ActivationRadius, SearchMask);
+			Collider[] colliders = Physics.OverlapSphere(GetRaycastPosition(), ActivationRadius, SearchMask);
 			Npc.NpcBase npc = null;
-			if (array.Length > 0)
+			if (colliders.Length > 0)
 			{
-				Collider[] array2 = array;
-				for (int i = 0; i < array2.Length; i++)
+				for (int i = 0; i < colliders.Length; i++)
 				{
-					npc = NpcController.GetNpcFromObject(array2[i].gameObject);
+					npc = NpcController.GetNpcFromObject(colliders[i].gameObject);
 					// Zombie or poisoned guests that are alive call the live-nearby actions. The
 					// search shares those lists with SearchAnyLiveInRange.
 					if (npc != null && !npc.StatusData.IsDead)
