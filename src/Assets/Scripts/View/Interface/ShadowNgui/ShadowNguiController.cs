@@ -235,9 +235,7 @@ namespace Assets.Scripts.View.Interface.ShadowNgui
         public static bool ServerShadowFadeIn(float duration)
         {
             Instance._isServerFinished = false;
-            float dur = duration;
-
-            FadeIn(dur, () => { Instance._isServerFinished = true; }, LoaderImageE.Random);
+            FadeIn(duration, () => { Instance._isServerFinished = true; }, LoaderImageE.Random);
 
             return Instance._isServerFinished;
         }
