@@ -498,15 +498,15 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
 		/// </summary>
 		public static string NumericFormatOut(int count)
 		{
-			string text = count.ToString();
-			string text2 = text;
+			string digits = count.ToString();
+			string result = digits;
 			// Negative values are not handled specially, so the minus sign counts as a digit. For
 			// example -123456 gives "-,123,456".
-			for (int i = text.Length - 3; i > 0; i -= 3)
+			for (int i = digits.Length - 3; i > 0; i -= 3)
 			{
-				text2 = text2.Insert(i, ",");
+				result = result.Insert(i, ",");
 			}
-			return text2;
+			return result;
 		}
 
 		public ThemeSelectionWindow.ThemeTypeE CurrentThemeType
@@ -556,12 +556,12 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
 
 		private void SetProgressBarStep(ThemeSelectionWindow.StepTypeE step)
 		{
-			int num = Enum.GetNames(typeof(ThemeSelectionWindow.StepTypeE)).Length;
-			float num2 = 1f / (float)num;
+			int stepCount = Enum.GetNames(typeof(ThemeSelectionWindow.StepTypeE)).Length;
+			float stepFraction = 1f / stepCount;
 			// The bar fills in equal fractions per step. With four steps, Room gives 0.25, Theme
 			// 0.5, Person 0.75 and Marketing 1.0. The step after Marketing is never reached, so
 			// the bar is full on the last step.
-			float value = ((int)(step + 1)) * num2;
+			float value = ((int)(step + 1)) * stepFraction;
 			// Kills any running tween on the bar before starting a new one, so fast step changes
 			// do not leave two tweens fighting over the value.
 			HOTween.Kill(_progressBar);
@@ -772,29 +772,29 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
 			// is cleared at once.
 			_isMoveChooseGroup = true;
 			SetProgressBarStep(step);
-			float num = 0f;
+			float groupX = 0f;
 			switch (step)
 			{
 			case ThemeSelectionWindow.StepTypeE.Room:
-				num = 0f;
+				groupX = 0f;
 				SetActiveNextButton(!(_currentRoomType == ThemeSelectionWindow.RoomTypeE.None));
 				SetTitleLabel(Lang.Transl("Location preview"));
 				break;
 			case ThemeSelectionWindow.StepTypeE.Theme:
 				// The group is moved by minus the child's x offset, so the chosen panel slides to
 				// the group's origin.
-				num = -_themeChoose.clip.transform.localPosition.x;
+				groupX = -_themeChoose.clip.transform.localPosition.x;
 				SetActiveNextButton(!(_currentThemeType == ThemeSelectionWindow.ThemeTypeE.None));
 				SetTitleLabel(Lang.Transl("Please choose theme"));
 				break;
 			case ThemeSelectionWindow.StepTypeE.Person:
-				num = -_personChoose.clip.transform.localPosition.x;
+				groupX = -_personChoose.clip.transform.localPosition.x;
 				_personChoose.PlayAllParticle();
 				SetActiveNextButton(true);
 				SetTitleLabel(Lang.Transl("Please choose characters"));
 				break;
 			case ThemeSelectionWindow.StepTypeE.Marketing:
-				num = -_marketingChoose.clip.transform.localPosition.x;
+				groupX = -_marketingChoose.clip.transform.localPosition.x;
 				_marketingChoose.UpdateOnStart();
 				SetActiveNextButton(true);
 				SetTitleLabel(Lang.Transl("Please choose entry fee"));
@@ -810,7 +810,7 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
 			}
 			if (instant)
 			{
-				_groupChoose.transform.localPosition = new Vector3(num, _groupChoose.transform.localPosition.y, 0f);
+				_groupChoose.transform.localPosition = new Vector3(groupX, _groupChoose.transform.localPosition.y, 0f);
 				// Only the instant path sets _currentStep here. The tweened path sets it in
 				// OnComplete, and only then shows the theme posters.
 				_currentStep = step;
@@ -818,7 +818,7 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
 				_groupBottom.UpdateButttonLabel(step);
 				return;
 			}
-			HOTween.To(_groupChoose.transform, 0.6f, new TweenParms().Prop("localPosition", new Vector3(num, _groupChoose.transform.localPosition.y, 0f), false).Ease(EaseType.EaseInOutBack).OnComplete(delegate()
+			HOTween.To(_groupChoose.transform, 0.6f, new TweenParms().Prop("localPosition", new Vector3(groupX, _groupChoose.transform.localPosition.y, 0f), false).Ease(EaseType.EaseInOutBack).OnComplete(delegate()
 			{
 				_currentStep = step;
 				_isMoveChooseGroup = false;
@@ -836,11 +836,11 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
 			{
 				return;
 			}
-			int num = (int)_currentStep;
-			int num2 = Enum.GetNames(typeof(ThemeSelectionWindow.StepTypeE)).Length;
-			if (num < num2 - 1)
+			int stepIndex = (int)_currentStep;
+			int stepCount = Enum.GetNames(typeof(ThemeSelectionWindow.StepTypeE)).Length;
+			if (stepIndex < stepCount - 1)
 			{
-				_currentStep = (ThemeSelectionWindow.StepTypeE)(num + 1);
+				_currentStep = (ThemeSelectionWindow.StepTypeE)(stepIndex + 1);
 				// In auto-party mode the character step is skipped going forward, because the
 				// characters come from the repeated party.
 				if (IsAutoParty && _currentStep == ThemeSelectionWindow.StepTypeE.Person)
@@ -860,10 +860,10 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
 			{
 				return;
 			}
-			int num = (int)_currentStep;
-			if (num > 0)
+			int stepIndex = (int)_currentStep;
+			if (stepIndex > 0)
 			{
-				_currentStep = (ThemeSelectionWindow.StepTypeE)(num - 1);
+				_currentStep = (ThemeSelectionWindow.StepTypeE)(stepIndex - 1);
 				// The same skip is made going back, so Marketing returns straight to Theme.
 				if (IsAutoParty && _currentStep == ThemeSelectionWindow.StepTypeE.Person)
 				{
@@ -1008,13 +1008,13 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
 
 		private void SetWinScreenData()
 		{
-			List<ThemeSelectionWindow.PersonTypeE> list = new List<ThemeSelectionWindow.PersonTypeE>();
-			List<string> list2 = new List<string>();
+			List<ThemeSelectionWindow.PersonTypeE> personTypes = new List<ThemeSelectionWindow.PersonTypeE>();
+			List<string> personSprites = new List<string>();
 			for (int i = 0; i < _personChoose.GetPersonSlotsList().Count; i++)
 			{
 				PersonSlot personSlot = _personChoose.GetPersonSlotsList()[i];
-				list.Add(personSlot.GetPersonType());
-				list2.Add(personSlot.GetPersonSpriteName());
+				personTypes.Add(personSlot.GetPersonType());
+				personSprites.Add(personSlot.GetPersonSpriteName());
 			}
 			WinScreenData winScreenData = new WinScreenData();
 			winScreenData.IsAutoParty = false;
@@ -1023,8 +1023,8 @@ namespace Assets.Scripts.Windows.ThemeSelectionWindow
 			winScreenData.LocationType = _currentBackgroundType;
 			winScreenData.RoomType = _currentRoomType;
 			winScreenData.ThemeType = _currentThemeType;
-			winScreenData.PersonTypeList = list;
-			winScreenData.PersonsSpriteNameList = list2;
+			winScreenData.PersonTypeList = personTypes;
+			winScreenData.PersonsSpriteNameList = personSprites;
 			winScreenData.ThemeSpriteName = _themeChoose.GetSpriteName(_currentThemeType);
 			winScreenData.LocationIconSpriteName = PartyData.GetRoomData(_currentRoomType).icon;
 			CalculationController.CurrentRoomType = _currentRoomType;
