@@ -171,17 +171,22 @@ namespace Game.Tests
             Assert.Equal(new System.DateTime(2017, 1, 1), win.Date);
         }
 
-        [Fact]
-        public void AutoPartyRepeatsAProfitablePartyPayingTheRoomAtOnceAndItsIncomeNextDay()
+        // A profitable party played in the CountryHouse with each open theme.
+        private static void ProfitablePartiesPlayedInTheCountryHouse()
         {
-            NewGameToMap(1000);
-            // A profitable party played in the CountryHouse with each open theme.
             foreach (int theme in PlayerDataController.GetPlayerData().GetAvailThemes())
                 PlayerDataController.GetPlayerData().GetPrevParties().Add(new WinScreenData
                 {
                     RoomType = ThemeSelectionWindow.RoomTypeE.CountryHouse, ThemeType = (ThemeSelectionWindow.ThemeTypeE)theme,
                     RoomId = 1, LocationType = ThemeSelectionWindow.BackgroundTypeE.Home, Profit = 500, Spent = 100,
                 });
+        }
+
+        [Fact]
+        public void AutoPartyRepeatsAProfitablePartyPayingTheRoomAtOnceAndItsIncomeNextDay()
+        {
+            NewGameToMap(1000);
+            ProfitablePartiesPlayedInTheCountryHouse();
             Click("NguiRoot/WorldMapNGUI/room_countryhouse", 60);
             Next();
             GameObject auto = Find("NguiRoot/ThemeSelectionWindow(Clone)/DragContent/AutoParty");
@@ -209,12 +214,7 @@ namespace Game.Tests
         public void AutoPartyLeftAndTakenAgainIsQueuedOnce()
         {
             NewGameToMap(1000);
-            foreach (int theme in PlayerDataController.GetPlayerData().GetAvailThemes())
-                PlayerDataController.GetPlayerData().GetPrevParties().Add(new WinScreenData
-                {
-                    RoomType = ThemeSelectionWindow.RoomTypeE.CountryHouse, ThemeType = (ThemeSelectionWindow.ThemeTypeE)theme,
-                    RoomId = 1, LocationType = ThemeSelectionWindow.BackgroundTypeE.Home, Profit = 500, Spent = 100,
-                });
+            ProfitablePartiesPlayedInTheCountryHouse();
             Click("NguiRoot/WorldMapNGUI/room_countryhouse", 60);
             Next();
             Window.GetThemeChoose().ActivateOnClickTheme();
