@@ -167,13 +167,6 @@ public class DayEventsController
         {
             DayEvent dayEvent = null;
             _instance._dayEvents.TryGetValue(PlayerDataController.GetPlayerData().GetPLayerDateTime(), out dayEvent);
-            // This adds today's fixed-date event before the countdown below, so it is counted down
-            // in this same call.
-            if (dayEvent != null && !_instance._currentDayEvent.Any(e => e.id == dayEvent.id))
-            {
-                _instance._currentDayEvent.Add(dayEvent);
-            
-            }
             if (clear)
             {
                 // Expired events are collected first because removing from a List while iterating
@@ -195,6 +188,12 @@ public class DayEventsController
                     _instance._currentDayEvent.Remove(e);
                 }
                 tempList.Clear();
+            }
+            // Today's fixed-date event joins after the countdown, so it runs its full dayCount.
+            if (dayEvent != null && !_instance._currentDayEvent.Any(e => e.id == dayEvent.id))
+            {
+                _instance._currentDayEvent.Add(dayEvent);
+            
             }
             // Random events are only rolled once every active event has run out.
             if (_instance._currentDayEvent.Count == 0)

@@ -351,8 +351,12 @@ namespace Game.Tests
         public void ADayEventChangesTheRoomPriceOnItsDay()
         {
             NewGameToMap();
-            // 14 February: the Valentine event, room cost x0.8 (DayEvents and DayTriggers tables).
-            PlayerDataController.GetPlayerData().AddDaysPlayerData(44);
+            // 14 February: the Valentine event, room cost x0.8 (DayEvents and DayTriggers tables),
+            // also when it comes while a two-day event runs.
+            PlayerDataController.GetPlayerData().AddDaysPlayerData(43);
+            WindowsController.Instance.CalendarWindow.UpdateShow();
+            DayEventsController.Instance._currentDayEvent.Add(new DayEvent { id = 99, dayCount = 2, currentCount = 2, triggers = new DayTrigger[0] });
+            PlayerDataController.GetPlayerData().AddDaysPlayerData(1);
             WindowsController.Instance.CalendarWindow.UpdateShow();
             Assert.Equal(80, DayEventsController.ProcessValueByDay(100, DayEventsController.DayEventType.CostRoom));
             Click("NguiRoot/WorldMapNGUI/room_countryhouse", 60);
