@@ -153,6 +153,7 @@ public class PopUpItem
         // SimpleIntConverter formatting.
         food.SetText(" +$" + SimpleIntConverter.Convert((item.supplyPrice - item.supplyReloadPrice).ToString()));
 
+        dish.NeedShow();
         dish.SetText(item.supplyPrice.ToString());
         dish.SetColorText(Color.white);
     }

@@ -76,6 +76,15 @@ namespace Game.Tests
             float energy = charge.CurrentEnergy;
             DateTime day = PlayerDataController.GetPlayerData().GetPLayerDateTime();
 
+            // With less cash than the cost, a controller's Start (or Action4 held) starts nothing.
+            PlayerDataController.ChangeCashCnt(cost - 1 - cash);
+            WorkshopLevelLauncher.Instance.PlayClick();
+            EngineLoop.RunFrames(60);
+            Assert.False(WorkshopLevelLauncher.Instance.isPlayMode);
+            Assert.Equal(cost - 1, PlayerDataController.GetCashCnt());
+            PlayerDataController.ChangeCashCnt(cash - cost + 1);
+            WorkshopLevelLauncher.UpdatePlayButton();
+
             Active("Play").SendMessage("OnClick");
             EngineLoop.RunFrames(60);
             Assert.True(GameController.Instance.IsWorkshopPlayMode);
@@ -346,6 +355,11 @@ namespace Game.Tests
         public void SpeakerBoughtFromTheEquipmentPanelIsPlacedChargedAndUsesElectricity()
         {
             OpenPartyRoom();
+            // The picker's pop-up for a snack table (Item table: supply price 30) lists its dish price.
+            WindowsController.Instance.ToolSelectorGameWindow.popUpItem.SetPartyItemData(PartyData.GetItemData().Find(e => e.id == 3));
+            GameObject dish = In("ToolSelectorGameWindow(Clone)", "Dish");
+            Assert.True(dish.activeSelf);
+            Assert.Equal("30", dish.transform.Find("Label").GetComponent<UILabel>().text);
             ScrollItemBase tool = SpeakerTool();
             PartyItemData row = tool.GetPartyItem();
             Assert.Equal(1, row.id);

@@ -368,6 +368,11 @@ namespace Assets.Scripts.Workshop
 				return;
 			}
 			UpdatePlayButton();
+			// Start and Action4 reach here past the disabled button: too little cash starts no party.
+			if (!isPlayMode && !_play.GetButtonComp().isEnabled)
+			{
+				return;
+			}
 
 			// A pending drag cancels the click.
 			if (WorkshopSceneItemController.IsAnyDragObject())
