@@ -200,6 +200,21 @@ namespace Game.Tests
             Assert.False(Child(W.OptionsWindow, "OptionsOther/TipsEnable/Toggle").GetComponent<UIToggle>().value);
         }
 
+        // The options menu window's Back hides it and shows the main menu again.
+        [Fact]
+        public void OptionsMenuBackShowsTheMainMenuAgain()
+        {
+            StartMainMenu();
+            var options = new Assets.Scripts.Windows.MainMenu.OptionsMenu();
+            options.Init(WindowsController.WindowTidE.OptionsWindow);
+            W.MainMenu.HideOutWindow(null);
+            options.ShowInWindow(null);
+            EngineLoop.RunFrames(30);
+            Click(Child(options, "BackButton"));
+            Assert.False(Shown(options));
+            Assert.True(Shown(W.MainMenu));
+        }
+
         // Video and audio open the title screen's options: a resolution, fullscreen and the music
         // volume set there are applied at once, kept, and applied again at the next start (vsync too).
         [Fact]
@@ -328,6 +343,8 @@ namespace Game.Tests
             Assert.Equal(BrisaZoMainMenu.BrisaZoAction.No, BrisaZoMainMenu.brisaZoAction);
             Assert.True(Gui.IsCurrentScreen(Gui.TitleScrn));
             Assert.False(Gui.TitleScrn.titleScreenMenu.IsShow());
+            // Its legend's back sign is Backspace, a key the menus take for back (Space selects).
+            Assert.Equal("Keyboard_Backspace", EngineLoop.AllObjects.First(o => o.name == "UObjSign" && o.transform.parent.name == "InfoSignBack").GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
 
             Click(Child(W.MainMenu, "SettingsButton"));
             Click(Child(W.OptionsWindow, "VideoAudio/MainButton"));

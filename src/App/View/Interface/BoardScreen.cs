@@ -135,7 +135,7 @@ namespace App.View.Interface
 
         GameObject infoSignBackContainer = infoSignContainer.GetChildByName("InfoSignBack");
         infoSignBackAnimation = infoSignBackContainer.GetChildByName("UObjSign").GetComponent<tk2dSpriteAnimator>();
-        infoSignBackAnimation.Play(InputButtonSignController.Instance.GetPickObjectButtonSign().ToString());
+        infoSignBackAnimation.Play(InputButtonSignController.Instance.GetSkipSelectPersonButtonSign().ToString());
         tk2dTextMesh infoSignBackTitle = infoSignBackContainer.GetChildByName("Title").GetComponent<tk2dTextMesh>();
         infoSignBackTitle.text = Lang.Transl("back").ToUpper();
         infoSignBackTitle.Commit();
@@ -408,7 +408,7 @@ namespace App.View.Interface
         }
 
         infoSignSelectAnimation.Play(InputButtonSignController.Instance.GetPickObjectButtonSign().ToString());
-        infoSignBackAnimation.Play(InputButtonSignController.Instance.GetPickObjectButtonSign().ToString());
+        infoSignBackAnimation.Play(InputButtonSignController.Instance.GetSkipSelectPersonButtonSign().ToString());
         infoSignChangeAnimation.Play(InputButtonSignController.Instance.GetPickObjectButtonSign().ToString());
     }
 }

@@ -64,7 +64,7 @@ namespace App.View.Interface
             
             var infoSignBack = GOManager.GetChildByName(infosigns, "InfoSignBack");
             infoSignBackAnimation = GOManager.GetChildByName(infoSignBack, "UObjSign").GetComponent<tk2dSpriteAnimator>();
-            infoSignBackAnimation.Play(InputButtonSignController.Instance.GetPickObjectButtonSign().ToString());
+            infoSignBackAnimation.Play(InputButtonSignController.Instance.GetSkipSelectPersonButtonSign().ToString());
 
             quitPopUp.Init(0);
 
@@ -221,7 +221,7 @@ namespace App.View.Interface
                 return;
 
             infoSignSelectAnimation.Play(InputButtonSignController.Instance.GetPickObjectButtonSign().ToString());
-            infoSignBackAnimation.Play(InputButtonSignController.Instance.GetPickObjectButtonSign().ToString());
+            infoSignBackAnimation.Play(InputButtonSignController.Instance.GetSkipSelectPersonButtonSign().ToString());
         }
     }
 }

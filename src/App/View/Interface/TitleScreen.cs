@@ -117,7 +117,7 @@ namespace App.View.Interface
             GameObject infoSignBack = GOManager.GetChildByName(infoSigns, "InfoSignBack");
             GameObject infoSignBackImage = GOManager.GetChildByName(infoSignBack, "UObjSign");
             infoSignBackAnimation = infoSignBackImage.GetComponent<tk2dSpriteAnimator>(); 
-            infoSignBackAnimation.Play(InputButtonSignController.Instance.GetPickObjectButtonSign().ToString());
+            infoSignBackAnimation.Play(InputButtonSignController.Instance.GetSkipSelectPersonButtonSign().ToString());
 
             tk2dTextMesh backTitle = GOManager.GetChildByName(infoSignBack, "Title").GetComponent<tk2dTextMesh>();
             backTitle.text = Lang.Transl("back").ToUpper();
@@ -207,7 +207,7 @@ namespace App.View.Interface
             if (infoSignSelectAnimation == null || infoSignBackAnimation == null) return;
            
             infoSignSelectAnimation.Play(InputButtonSignController.Instance.GetPickObjectButtonSign().ToString());
-            infoSignBackAnimation.Play(InputButtonSignController.Instance.GetPickObjectButtonSign().ToString());
+            infoSignBackAnimation.Play(InputButtonSignController.Instance.GetSkipSelectPersonButtonSign().ToString());
         }
 
         /// <summary>

@@ -61,7 +61,7 @@ namespace App.View.Interface
 
             var infoSignBackGO = GOManager.GetChildByName(infoSigns, "InfoSignBack");
             infoSignBackAnimation = GOManager.GetChildByName(infoSignBackGO, "UObjSign").GetComponent<tk2dSpriteAnimator> ();
-            infoSignBackAnimation.Play (InputButton.InputButtonSignController.Instance.GetPickObjectButtonSign().ToString());           
+            infoSignBackAnimation.Play (InputButton.InputButtonSignController.Instance.GetSkipSelectPersonButtonSign().ToString());           
             
 			tk2dTextMesh backTextMesh = GOManager.GetChildByName (infoSignBackGO, "Title").GetComponent<tk2dTextMesh> ();
             backTextMesh.text = Lang.Transl("back").ToUpper ();
@@ -608,7 +608,7 @@ namespace App.View.Interface
                 return;
 
             infoSignSelectAnimation.Play(InputButton.InputButtonSignController.Instance.GetPickObjectButtonSign().ToString());
-            infoSignBackAnimation.Play(InputButton.InputButtonSignController.Instance.GetPickObjectButtonSign().ToString());
+            infoSignBackAnimation.Play(InputButton.InputButtonSignController.Instance.GetSkipSelectPersonButtonSign().ToString());
             infoSignChangeAnimation.Play(InputButton.InputButtonSignController.Instance.GetPickObjectButtonSign().ToString());
         }
         

@@ -111,6 +111,7 @@ namespace Assets.Scripts.Windows.MainMenu
         {
             Debug.Log("BackButtonClick");
             HideOutWindow(null);
+            WindowsController.Instance.MainMenu.ShowInWindow(null);
         }
 
         void SettingButtonClick()
