@@ -1,5 +1,8 @@
+using System;
+using System.IO;
 using System.Linq;
 using Assets.Scripts.AppData;
+using Assets.Scripts.Config;
 using Assets.Scripts.Npc;
 using Assets.Scripts.Windows.MobileTabletWindow;
 using Assets.Scripts.Windows.ThemeSelectionWindow.Data;
@@ -30,6 +33,20 @@ namespace Game.Tests
                                                   && r.TopGradeType == MobileTabletLeader.TopGradeTypeE.Likes);
             Assert.Equal(new[] { 3, 6 }, likes.Common);
             Assert.Equal(new[] { 15, 18 }, likes.Velvet);
+        }
+
+        // The settings XML is the first versioned name that loads and parses: at version 1.2.3
+        // there is no settings_v1.2.3.xml, so settings_v1.2.xml is taken.
+        [Fact]
+        public void SettingsSelectionTakesTheFirstVersionedFileThatLoads()
+        {
+            File.WriteAllText(Path.Combine(DataPath, "settings_v1.2.xml"), "<settings/>");
+            Config.BundleVersion = "1.2.3";
+            Config.SettingsPathAllowed = new[] { new Uri(Path.Combine(DataPath, "settings.xml")).AbsoluteUri };
+            SettingsXmlSelector.SelectSettingsXml();
+            EngineLoop.RunFrames(5);
+            Assert.True(SettingsXmlSelector.CompleteSelectSettingsXml());
+            Assert.EndsWith("settings_v1.2.xml", Config.SettingsPath);
         }
 
         // A table that is not there reaches its error path, not its reader, and the loads still

@@ -99,6 +99,7 @@ namespace Assets.Scripts.Config
             // Remove takes out the first equal string, so a duplicated path stays queued and is
             // tried again later.
             _listPaths.Remove(_currentPath);
+            _xmlLoaderRequest.StartLoad(_currentPath, _currentPath, OnSuccess, OnError, false);
         }
 
         private static void ShowReloadMessage()
