@@ -67,10 +67,10 @@ namespace Assets.Tools
                 GameObject go = GOManager.Instantiate(_objConstructor.PolygonDrawer);
                 GOManager.SetParent(polygonContainer, go, true);
                 _polygonRuntime = go.GetComponent<PolygonRuntime>();
+                // The position is set before Init so the runtime starts at the beam origin.
+                _polygonRuntime.transform.position = GetRaycastPosition();
+                _polygonRuntime.Init(_objConstructor);
             }
-            // The position is set before Init so the runtime starts at the beam origin.
-            _polygonRuntime.transform.position = GetRaycastPosition();
-            _polygonRuntime.Init(_objConstructor);
         }
 
         public Vector3 GetRaycastPosition()

@@ -1,4 +1,5 @@
 using Assets.Scripts.Core;
+using Assets.Scripts.Core.FrameManager;
 using Assets.Scripts.Core.Localization;
 using Assets.Scripts.Npc;
 using System.Linq;
@@ -100,6 +101,7 @@ namespace Assets.Scripts.Controllers.Game
             // Leaves the panel hidden; it becomes invisible through the fade, not by an immediate
             // deactivate.
             HideMessage();
+            FrameCreator.AddNormal(UpdateMessage);
         }
 
         /// <summary>
@@ -219,8 +221,9 @@ namespace Assets.Scripts.Controllers.Game
         }
 
         /// <summary>
-        /// Fade step per call: fades in by 0.015 toward 0.75 for the shadow and 1.0 for the
-        /// content, and fades out faster, by 0.02 for the shadow and 0.03 for the content.
+        /// Fade step per frame, from Init to Destruct: fades in by 0.015 toward 0.75 for the shadow
+        /// and 1.0 for the content, and fades out faster, by 0.02 for the shadow and 0.03 for the
+        /// content.
         /// </summary>
         private void UpdateMessage()
         {
@@ -276,6 +279,7 @@ namespace Assets.Scripts.Controllers.Game
         /// </summary>
         public void Destruct()
         {
+            FrameCreator.RemoveNormal(UpdateMessage);
             _titleText = null;
             _iconImage = null;
             Object.Destroy(_clip);

@@ -18,6 +18,7 @@ namespace Assets.Scripts.Core.ParticlesSystem
         private GameObject _globContainerObj, _rootContainerObj, _particlesContainerObj;
         private ZennerelEmitter parentEmitter;
         private bool _isChild;
+        private bool _stopActionsDone;
 
         /// <summary>
         /// Constructor
@@ -298,11 +299,11 @@ namespace Assets.Scripts.Core.ParticlesSystem
         /// </summary>
         void CheckOnStopActions()
         {
-            // This block runs on every step while the emitter is stopped, not once, so
-            // OnStopAction and OnStopAllAction are invoked repeatedly until they are cleared or
-            // the object is destroyed.
-            if (!EmmData.state)
+            // This block runs once per stop: on the first step the emitter is stopped, until
+            // PlayEmitter starts it again.
+            if (!EmmData.state && !_stopActionsDone)
             {
+                _stopActionsDone = true;
 
                 #region Користувицькі події
                 if (OnStopAction != null) OnStopAction();
@@ -854,6 +855,7 @@ namespace Assets.Scripts.Core.ParticlesSystem
             EmmData.DelayCount = EmmData.DelayOffset;
             EmmData.simulate_editor = true;
             EmmData.state = true;
+            _stopActionsDone = false;
 
             if (EmmData.PrewarmEmission)
             {
