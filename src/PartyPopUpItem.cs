@@ -258,7 +258,7 @@ internal class PartyPopUpItem  {
 
     /// <summary>
     /// Widens the title when the people row, scaled and padded, would reach past the title's right
-    /// edge; _widthWindow is set only in that case.
+    /// edge; either way _widthWindow follows the title's width.
     /// </summary>
     private void ResizeLabel() {
         if (_peopleList != null && _peopleList[_peopleList.Count - 1] != null) {
@@ -275,8 +275,8 @@ internal class PartyPopUpItem  {
                 _titleLabel.width = (int)((_peopleList[_peopleList.Count - 1].icon.transform.localPosition.x +
                                            _peopleList[_peopleList.Count - 1].label.width) * _scale + _rightOffset);
                 _titleLabel.height = _titleLabel.fontSize + 1;
-                _widthWindow = _titleLabel.width + _rightOffset;
             }
+            _widthWindow = _titleLabel.width + _rightOffset;
         }
     }
 

@@ -467,7 +467,7 @@ public class RunTycoonAction : Conditional
                     // Offsets of up to 20 units on x and y scatter the new event target around the
                     // light.
                     Vector3 vector3 = new Vector3(Random.Range(-20, 20), Random.Range(-20, 20), 0);
-                    TargetController.CreateNewTargetForEvent(nearLight.GetRaycastPosition() + vector3);
+                    node = TargetController.CreateNewTargetForEvent(nearLight.GetRaycastPosition() + vector3);
                 }
 
                 TargetController.SetTargetNpc(node, npcAi.Npc);
